@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Video;
 using Steamworks;
 using System;
 using System.Runtime.CompilerServices;
@@ -81,7 +80,7 @@ namespace Super_Mega_Bob
                             RoomChallengeCount++;
                         }
                         Enemies[i].Active = false;
-                        this.Explode(1, Enemies[i].X, Enemies[i].Y);
+                        Explode(1, Enemies[i].X, Enemies[i].Y);
                         Explosion1.Play(SFXVolume, 0f, 0f);
                         // Marks this enemy's spawn tile in the mission object table so it is not
                         // placed again. Each room owns a block of 0x2c9 (713) entries, which is 31
@@ -105,11 +104,11 @@ namespace Super_Mega_Bob
                                 // less, every shot goes left.
                                 if (rnd.Next(0, NumOfQuickMessages) > 0x19)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 else
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 // After firing, the timer restarts at a random 0..499 ms instead
                                 // of zero, so the next shot comes up to half a second sooner and
@@ -124,11 +123,11 @@ namespace Super_Mega_Bob
                                     // from -ShotSpeed to +ShotSpeed inclusive. ShotSpeed is
                                     // truncated to an int first, so a ShotSpeed below 1 gives no
                                     // spread at all.
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 else
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 Enemies[i].AITimer1 = rnd.Next(0, 500);
                             }
@@ -141,11 +140,11 @@ namespace Super_Mega_Bob
                                 {
                                     if (Bob.X < Enemies[i].X)
                                     {
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     }
                                     else
                                     {
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     }
                                     Enemies[i].AITimer2 = 0;
                                 }
@@ -197,11 +196,11 @@ namespace Super_Mega_Bob
                             {
                                 if (rnd.Next(0, NumOfQuickMessages) > 0x19)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 else
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 Enemies[i].AITimer1 = rnd.Next(0, 500);
                             }
@@ -209,11 +208,11 @@ namespace Super_Mega_Bob
                             {
                                 if (rnd.Next(0, NumOfQuickMessages) > 0x19)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 else
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), -Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), -Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 Enemies[i].AITimer1 = rnd.Next(0, 500);
                             }
@@ -223,11 +222,11 @@ namespace Super_Mega_Bob
                                 {
                                     if (Bob.Y < Enemies[i].Y)
                                     {
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     }
                                     else
                                     {
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     }
                                     Enemies[i].AITimer2 = 0;
                                 }
@@ -294,11 +293,11 @@ namespace Super_Mega_Bob
                                 {
                                     if (Enemies[i].Direction)
                                     {
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     }
                                     else
                                     {
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     }
                                 }
                                 else
@@ -311,7 +310,7 @@ namespace Super_Mega_Bob
                                     {
                                         float velX = (float)(0.0 + speed * Math.Cos(q * 0.39f));
                                         float velY = (float)(0.0 + speed * Math.Sin(q * 0.39f));
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                                     }
                                 }
                             }
@@ -358,10 +357,10 @@ namespace Super_Mega_Bob
                         Enemies[i].AITimer1 += gameTime.ElapsedGameTime.Milliseconds;
                         if (Enemies[i].ShotType == 0 && Enemies[i].AITimer1 > Enemies[i].ShotTime)
                         {
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                             Enemies[i].AITimer1 = 0;
                         }
                         // Shot type 2 switches between an orthogonal cross and a diagonal cross
@@ -377,18 +376,18 @@ namespace Super_Mega_Bob
                             }
                             if (Enemies[i].AITimer1 > NumOfEnemyClasses && !Enemies[i].Direction2)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 Enemies[i].AITimer1 = 0;
                             }
                             if (Enemies[i].AITimer1 > NumOfEnemyClasses && Enemies[i].Direction2)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 Enemies[i].AITimer1 = 0;
                             }
                         }
@@ -428,11 +427,11 @@ namespace Super_Mega_Bob
                             // the previous frame.
                             if (Enemies[i].Direction)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                             }
                             else
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                             }
                             Enemies[i].AITimer1 = 0;
                         }
@@ -507,19 +506,19 @@ namespace Super_Mega_Bob
                                 switch (rnd.Next(0, 4))
                                 {
                                     case 0:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                         break;
 
                                     case 1:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                         break;
 
                                     case 2:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                         break;
 
                                     case 3:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                         break;
                                 }
                                 Enemies[i].AITimer1 = 0;
@@ -551,7 +550,7 @@ namespace Super_Mega_Bob
                                 {
                                     velY = -velY;
                                 }
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 2);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 2);
                                 Enemies[i].AITimer1 = 0;
                             }
                         }
@@ -565,18 +564,18 @@ namespace Super_Mega_Bob
                         {
                             if (Enemies[i].Direction)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 Enemies[i].Direction = false;
                             }
                             else
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 Enemies[i].Direction = true;
                             }
                             Enemies[i].AITimer1 = 0;
@@ -595,19 +594,19 @@ namespace Super_Mega_Bob
                             {
                                 if (side == 0)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 else if (side == 1)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 else if (side == 2)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 else if (side == 3)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
                                 Enemies[i].AITimer1 = 0;
                             }
@@ -615,19 +614,19 @@ namespace Super_Mega_Bob
                             {
                                 if (side == 0)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 else if (side == 1)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 else if (side == 2)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 else if (side == 3)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
                                 Enemies[i].AITimer1 = 0;
                             }
@@ -651,7 +650,7 @@ namespace Super_Mega_Bob
                                     {
                                         velY = -velY;
                                     }
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, 1);
                                     Enemies[i].ShootDirection = 0;
                                 }
                                 if (Enemies[i].AITimer1 >= 500 + Enemies[i].ShotTime)
@@ -741,19 +740,19 @@ namespace Super_Mega_Bob
                                 switch (rnd.Next(0, 4))
                                 {
                                     case 0:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                         break;
 
                                     case 1:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                         break;
 
                                     case 2:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                         break;
 
                                     case 3:
-                                        this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
+                                        Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                         break;
                                 }
                                 Enemies[i].AITimer1 = 0;
@@ -769,7 +768,7 @@ namespace Super_Mega_Bob
                                 float speed = Enemies[i].ShotSpeed;
                                 float velX = (float)(0.0 + speed * Math.Cos(Enemies[i].ShootDirection * 0.2f));
                                 float velY = (float)(0.0 + speed * Math.Sin(Enemies[i].ShootDirection * 0.2f));
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                                 Enemies[i].ShootDirection++;
                                 Enemies[i].BounceTimer = 0;
                             }
@@ -841,10 +840,10 @@ namespace Super_Mega_Bob
                                 Enemies[i].AITimer2 += gameTime.ElapsedGameTime.Milliseconds;
                                 if (Enemies[i].AITimer2 > Enemies[i].ShotTime / 8)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     Enemies[i].AITimer2 = 0;
                                     Enemies[i].HatRef += 1;
                                 }
@@ -866,10 +865,10 @@ namespace Super_Mega_Bob
                                 Enemies[i].AITimer2 += gameTime.ElapsedGameTime.Milliseconds;
                                 if (Enemies[i].AITimer2 > Enemies[i].ShotTime / 8)
                                 {
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                     Enemies[i].AITimer2 = 0;
                                     Enemies[i].HatRef += 1;
                                 }
@@ -903,7 +902,7 @@ namespace Super_Mega_Bob
                             {
                                 velY = -velY;
                             }
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, 2);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, 2);
                         }
                     }
                     // Type 13 walks along the ground and fires laser direction 3. It turns back at
@@ -985,7 +984,7 @@ namespace Super_Mega_Bob
                                     float speed = Enemies[i].ShotSpeed;
                                     float velX = (float)(0.0 + speed * Math.Cos(Enemies[i].AITimer2 * 0.39f));
                                     float velY = (float)(0.0 + speed * Math.Sin(Enemies[i].AITimer2 * 0.39f));
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                                     Enemies[i].ShotTime = 125;
                                     Enemies[i].AITimer2++;
                                 }
@@ -1001,7 +1000,7 @@ namespace Super_Mega_Bob
                                         {
                                             float velX = (float)(0.0 + speed * Math.Cos(Enemies[i].AITimer2 * 0.45f));
                                             float velY = (float)(0.0 + speed * Math.Sin(Enemies[i].AITimer2 * 0.45f));
-                                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                            Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                                             Enemies[i].AITimer2++;
                                         }
                                     }
@@ -1126,19 +1125,19 @@ namespace Super_Mega_Bob
                             }
                             if (Enemies[i].ShootDirection == 0)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                             }
                             else if (Enemies[i].ShootDirection == 1)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                             }
                             else if (Enemies[i].ShootDirection == 2)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, rnd.Next(-1, 2), 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                             }
                             else if (Enemies[i].ShootDirection == 3)
                             {
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next(-1, 2), -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                             }
                             Enemies[i].AITimer1 = 0;
                         }
@@ -1166,7 +1165,7 @@ namespace Super_Mega_Bob
                                 float speed = Enemies[i].ShotSpeed;
                                 float velX = (float)(0.0 + speed * Math.Cos(Enemies[i].ShootDirection * 0.39f));
                                 float velY = (float)(0.0 + speed * Math.Sin(Enemies[i].ShootDirection * 0.39f));
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                                 Enemies[i].ShootDirection++;
                             }
                         }
@@ -1215,7 +1214,7 @@ namespace Super_Mega_Bob
                             {
                                 velY = -velY;
                             }
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, Enemies[i].ShotPower);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, Enemies[i].ShotPower);
                         }
                         if (!Enemies[i].Direction2)
                         {
@@ -1367,7 +1366,7 @@ namespace Super_Mega_Bob
                             // times √2.
                             float velX = (float)(0.0 + speed * Math.Cos(rnd.Next(0, 22) * 0.39f));
                             float velY = (float)(0.0 + speed * Math.Sin(rnd.Next(0, 22) * 0.39f));
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                             Enemies[i].AITimer1 = 0;
                         }
                         if (Enemies[i].AITimer2 >= 5000)
@@ -1406,7 +1405,7 @@ namespace Super_Mega_Bob
                                 {
                                     velY = -velY;
                                 }
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, Enemies[i].ShotPower);
                             }
                         }
                         if (!Enemies[i].Direction2)
@@ -1482,7 +1481,7 @@ namespace Super_Mega_Bob
                                 {
                                     velY = -velY;
                                 }
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, Enemies[i].ShotPower);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, Enemies[i].ShotPower);
                             }
                         }
                         if (!Enemies[i].Direction2)
@@ -1550,7 +1549,7 @@ namespace Super_Mega_Bob
                             {
                                 velY = -velY;
                             }
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 4, Enemies[i].ShotDuration, 3, 2);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 4, Enemies[i].ShotDuration, 3, 2);
                             Enemies[i].AITimer2 = 0;
                             if (Enemies[i].AITimer1 >= Enemies[i].ShotTime + 100)
                             {
@@ -1593,7 +1592,7 @@ namespace Super_Mega_Bob
                                 {
                                     float ringX = (float)(0.0 + speed * Math.Cos(q * 0.45f));
                                     float ringY = (float)(0.0 + speed * Math.Sin(q * 0.45f));
-                                    this.Shoot(false, Enemies[i].X, Enemies[i].Y, ringX, ringY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
+                                    Shoot(false, Enemies[i].X, Enemies[i].Y, ringX, ringY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, Enemies[i].ShotPower);
                                 }
                                 float distX = Bob.X <= Enemies[i].X ? Enemies[i].X - Bob.X : Bob.X - Enemies[i].X;
                                 float distY = Bob.Y <= Enemies[i].Y ? Enemies[i].Y - Bob.Y : Bob.Y - Enemies[i].Y;
@@ -1608,7 +1607,7 @@ namespace Super_Mega_Bob
                                 {
                                     velY = -velY;
                                 }
-                                this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, 1);
+                                Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 7, Enemies[i].ShotDuration, 6, 1);
                                 Enemies[i].ShootDirection = 0;
                             }
                             if (Enemies[i].AITimer1 >= 500 + Enemies[i].ShotTime)
@@ -1699,7 +1698,7 @@ namespace Super_Mega_Bob
                             {
                                 velY = -velY;
                             }
-                            this.Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
+                            Shoot(false, Enemies[i].X, Enemies[i].Y, velX, velY, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                         }
                     }
                 }

@@ -2,12 +2,10 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System.Xml.Serialization;
-using System.Windows.Forms;
 using Steamworks;
 
 namespace Super_Mega_Bob
@@ -17,7 +15,7 @@ namespace Super_Mega_Bob
 		#region Boss Class
 		
 		#region Initalize Class
-		public class DemonClass
+		public partial class DemonClass
 		{
 			public int Life = 500;
 			Random randNum = new Random();

@@ -47,7 +47,7 @@ namespace Super_Mega_Bob
             {
                 this.ZoomIn = false;
             }
-            if (!this.GamePaused)
+            if (!GamePaused)
             {
                 if (this.ZoomIn)
                 {
@@ -104,7 +104,7 @@ namespace Super_Mega_Bob
             // Snapshots which upgrades are unlocked this frame. Near the end of the method it is
             // copied into PreviousUnlockedUps, so code running in between can compare this frame
             // with the last one.
-            for (int index = 0; index < this.NumOfPrefabs; ++index)
+            for (int index = 0; index < NumOfPrefabs; ++index)
             {
                 this.CurrentUnlockedUps[index] = this.Upgrades[index].Unlocked;
             }
@@ -125,7 +125,7 @@ namespace Super_Mega_Bob
                 this.GlobalObjectAnimTimer = 0;
                 // Upgrade unlocks are checked at most every 400 ms, and only while the upgrade
                 // note is off the bottom of the screen, so only one banner shows at a time.
-                if (this.UpgradeNoteY >= this.ScreenHeight)
+                if (this.UpgradeNoteY >= ScreenHeight)
                 {
                     this.CheckACUpgrades();
                 }
@@ -135,9 +135,9 @@ namespace Super_Mega_Bob
             // challenge is up.
             if (this.ShowRoomChallenge)
             {
-                this.GamePaused = true;
+                GamePaused = true;
             }
-            if (!this.GamePaused && !this.TimeSlowCycle)
+            if (!GamePaused && !this.TimeSlowCycle)
             {
                 if (this.BobTargetAlpha > 0.0)
                 {
@@ -222,7 +222,7 @@ namespace Super_Mega_Bob
                     }
                     // The pause is cleared here on every frame, but the check further up sets it
                     // again for as long as ShowRoomChallenge stays true.
-                    this.GamePaused = false;
+                    GamePaused = false;
                     menuHandled = true;
                 }
                 if (this.TutorialStep < 4 && !menuHandled && this.WhiteOut <= 0.0)
@@ -237,13 +237,13 @@ namespace Super_Mega_Bob
                 if (this.BetaEndMode && (this.CurrentKeyboardState.IsKeyDown(this.keyMapping[Actions.EKey]) && this.PreviousKeyboardState.IsKeyUp(this.keyMapping[Actions.EKey]) || this.CurrentKeyboardState.IsKeyDown(Keys.Escape) && this.PreviousKeyboardState.IsKeyUp(Keys.Escape) || this.CurrentKeyboardState.IsKeyDown(Keys.Enter) && this.PreviousKeyboardState.IsKeyUp(Keys.Enter)))
                 {
                     this.BetaEndMode = false;
-                    this.GamePaused = false;
+                    GamePaused = false;
                 }
             }
             this.ProcessUpgradeBanner(gameTime);
-            if (this.MissionClear)
+            if (MissionClear)
                 this.ProcessMissionClear();
-            for (int index = 0; index < this.NumOfPrefabs; ++index)
+            for (int index = 0; index < NumOfPrefabs; ++index)
                 this.PreviousUnlockedUps[index] = this.CurrentUnlockedUps[index];
             // When fading out, the white-out drops 0.05 per frame until it reaches zero. When
             // fading in, it rises to 1 over about 20 frames, then switches to GameMode 2, resets
