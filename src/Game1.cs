@@ -669,5 +669,149 @@ namespace Super_Mega_Bob
             base.Initialize();
         }
 
+        protected override void LoadContent()
+        {
+            spriteBatch = new SpriteBatch(GraphicsDevice);
+
+            // Every pool slot holds its instance from the start; the game only flips them active.
+            FillPool(Enemies);
+            FillPool(EnemyClasses);
+            FillPool(Citizens);
+            FillPool(Rains);
+            FillPool(Scraps);
+            FillPool(Coins);
+            FillPool(CitizenThoughts);
+            FillPool(QuickMessages);
+            FillPool(Actors);
+            FillPool(Upgrades);
+            FillPool(Shots);
+            FillPool(Explosions);
+            FillPool(Lasers);
+            FillPool(DamageTexts);
+            FillPool(Bombs);
+            for (int i = 0; i < NumOfLights; i++)
+                _lights.Add(new Light());
+
+            SetMissionData();
+            SetScrapNames();
+            SetupCitThoughts();
+            SetupEnemyClasses();
+            SetupLightTypes();
+            SetupUpgrades();
+            LoadGameArt();
+            LoadSFX();
+            LoadVideo();
+
+            // Each action starts on the key it is named after; saved bindings then replace them.
+            keyMapping[Actions.WKey] = Keys.W;
+            keyMapping[Actions.AKey] = Keys.A;
+            keyMapping[Actions.SKey] = Keys.S;
+            keyMapping[Actions.DKey] = Keys.D;
+            keyMapping[Actions.EKey] = Keys.E;
+            keyMapping[Actions.UpKey] = Keys.Up;
+            keyMapping[Actions.DownKey] = Keys.Down;
+            keyMapping[Actions.LeftKey] = Keys.Left;
+            keyMapping[Actions.RightKey] = Keys.Right;
+            keyMapping[Actions.ShiftKey] = Keys.LeftShift;
+            keyMapping[Actions.CKey] = Keys.C;
+            LoadControls();
+
+            RandomMessages[0] = "Tip: walk up to a citizen and press E to hear what they think.";
+            RandomMessages[1] = "Tip: shops sell upgrades for coins and scraps. Look for the glowing markers!";
+            RandomMessages[2] = "Tip: press C to slow time, and Left Shift to drop a bomb.";
+            RandomMessages[3] = "Tip: a room's door stays shut until its challenge is met.";
+            RandomMessages[4] = "Tip: the game saves itself every 30 seconds, and when you quit.";
+
+            DetermineSaveSlots();
+
+            gameFont = Content.Load<SpriteFont>("Fonts/gameFont");
+            gameFont2 = Content.Load<SpriteFont>("Fonts/gameFont2");
+            gameFont3 = Content.Load<SpriteFont>("Fonts/gameFont3");
+            Pxlvetica = Content.Load<SpriteFont>("Fonts/Pxlvetica");
+            PressStart = Content.Load<SpriteFont>("Fonts/PressStart");
+
+            _colorMapRenderTarget = new RenderTarget2D(GraphicsDevice, ScreenWidth, ScreenHeight);
+            _normalMapRenderTarget = new RenderTarget2D(GraphicsDevice, ScreenWidth, ScreenHeight);
+            _shadowMapRenderTarget = new RenderTarget2D(GraphicsDevice, ScreenWidth, ScreenHeight);
+            OverlayTarget = new RenderTarget2D(GraphicsDevice, ScreenWidth, ScreenHeight);
+
+            _lightEffect = Content.Load<Effect>("Effects/MultiTarget");
+            _lightEffectTechniquePointLight = _lightEffect.Techniques["DeferredPointLight"];
+            _lightEffectParameterStrength = _lightEffect.Parameters["lightStrength"];
+            _lightEffectParameterPosition = _lightEffect.Parameters["lightPosition"];
+            _lightEffectParameterConeDirection = _lightEffect.Parameters["coneDirection"];
+            _lightEffectParameterLightColor = _lightEffect.Parameters["lightColor"];
+            _lightEffectParameterLightDecay = _lightEffect.Parameters["lightDecay"];
+            _lightEffectParameterScreenWidth = _lightEffect.Parameters["screenWidth"];
+            _lightEffectParameterScreenHeight = _lightEffect.Parameters["screenHeight"];
+            _lightEffectParameterNormapMap = _lightEffect.Parameters["NormalMap"];
+
+            _lightCombinedEffect = Content.Load<Effect>("Effects/DeferredCombined");
+            _lightCombinedEffectTechnique = _lightCombinedEffect.Techniques["DeferredCombined2"];
+            _lightCombinedEffectParamAmbient = _lightCombinedEffect.Parameters["ambient"];
+            _lightCombinedEffectParamLightAmbient = _lightCombinedEffect.Parameters["lightAmbient"];
+            _lightCombinedEffectParamAmbientColor = _lightCombinedEffect.Parameters["ambientColor"];
+            _lightCombinedEffectParamColorMap = _lightCombinedEffect.Parameters["ColorMap"];
+            _lightCombinedEffectParamShadowMap = _lightCombinedEffect.Parameters["ShadowMap"];
+            _lightCombinedEffectParamNormalMap = _lightCombinedEffect.Parameters["NormalMap"];
+
+            // One full-screen quad in clip space, drawn as a two-triangle strip for each light.
+            Vertices = new VertexPositionColorTexture[4];
+            Vertices[0] = new VertexPositionColorTexture(new Vector3(-1, 1, 0), Color.White, new Vector2(0, 0));
+            Vertices[1] = new VertexPositionColorTexture(new Vector3(1, 1, 0), Color.White, new Vector2(1, 0));
+            Vertices[2] = new VertexPositionColorTexture(new Vector3(-1, -1, 0), Color.White, new Vector2(0, 1));
+            Vertices[3] = new VertexPositionColorTexture(new Vector3(1, -1, 0), Color.White, new Vector2(1, 1));
+            VertexBuffer = new VertexBuffer(GraphicsDevice, typeof(VertexPositionColorTexture), Vertices.Length, BufferUsage.None);
+            VertexBuffer.SetData(Vertices);
+        }
+
+        private static void FillPool<T>(T[] Pool) where T : new()
+        {
+            for (int i = 0; i < Pool.Length; i++)
+                Pool[i] = new T();
+        }
+
+        protected override void Update(GameTime gameTime)
+        {
+            PreviousKeyboardState = CurrentKeyboardState;
+            CurrentKeyboardState = Keyboard.GetState();
+            PreviousMouseState = CurrentMouseState;
+            CurrentMouseState = Mouse.GetState();
+
+            if (GameMode == 0)
+                ProcessGiftWrap(gameTime);
+            else if (GameMode == 1)
+                ProcessMainMenus(gameTime);
+            else if (GameMode == 2)
+                ProcessStory(gameTime);
+            else if (GameMode == 3)
+                ProcessGameplay(gameTime);
+
+            base.Update(gameTime);
+        }
+
+        protected override void Draw(GameTime gameTime)
+        {
+            GraphicsDevice.Clear(Color.Black);
+            spriteBatch.Begin();
+
+            if (GameMode == 0)
+                DrawGiftWrap();
+            else if (GameMode == 1)
+                DrawMainMenus();
+            else if (GameMode == 2)
+                DrawStory();
+            else if (GameMode == 3)
+            {
+                // DrawGameMap ends the batch it is given and returns with a new one open.
+                DrawGameMap(gameTime);
+                spriteBatch.Draw(WhiteOutTexture, Vector2.Zero, Color.Red * DeathRed);
+            }
+            spriteBatch.Draw(WhiteOutTexture, Vector2.Zero, Color.White * WhiteOut);
+
+            spriteBatch.End();
+            base.Draw(gameTime);
+        }
+
     }
 }
