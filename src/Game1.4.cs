@@ -772,7 +772,7 @@ namespace Super_Mega_Bob
         /// </summary>
         void LoadMapData(byte PrefabNumber)
         {
-            string ContentDir = Content.RootDirectory + "\\MapData\\";
+            string ContentDir = Path.Combine(Content.RootDirectory, "MapData") + Path.DirectorySeparatorChar;
 
             PrefabTileData = File.ReadAllBytes(ContentDir + PrefabNumber + "prefabs.tid");
             PrefabAnimOVData = File.ReadAllBytes(ContentDir + PrefabNumber + "prefabs.aod");

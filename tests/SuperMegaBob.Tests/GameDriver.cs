@@ -18,7 +18,8 @@ namespace SuperMegaBob.Tests
     public sealed class GameDriver : IDisposable
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        static readonly List<Keys> KeyboardKeys = (List<Keys>)typeof(Keyboard).GetField("_keys", Any).GetValue(null);
+        // Each new game's platform hands the keyboard a new list of held keys.
+        static List<Keys> KeyboardKeys => (List<Keys>)typeof(Keyboard).GetField("_keys", Any).GetValue(null);
 
         public readonly Game1 Game;
         public readonly string DataFolder;
