@@ -156,13 +156,11 @@ namespace Super_Mega_Bob
         }
 
         /// <summary>
-        /// Steps: 0 move, 1 buy the berry bag at the shop, 2 shoot, 3 pick a mission (counted by
+        /// Steps: 0 walk for a second, 1 buy the berry bag at the shop, 2 shoot, 3 pick a mission (counted by
         /// the mission select). Each step's panel pauses the game until Enter or E closes it.
         /// </summary>
         private void ProcessTutorial(GameTime gameTime)
         {
-            TutorialTimer += gameTime.ElapsedGameTime.Milliseconds;
-
             if (TutorialShow)
             {
                 if ((CurrentKeyboardState.IsKeyDown(Keys.Enter) && PreviousKeyboardState.IsKeyUp(Keys.Enter)) ||
@@ -177,8 +175,10 @@ namespace Super_Mega_Bob
             if (GamePaused)
                 return;
 
-            if (TutorialStep == 0 && (CurrentKeyboardState.IsKeyDown(keyMapping[Actions.WKey]) || CurrentKeyboardState.IsKeyDown(keyMapping[Actions.AKey]) ||
-                CurrentKeyboardState.IsKeyDown(keyMapping[Actions.SKey]) || CurrentKeyboardState.IsKeyDown(keyMapping[Actions.DKey])))
+            // In step 0 the timer counts only the time Bob spends walking; a second is enough.
+            if (TutorialStep > 0 || Bob.AccX != 0 || Bob.AccY != 0)
+                TutorialTimer += gameTime.ElapsedGameTime.Milliseconds;
+            if (TutorialStep == 0 && TutorialTimer > 1000)
                 TutorialRequirements[0] = true;
             if (TutorialStep == 1 && Upgrades[0].Unlocked)
                 TutorialRequirements[1] = true;

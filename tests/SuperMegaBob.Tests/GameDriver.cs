@@ -39,11 +39,19 @@ namespace SuperMegaBob.Tests
 
         static FieldInfo Field(string name) => typeof(Game1).GetField(name, Any) ?? throw new MissingFieldException(name);
 
+        /// <summary>
+        /// Frames are drawn only while this is set: drawing is slow under Xvfb, and only a few
+        /// jobs act in their draw methods (mission select, the mission-clear payout).
+        /// </summary>
+        public bool Drawing;
+
         /// <summary>Runs one frame with exactly these keys held.</summary>
         public void Frame(params Keys[] keys)
         {
             KeyboardKeys.Clear();
             KeyboardKeys.AddRange(keys);
+            if (!Drawing)
+                Game.SuppressDraw();
             Game.RunOneFrame();
         }
 
@@ -78,6 +86,53 @@ namespace SuperMegaBob.Tests
         {
             PointAt(x, y);
             Press(Keys.Enter);
+        }
+
+        public static object Of(object target, string name) => target.GetType().GetField(name, Any).GetValue(target);
+        public static void SetOf(object target, string name, object value) => target.GetType().GetField(name, Any).SetValue(target, value);
+
+        public object Bob => Get<object>("Bob");
+        public int BobsTile => (int)Call("BobsTile");
+
+        /// <summary>Puts Bob on a tile of the 31-column map.</summary>
+        public void PlaceBob(int row, int column)
+        {
+            SetOf(Bob, "X", column * 32f);
+            SetOf(Bob, "Y", row * 32f);
+            Frame();
+        }
+
+        public T Item<T>(string array, int index) => (T)Get<Array>(array).GetValue(index);
+
+        /// <summary>Title, Play, the first slot, and the story skipped with Enter held.</summary>
+        public void StartNewGame()
+        {
+            Set("GameMode", (byte)1);
+            Click(300, 340);
+            Click(200, 300);
+            FramesUntil(() => Get<byte>("GameMode") == 3, 300, Keys.Enter);
+            Frame();
+        }
+
+        /// <summary>A new game at home with the tutorial behind it.</summary>
+        public void StartPlaying()
+        {
+            StartNewGame();
+            Set("TutorialStep", (byte)5);
+            Set("TutorialShow", false);
+            Set("GamePaused", false);
+            Frames(25);
+        }
+
+        /// <summary>Unlocks a mission of the current zone and picks it at the hub's portal.</summary>
+        public void StartMission(byte[] locks, int mission)
+        {
+            locks[mission] = 1;
+            PlaceBob(4, 15);
+            Press(Keys.E);
+            Drawing = true;
+            Click(164 + mission % 8 * 87 + 40, 192 + mission / 8 * 95 + 40);
+            Drawing = false;
         }
 
         public void Dispose()
