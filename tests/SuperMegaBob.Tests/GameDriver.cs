@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Super_Mega_Bob;
 using Xunit;
@@ -21,6 +22,16 @@ namespace SuperMegaBob.Tests
         // Each new game's platform hands the keyboard a new list of held keys.
         static List<Keys> KeyboardKeys => (List<Keys>)typeof(Keyboard).GetField("_keys", Any).GetValue(null);
 
+        // Taken before any game is made, so that no device has bound or disposed it.
+        static readonly BlendState FirstBlendBlack = Copy(Game1.BlendBlack);
+
+        static BlendState Copy(BlendState blend) => new BlendState
+        {
+            ColorBlendFunction = blend.ColorBlendFunction, ColorDestinationBlend = blend.ColorDestinationBlend,
+            ColorSourceBlend = blend.ColorSourceBlend, AlphaBlendFunction = blend.AlphaBlendFunction,
+            AlphaDestinationBlend = blend.AlphaDestinationBlend, AlphaSourceBlend = blend.AlphaSourceBlend
+        };
+
         public readonly Game1 Game;
         public readonly string DataFolder;
 
@@ -29,6 +40,12 @@ namespace SuperMegaBob.Tests
             DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "smb-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataFolder);
+            // Each game here stands for a new run of the program, so Game1's static state starts
+            // over as it does in a new process; BlendBlack is bound to the first device it meets.
+            Game1.BlendBlack = Copy(FirstBlendBlack);
+            Field("GamePaused").SetValue(null, false);
+            Field("MissionClear").SetValue(null, false);
+            Field("SavedData").SetValue(null, Activator.CreateInstance(Field("SavedData").FieldType));
             Game = new Game1();
             Frame();
         }
