@@ -784,7 +784,7 @@ namespace Super_Mega_Bob
                     // the game keeps running.
                     try
                     {
-                        Process.Start(Link);
+                        Process.Start(new ProcessStartInfo(Link) { UseShellExecute = true });
                     }
                     catch (System.ComponentModel.Win32Exception)
                     {
@@ -798,7 +798,7 @@ namespace Super_Mega_Bob
                     Link = "http://www.twitter.com/ExampleDev/";
                     try
                     {
-                        Process.Start(Link);
+                        Process.Start(new ProcessStartInfo(Link) { UseShellExecute = true });
                     }
                     catch (System.ComponentModel.Win32Exception)
                     {
@@ -812,7 +812,7 @@ namespace Super_Mega_Bob
                     Link = "http://www.youtube.com/user/examplestudio/";
                     try
                     {
-                        Process.Start(Link);
+                        Process.Start(new ProcessStartInfo(Link) { UseShellExecute = true });
                     }
                     catch (System.ComponentModel.Win32Exception)
                     {
@@ -826,7 +826,7 @@ namespace Super_Mega_Bob
                     Link = "http://www.studio.example/";
                     try
                     {
-                        Process.Start(Link);
+                        Process.Start(new ProcessStartInfo(Link) { UseShellExecute = true });
                     }
                     catch (System.ComponentModel.Win32Exception)
                     {

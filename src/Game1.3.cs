@@ -194,6 +194,11 @@ namespace Super_Mega_Bob
                     spriteBatch.Draw(CreditsButton, new Vector2(188, 452), Color.White);
                 else
                     spriteBatch.Draw(CreditsButton, new Vector2(188, 452), Color.White * 0.5f);
+                if (MenuSelection == 4)
+                    spriteBatch.Draw(MenuButtonTexture, new Vector2(188, 258), Color.White);
+                else
+                    spriteBatch.Draw(MenuButtonTexture, new Vector2(188, 258), Color.White * 0.5f);
+                spriteBatch.DrawString(gameFont, "Survival Mode", new Vector2(222, 263), Color.Black);
             }
             // Save-slot screen. Selections 1 to 4 are link buttons, 5 to 7 are slots 1 to 3, and 8
             // is the lighting toggle.

@@ -48,6 +48,9 @@ namespace Super_Mega_Bob
                 if (CurrentMouseState.X > 188 && CurrentMouseState.X < 468 && CurrentMouseState.Y > 452 && CurrentMouseState.Y < 516)
                     MenuSelection = 3;
 
+                if (CurrentMouseState.X > 188 && CurrentMouseState.X < 468 && CurrentMouseState.Y > 242 && CurrentMouseState.Y < 306)
+                    MenuSelection = 4;
+
                 
                 if ((CurrentKeyboardState.IsKeyDown(Keys.Enter) && PreviousKeyboardState.IsKeyUp(Keys.Enter)) || (CurrentMouseState.LeftButton == ButtonState.Pressed && PreviousMouseState.LeftButton == ButtonState.Released))
                 {
@@ -59,6 +62,13 @@ namespace Super_Mega_Bob
 
                     if (MenuSelection == 3)
                         MenuStep = 3;
+
+                    // Survival runs on the stats worked out from the upgrades now held.
+                    if (MenuSelection == 4)
+                    {
+                        FigureUpgrades(false);
+                        StartSurvivalMode();
+                    }
 
                     SelectionMade = true;
                 }
@@ -306,7 +316,7 @@ namespace Super_Mega_Bob
 
                             try
                             {
-                                System.Diagnostics.Process.Start(url);
+                                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
                             }
                             catch (System.ComponentModel.Win32Exception)
                             {
@@ -324,7 +334,7 @@ namespace Super_Mega_Bob
 
                             try
                             {
-                                System.Diagnostics.Process.Start(url);
+                                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
                             }
                             catch (System.ComponentModel.Win32Exception)
                             {
@@ -342,7 +352,7 @@ namespace Super_Mega_Bob
 
                             try
                             {
-                                System.Diagnostics.Process.Start(url);
+                                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
                             }
                             catch (System.ComponentModel.Win32Exception)
                             {
@@ -360,7 +370,7 @@ namespace Super_Mega_Bob
 
                             try
                             {
-                                System.Diagnostics.Process.Start(url);
+                                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
                             }
                             catch (System.ComponentModel.Win32Exception)
                             {
