@@ -37,6 +37,22 @@ namespace SuperMegaBob.Tests
         }
 
         [Fact]
+        public void OnlyUnlockedMissionsCanBePicked()
+        {
+            using var game = new GameDriver();
+            game.StartPlaying();
+            game.PlaceBob(4, 15);
+            Assert.Equal("Press E to pick a mission", game.Get<string>("StatusUpdateMessage"));
+            game.Press(Keys.E);
+            Assert.True(game.Get<bool>("MissionSelect"));
+            game.Drawing = true;
+            game.Click(164 + 3 * 87 + 40, 232);
+            Assert.False(game.Get<bool>("MissionMode"));
+            game.Click(164 + 40, 232);
+            Assert.True(game.Get<bool>("MissionMode"));
+        }
+
+        [Fact]
         public void ACitizenTalksUntilTheTalkIsClosed()
         {
             using var game = new GameDriver();

@@ -136,6 +136,28 @@ namespace SuperMegaBob.Tests
         }
 
         [Fact]
+        public void EquippingAnUpgradeInTheGameMenuRecalculatesBobsStats()
+        {
+            using var game = new GameDriver();
+            game.StartPlaying();
+            object[] upgrades = game.Get<object[]>("Upgrades");
+            int chosen = Array.FindIndex(upgrades, u => (bool)GameDriver.Of(u, "Equippable") && (int)GameDriver.Of(u, "ShotPower") > 0);
+            GameDriver.SetOf(upgrades[chosen], "Unlocked", true);
+            GameDriver.SetOf(upgrades[chosen], "Equipped", false);
+            game.Call("FigureUpgrades", false);
+            var saved = game.Get<object>("SavedData");
+            int power = (int)GameDriver.Of(saved, "ShotPower");
+
+            game.Press(Keys.Escape);
+            game.Click(420, 200);
+            game.Click(790, 556);
+            Assert.Equal(chosen, game.Get<int>("GameMenuSelectedUpgrade"));
+            game.Click(375, 318);
+            Assert.True((bool)GameDriver.Of(upgrades[chosen], "Equipped"));
+            Assert.Equal(power + (int)GameDriver.Of(upgrades[chosen], "ShotPower"), (int)GameDriver.Of(saved, "ShotPower"));
+        }
+
+        [Fact]
         public void SurvivalModeStartsFromTheTitleMenuAndSendsEnemies()
         {
             using var game = new GameDriver();
