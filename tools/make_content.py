@@ -41,15 +41,11 @@ def art_names():
     src = open(os.path.join(ROOT, "src", "Game1.2.cs")).read()
     body = src[src.index("void LoadGameArt"):src.index("void LoadSFX")]
     names = set(re.findall(r'Load<Texture2D>\("([^"]+)"\)', body))
-    for start, end, rest in re.findall(r"for \(int i = (\d+); i < (\w+); i\+\+\)\s*\{?\s*(.*?);", body, re.S):
-        if "int a = i + 1" in rest:
-            rest = body[body.index(rest):].split(";")[1]
-            offset = 1
-        else:
-            offset = 0
-        prefix = re.search(r'Load<Texture2D>\("([^"]+)" \+', rest).group(1)
-        end = int(CONSTS.get(end, end))
-        names.update(prefix + str(i + offset) for i in range(int(start), end))
+    # A loop loads prefix + i, or prefix + a where a = i + 1.
+    loops = r'for \(int i = (\d+); i < (\w+); i\+\+\)[^"]*?Load<Texture2D>\("([^"]+)" \+ (i|a)\)'
+    for start, end, prefix, index in re.findall(loops, body):
+        offset = 1 if index == "a" else 0
+        names.update(prefix + str(i + offset) for i in range(int(start), int(CONSTS.get(end, end))))
     return sorted(names)
 
 
