@@ -542,10 +542,9 @@ namespace Super_Mega_Bob
                         for (int j = 0; j < NumOfEnemies; j++)
                         {
                             // Hits are tested at the shot's point offset by 16 against a 32x32
-                            // enemy box. Only fully faded-in enemies (Alpha == 1) can be hit.
-                            // Nothing breaks out of this loop, so one shot can damage several
-                            // overlapping enemies in the same frame.
-                            if (Enemies[j].Active == true && Enemies[j].Alpha == 1 && Shots[i].X + 16.0f > Enemies[j].X && Shots[i].X + 16.0f < Enemies[j].X + 32.0f && Shots[i].Y + 16.0f > Enemies[j].Y && Shots[i].Y + 16.0f < Enemies[j].Y + 32.0f)
+                            // enemy box. Only fully faded-in enemies (Alpha == 1) can be hit, and
+                            // only by a shot still active, so a shot hits one enemy at most.
+                            if (Shots[i].Active == true && Enemies[j].Active == true && Enemies[j].Alpha == 1 && Shots[i].X + 16.0f > Enemies[j].X && Shots[i].X + 16.0f < Enemies[j].X + 32.0f && Shots[i].Y + 16.0f > Enemies[j].Y && Shots[i].Y + 16.0f < Enemies[j].Y + 32.0f)
                             {
                                 // An invincible enemy still consumes the shot and makes it
                                 // explode, but takes no damage.
@@ -583,7 +582,7 @@ namespace Super_Mega_Bob
                     {
                         // Hostile shots use the same offset-by-16 point against a 32x32 box, this
                         // time around Bob.
-                        if (Shots[i].X + 16.0f > Bob.X && Shots[i].X + 16.0f < Bob.X + 32.0f && Shots[i].Y + 16.0f > Bob.Y && Shots[i].Y + 16.0f < Bob.Y + 32.0f)
+                        if (Shots[i].Active == true && Shots[i].X + 16.0f > Bob.X && Shots[i].X + 16.0f < Bob.X + 32.0f && Shots[i].Y + 16.0f > Bob.Y && Shots[i].Y + 16.0f < Bob.Y + 32.0f)
                         {
                             SavedData.DamageTaken++;
 
@@ -690,9 +689,9 @@ namespace Super_Mega_Bob
 
                         Explosion1.Play(SFXVolume, 0.0f, 0.0f);
 
-                        // A detonated bomb fires seven art 6 shots, which can break tile 140, at
-                        // speed 4 in every 45-degree direction except up-left. Each shot lives
-                        // 10000 ms and deals NumOfEnemyClasses damage.
+                        // A detonated bomb fires eight art 6 shots, which can break tile 140, at
+                        // speed 4 in every 45-degree direction. Each shot lives 10000 ms and
+                        // deals NumOfEnemyClasses damage.
                         Shoot(true, Bombs[i].X, Bombs[i].Y, 0.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
                         Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
                         Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, 0.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
@@ -702,6 +701,7 @@ namespace Super_Mega_Bob
                         Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, 4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
 
                         Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, 0.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
                     }
                 }
             }

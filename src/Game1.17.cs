@@ -48,10 +48,9 @@ namespace Super_Mega_Bob
             {
                 if (Lasers[i].Timer > 0)
                 {
-                    // A laser whose owning enemy is gone is zeroed here. The countdown below then
-                    // takes it negative in this same frame, so the slot is free for PlaceLaser
-                    // again.
-                    if (!Enemies[(int)Lasers[i].ObjectTie].Active) Lasers[i].Timer = 0;
+                    // A laser whose owning enemy is gone is zeroed here and skipped, so the slot is
+                    // free for PlaceLaser again and the beam no longer hits.
+                    if (!Enemies[(int)Lasers[i].ObjectTie].Active) { Lasers[i].Timer = 0; continue; }
                     // Timer is in milliseconds. ElapsedGameTime.Milliseconds is only the
                     // millisecond part of the TimeSpan, so a frame of a second or more loses the
                     // whole seconds.

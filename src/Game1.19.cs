@@ -259,9 +259,9 @@ namespace Super_Mega_Bob
             b[0] = LightingActive == false ? (byte)1 : (byte)0;
             b[1] = Fullscreen == false ? (byte)1 : (byte)0;
             // A volume from 0 to 1 becomes a byte from 0 to 100. For example, 0.75 is stored as
-            // 75, and fractions of a percent are truncated.
-            b[2] = (byte)(MediaPlayer.Volume * 100.0);
-            b[3] = (byte)(SFXVolume * 100.0);
+            // 75, and fractions of a percent are rounded.
+            b[2] = (byte)Math.Round(MediaPlayer.Volume * 100.0);
+            b[3] = (byte)Math.Round(SFXVolume * 100.0);
             File.WriteAllBytes(dir + "options.sv2", b);
         }
         private void LoadOptions()
@@ -349,8 +349,7 @@ namespace Super_Mega_Bob
             _ambientLight = Color.White;
             for (int i = 0; i < Game1.NumOfLights; i++)
                 _lights[i].IsEnabled = false;
-            // Index 0 is skipped here and set explicitly below.
-            for (int i = 1; i < Game1.NumOfBG2Art; i++)
+            for (int i = 0; i < Game1.NumOfBG2Art; i++)
             {
                 StartZoneMissionLocks[i] = (byte)0;
                 SandZoneMissionLocks[i] = (byte)0;

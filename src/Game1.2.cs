@@ -338,7 +338,7 @@ namespace Super_Mega_Bob
 
             foreach (string word in words)
             {
-                if (GameFont.MeasureString(currLine + word).Length() > Length)
+                if (GameFont.MeasureString(currLine + word).X > Length)
                 {
                     wrappedText += currLine + '\n';
                     currLine = string.Empty;

@@ -97,6 +97,7 @@ namespace Super_Mega_Bob
                 // The starting Life here overrides the field default of 500, so a slime is only at
                 // full strength after this reset.
                 Life = 27000;
+                MovementSpeed = 6;
                 MainX = 512 - BodyWidth / 2;
                 // Starts centred horizontally: 512 − 170/2 = 427.
                 MainY = ScreenHeight - BodyHeight - NumOfLights;

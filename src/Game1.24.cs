@@ -352,7 +352,7 @@ namespace Super_Mega_Bob
 			{
 				bool Collide = false;
 
-				if (Alpha == 1 && DetectCollision(MainX + 40, MainY + 40, BodyWidth - 16, BodyHeight - 16, BobX, BobY))
+				if (Alpha == 1 && DetectCollision(MainX + 40, MainY + 40, BodyWidth - 80, BodyHeight - 80, BobX, BobY))
 					Collide = true;
 
 				if (DetectCollision(Hand1Pos.X, Hand1Pos.Y, 100, 100, BobX, BobY))

@@ -857,7 +857,7 @@ namespace Super_Mega_Bob
             // a plain arrival, not when coming in from the other direction and not at the end of a
             // mission. On screen 0 the marker is cleared after use. Either way the search stops at
             // the first hit.
-            for (int i = 0; i < 10000; i++)
+            for (int i = 0; i < 713; i++)
             {
                 if (AnimBGData[i] == 4)
                 {

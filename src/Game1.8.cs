@@ -64,18 +64,16 @@ namespace Super_Mega_Bob
                         bool CanBuy = true;
                         for (int i = 0; i < 5; i++)
                         {
-                            // A cost type of zero marks an unused slot and is skipped, so an
-                            // upgrade with no positive cost type is never blocked here by the
-                            // unlocked check.
+                            // A cost type of zero marks an unused slot and is skipped.
                             if (Upgrades[(ShopReference * 10) + ShopMenuUpgradeSelection].CostTypes[i] > 0)
                             {
                                 if (BobsInventory[Upgrades[(ShopReference * 10) + ShopMenuUpgradeSelection].CostTypes[i]] <
                                     Upgrades[(ShopReference * 10) + ShopMenuUpgradeSelection].CostAmounts[i])
                                     CanBuy = false;
-                                if (Upgrades[(ShopReference * 10) + ShopMenuUpgradeSelection].Unlocked)
-                                    CanBuy = false;
                             }
                         }
+                        if (Upgrades[(ShopReference * 10) + ShopMenuUpgradeSelection].Unlocked)
+                            CanBuy = false;
 
                         // Coins are checked after the material loop, so any single shortfall in
                         // either materials or coins cancels the purchase.

@@ -957,7 +957,7 @@ namespace Super_Mega_Bob
       Upgrades[117].Hat = true;
       Upgrades[117].HatRef = NumOfScrapTypes;
       Upgrades[117].ShotSpeed = 2;
-      Upgrades[117].ReloadTime = 30;
+      Upgrades[117].ReloadTime = -30;
 
       Upgrades[118].Text = "ROACH ANTENNA - Gnarly! Critical +35";
       Upgrades[118].CostTypes[0] = MaxNumOfCitizens;
@@ -1262,7 +1262,7 @@ namespace Super_Mega_Bob
       Upgrades[27].CostAmounts[0] = 10;
       Upgrades[27].CostAmounts[1] = 10;
       Upgrades[27].CoinCost = 40;
-      Upgrades[27].ReloadTime = MaxNumOfCitizens;
+      Upgrades[27].ReloadTime = -15;
 
       Upgrades[28].Text = "GUNNIN' - Shot Rate +.10";
       Upgrades[28].CostTypes[0] = 1;
@@ -1270,7 +1270,7 @@ namespace Super_Mega_Bob
       Upgrades[28].CostAmounts[0] = 10;
       Upgrades[28].CostAmounts[1] = 10;
       Upgrades[28].CoinCost = 40;
-      Upgrades[28].ReloadTime = 10;
+      Upgrades[28].ReloadTime = -10;
 
       Upgrades[29].Text = "I AM THE WIND - Speed +.10";
       Upgrades[29].CostTypes[0] = 1;

@@ -34,6 +34,12 @@ namespace SuperMegaBob.Tests
             game.Press(Keys.E);
             Assert.Equal((byte)2, game.Get<byte>("OverworldScreen"));
             Assert.Equal(1, game.Get<byte[]>("ForestZoneMissionLocks")[0]);
+
+            // A hub screen without an entry marker is still built.
+            game.Get<byte[]>("PrefabAnimBGData")[713 + 11 * 31 + 2] = 0;
+            game.PlaceBob(11, 2);
+            game.Press(Keys.E);
+            Assert.Equal((byte)1, game.Get<byte>("OverworldScreen"));
         }
 
         [Fact]
@@ -98,6 +104,14 @@ namespace SuperMegaBob.Tests
             Assert.Equal((byte)1, game.Get<byte>("ShopMenuUpgradeSelection"));
             game.Click(710, 548);
             Assert.Equal((byte)0, game.Get<byte>("ShopMenuUpgradeSelection"));
+
+            // An upgrade paid in coins alone is sold once: the first of shop 9.
+            game.Set("ShopReference", (byte)8);
+            GameDriver.SetOf(saved, "Coins", 600);
+            game.Click(240, 340);
+            game.Press(Keys.Enter);
+            Assert.True((bool)GameDriver.Of(game.Item<object>("Upgrades", 80), "Unlocked"));
+            Assert.Equal(300, (int)GameDriver.Of(saved, "Coins"));
         }
     }
 }

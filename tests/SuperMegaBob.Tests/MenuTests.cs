@@ -104,6 +104,7 @@ namespace SuperMegaBob.Tests
         {
             using var game = new GameDriver();
             game.StartPlaying();
+            game.Get<byte[]>("ForestZoneMissionLocks")[0] = 1;
             game.Call("SaveData", (byte)0);
             game.Call("DetermineSaveSlots");
             Assert.Equal(1, (byte)GameDriver.Of(game.Get<object>("Slot1"), "Active"));
@@ -115,6 +116,11 @@ namespace SuperMegaBob.Tests
             Assert.Equal(0, (byte)GameDriver.Of(game.Get<object>("Slot1"), "Active"));
             Assert.False(game.Get<bool>("DeleteMode"));
             Assert.Equal((byte)1, game.Get<byte>("GameMode"));
+
+            // A new game in the emptied slot starts with only the first two zones open.
+            game.Click(200, 300);
+            Assert.True(game.FramesUntil(() => game.Get<byte>("GameMode") == 3, 300, Keys.Enter));
+            Assert.Equal(0, game.Get<byte[]>("ForestZoneMissionLocks")[0]);
         }
 
         [Fact]
@@ -155,6 +161,17 @@ namespace SuperMegaBob.Tests
             game.Click(375, 318);
             Assert.True((bool)GameDriver.Of(upgrades[chosen], "Equipped"));
             Assert.Equal(power + (int)GameDriver.Of(upgrades[chosen], "ShotPower"), (int)GameDriver.Of(saved, "ShotPower"));
+
+            // Each upgrade sold as a faster shot rate shortens the time between shots.
+            foreach (int index in new[] { 27, 28, 117 })
+            {
+                int reload = (int)GameDriver.Of(saved, "ReloadTime");
+                GameDriver.SetOf(upgrades[index], "Unlocked", true);
+                GameDriver.SetOf(upgrades[index], "Equipped", true);
+                GameDriver.SetOf(game.Bob, "HatRef", (int)(byte)GameDriver.Of(upgrades[index], "HatRef"));
+                game.Call("FigureUpgrades", false);
+                Assert.True((int)GameDriver.Of(saved, "ReloadTime") < reload, (string)GameDriver.Of(upgrades[index], "Text"));
+            }
         }
 
         [Fact]

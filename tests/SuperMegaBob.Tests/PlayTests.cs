@@ -48,12 +48,19 @@ namespace SuperMegaBob.Tests
         public void ABombBreaksACrackedWall()
         {
             using var game = InFirstMission();
-            GameDriver.SetOf(game.Get<object>("SavedData"), "Bombs", (byte)1);
-            game.PlaceBob(11, 6);
-            game.Press(Keys.LeftShift);
-            Assert.Equal(0, (byte)GameDriver.Of(game.Get<object>("SavedData"), "Bombs"));
-            Assert.NotNull(FirstActive(game, "Bombs"));
-            Assert.True(game.FramesUntil(() => game.Get<byte[]>("TileData")[11 * 31 + 7] == 0, 300));
+            var saved = game.Get<object>("SavedData");
+            // The blast goes every way: from below right of the wall only its up-left shot
+            // reaches the cracked tile, from the left only its rightward one.
+            foreach (var (row, column) in new[] { (12, 8), (11, 6) })
+            {
+                game.Get<byte[]>("TileData")[11 * 31 + 7] = 140;
+                GameDriver.SetOf(saved, "Bombs", (byte)1);
+                game.PlaceBob(row, column);
+                game.Press(Keys.LeftShift);
+                Assert.Equal(0, (byte)GameDriver.Of(saved, "Bombs"));
+                Assert.NotNull(FirstActive(game, "Bombs"));
+                Assert.True(game.FramesUntil(() => game.Get<byte[]>("TileData")[11 * 31 + 7] == 0, 300));
+            }
         }
 
         [Fact]
