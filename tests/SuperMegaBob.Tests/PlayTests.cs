@@ -50,7 +50,7 @@ namespace SuperMegaBob.Tests
             using var game = InFirstMission();
             var saved = game.Get<object>("SavedData");
             // The blast goes every way: from below right of the wall only its up-left shot
-            // reaches the cracked tile, from the left only its rightward one.
+            // reaches the cracked tile, from its left the rightward ones do.
             foreach (var (row, column) in new[] { (12, 8), (11, 6) })
             {
                 game.Get<byte[]>("TileData")[11 * 31 + 7] = 140;
