@@ -2,14 +2,14 @@
 """Writes the game's placeholder content into Content/: run from the repo root as
 `python3 tools/make_content.py`. Everything here stands in for content the project does not have:
 
-- art: a blank one-colour PNG at every path LoadGameArt asks for (read from src/Game1.2.cs), sized
+- art: a blank one-colour PNG at every path LoadGameArt asks for (read from src/Game1.Loading.cs), sized
   for its use; "none" frames (tile 0, the upper layers) are transparent, Art/whiteout is white;
 - sound: silent SoundEffect XNBs, and Song XNBs that name Music/silence.ogg (made with sox and
   oggenc when those are installed);
 - video: XNBs read by the VideoReader stand-in in stubs/Video.cs, holding a length in ms;
 - effects: the two lighting effects as MGFX v10 (GLSL) inside EffectReader XNBs;
 - level data (written by the build, `maps` alone): Content/MapData, prefab set 0 (hub screens 0..4) and 1..5 (each zone's mission
-  rooms, as many as the missions in src/Game1_-_3.cs ask for).
+  rooms, as many as the missions in src/Game1.Missions.cs ask for).
 The SpriteFonts are built separately from Content/Fonts/*.spritefont (see README)."""
 import os, re, struct, subprocess, sys, zlib
 
@@ -38,7 +38,7 @@ CONSTS = {"NumOfBG2Art": 32, "NumOfCitArt": 63, "NumOfPrefabs": 150, "NumOfShopA
 
 
 def art_names():
-    src = open(os.path.join(ROOT, "src", "Game1.2.cs")).read()
+    src = open(os.path.join(ROOT, "src", "Game1.Loading.cs")).read()
     body = src[src.index("void LoadGameArt"):src.index("void LoadSFX")]
     names = set(re.findall(r'Load<Texture2D>\("([^"]+)"\)', body))
     # A loop loads prefix + i, or prefix + a where a = i + 1.
@@ -259,7 +259,7 @@ def tile(row, col):
 
 
 def mission_rooms():
-    src = open(os.path.join(ROOT, "src", "Game1_-_3.cs")).read()
+    src = open(os.path.join(ROOT, "src", "Game1.Missions.cs")).read()
     zones = []
     for zone in ["StartZone", "SandZone", "ForestZone", "ScaryZone", "StormrockZone"]:
         rooms = {int(m): int(n) for m, n in re.findall(zone + r"MissionData\[(\d+)\]\.NumOfRooms = (\d+);", src)}
