@@ -55,7 +55,7 @@ namespace Super_Mega_Bob
 			if (MediaPlayer.State != MediaState.Stopped) // Stop current song.
 				MediaPlayer.Stop();
 			MediaPlayer.IsRepeating = true;
-            if(ZoneType == 4 && MissionNumber > MaxNumOfCitizens)
+            if(ZoneType == 4 && MissionNumber > 15)
             {
                 for (int o = 0; o < 500; o++)
                     Rains[o].Active = false;
@@ -66,8 +66,8 @@ namespace Super_Mega_Bob
 				else if(ZoneType == 1) MediaPlayer.Play(GameSongs[4]);
 				else if(ZoneType == 2) MediaPlayer.Play(GameSongs[5]);
 				else if(ZoneType == 3) MediaPlayer.Play(GameSongs[6]);
-				else if(ZoneType == 4 && MissionNumber < NumOfShopArt) MediaPlayer.Play(GameSongs[7]);
-				else if(ZoneType == 4 && MissionNumber > MaxNumOfCitizens) MediaPlayer.Play(GameSongs[8]);
+				else if(ZoneType == 4 && MissionNumber < 16) MediaPlayer.Play(GameSongs[7]);
+				else if(ZoneType == 4 && MissionNumber > 15) MediaPlayer.Play(GameSongs[8]);
 			} else if(ZoneType == 4 && MissionNumber == 31) MediaPlayer.Play(GameSongs[9]);
 			else MediaPlayer.Play(GameSongs[3]); // Boss song!
             // The achievement is set at the start of a boss mission when DayStep is 1. It is
@@ -121,10 +121,10 @@ namespace Super_Mega_Bob
 				if (AnimBGData[i] == 4){ // Set bob's start point.
 					if (MissionTransDirection) {
 						// The tile index is turned into pixels: column i % 31, row i / 31, each
-						// scaled by NumOfBG2Art. Convert.ToByte throws if the column or row
+						// scaled by 32. Convert.ToByte throws if the column or row
 						// exceeds 255, which cannot happen for 31 by 23.
-						Bob.X = (Convert.ToByte(i % 31) * NumOfBG2Art);
-						Bob.Y = (Convert.ToByte(i / 31) * NumOfBG2Art);
+						Bob.X = (Convert.ToByte(i % 31) * 32);
+						Bob.Y = (Convert.ToByte(i / 31) * 32);
 					}
 	                if (RoomNumber == 0) // Fix for start missions
 	                    AnimBGData[i] = 0;
@@ -132,11 +132,11 @@ namespace Super_Mega_Bob
 				// Tile code 5 marks the other entry point, used when MissionTransDirection is
 				// false. When the mini-boss dies, tile 712 is also set to 5.
 				if (AnimBGData[i] == 5 && MissionTransDirection == false) {
-					Bob.X = (Convert.ToByte(i % 31) * NumOfBG2Art);
-					Bob.Y = (Convert.ToByte(i / 31) * NumOfBG2Art);
+					Bob.X = (Convert.ToByte(i % 31) * 32);
+					Bob.Y = (Convert.ToByte(i / 31) * 32);
 				}
 			}
-			PlaceQuickMessage((int)Bob.X + NumOfShopArt, (int)Bob.Y, Color.White, "Room " + (RoomNumber + 1) + " of " + NumberOfRooms);
+			PlaceQuickMessage((int)Bob.X + 16, (int)Bob.Y, Color.White, "Room " + (RoomNumber + 1) + " of " + NumberOfRooms);
 			PlaceEnemies();
 			PlaceCoins();
 			// This runs after the room's MBData is loaded. It sets Miniboss.Active, which the
@@ -164,8 +164,8 @@ namespace Super_Mega_Bob
 							// The citizen type is multiplied by 4 to give its art frame, so type 2
 							// starts at frame 8.
 							Citizens[e].Art = CitData[q] * 4;
-							Citizens[e].X = (q % 31) * NumOfBG2Art;
-							Citizens[e].Y = (q / 31) * NumOfBG2Art;
+							Citizens[e].X = (q % 31) * 32;
+							Citizens[e].Y = (q / 31) * 32;
 							Citizens[e].Direction = false;
 							break;
 						}
@@ -237,15 +237,15 @@ namespace Super_Mega_Bob
                 Miniboss.Direction = true;
                 Miniboss.Direction2 = 0;
                 Miniboss.Height = 48;
-                Miniboss.Width = NumOfAnimBGArt;
+                Miniboss.Width = 128;
                 Miniboss.Life = 9000;
                 Miniboss.ShotPower = 2;
                 Miniboss.ShotSpeed = 5f;
                 Miniboss.Speed = 6f;
                 Miniboss.TileReference = Tile;
                 Miniboss.Type = Type;
-                Miniboss.X = ((Tile % 31) * NumOfBG2Art);
-                Miniboss.Y = ((Tile / 31) * NumOfBG2Art);
+                Miniboss.X = ((Tile % 31) * 32);
+                Miniboss.Y = ((Tile / 31) * 32);
                 Miniboss.XVector = 0;
                 Miniboss.YVector = 0;
                 Miniboss.Active = true;
@@ -265,8 +265,8 @@ namespace Super_Mega_Bob
 				Miniboss.Speed = 6f;
 				Miniboss.TileReference = Tile;
 				Miniboss.Type = Type;
-                Miniboss.X = ((Tile % 31) * NumOfBG2Art);
-                Miniboss.Y = ((Tile / 31) * NumOfBG2Art);
+                Miniboss.X = ((Tile % 31) * 32);
+                Miniboss.Y = ((Tile / 31) * 32);
 				Miniboss.XVector = 0;
 				Miniboss.YVector = 0;
 				Miniboss.Active = true;
@@ -280,14 +280,14 @@ namespace Super_Mega_Bob
 				Miniboss.Direction2 = 0;
 				Miniboss.Height = 64;
 				Miniboss.Width = 64;
-				Miniboss.Life = NumOfEnemyClasses;
+				Miniboss.Life = 200;
 				Miniboss.ShotPower = 1;
 				Miniboss.ShotSpeed = 3f;
 				Miniboss.Speed = 2f;
 				Miniboss.TileReference = Tile;
 				Miniboss.Type = Type;
-                Miniboss.X = ((Tile % 31) * NumOfBG2Art);
-                Miniboss.Y = ((Tile / 31) * NumOfBG2Art);
+                Miniboss.X = ((Tile % 31) * 32);
+                Miniboss.Y = ((Tile / 31) * 32);
 				Miniboss.XVector = 0;
 				Miniboss.YVector = 0;
 				Miniboss.Active = true;
@@ -307,8 +307,8 @@ namespace Super_Mega_Bob
                 Miniboss.Speed = 2f;
                 Miniboss.TileReference = Tile;
                 Miniboss.Type = Type;
-                Miniboss.X = ((Tile % 31) * NumOfBG2Art);
-                Miniboss.Y = ((Tile / 31) * NumOfBG2Art);
+                Miniboss.X = ((Tile % 31) * 32);
+                Miniboss.Y = ((Tile / 31) * 32);
                 Miniboss.XVector = 0;
                 Miniboss.YVector = 0;
                 Miniboss.Active = true;
@@ -328,8 +328,8 @@ namespace Super_Mega_Bob
                 Miniboss.Speed = 4f;
                 Miniboss.TileReference = Tile;
                 Miniboss.Type = Type;
-                Miniboss.X = ((Tile % 31) * NumOfBG2Art);
-                Miniboss.Y = ((Tile / 31) * NumOfBG2Art);
+                Miniboss.X = ((Tile % 31) * 32);
+                Miniboss.Y = ((Tile / 31) * 32);
                 Miniboss.XVector = 0;
                 Miniboss.YVector = 0;
                 Miniboss.Active = true;
@@ -348,7 +348,7 @@ namespace Super_Mega_Bob
                 Bob.Life--;
                 BobHurt.Play(SFXVolume, 0, 0);
                 Bob.DamageTimer = 0.8f;
-                PlaceQuickMessage((int)Bob.X + NumOfShopArt, (int)Bob.Y, Color.Red, "Life -1");
+                PlaceQuickMessage((int)Bob.X + 16, (int)Bob.Y, Color.Red, "Life -1");
                 // Bob is knocked back against his current motion, or in a random direction when he
                 // is still. Both axes use MaxXSpeed.
                 if (Bob.AccX != 0)
@@ -375,7 +375,7 @@ namespace Super_Mega_Bob
 				    Miniboss.X += Miniboss.XVector;
 				    Miniboss.Y += Miniboss.YVector;
 				} if(Miniboss.AITimer2 >= 1000) { // Shoot time!
-					if (Miniboss.ShootTimer >= NumOfQuickMessages) {
+					if (Miniboss.ShootTimer >= 50) {
 				    	Miniboss.ShootTimer = 0;
 				    	float AngX = 0;
 				    	float AngY = 0;
@@ -407,7 +407,7 @@ namespace Super_Mega_Bob
 				    Miniboss.X += Miniboss.XVector;
 				    Miniboss.Y += Miniboss.YVector;
 				} if(Miniboss.AITimer2 >= 1000) { // Shoot time!
-					if (Miniboss.ShootTimer >= NumOfQuickMessages) {
+					if (Miniboss.ShootTimer >= 50) {
 				    	Miniboss.ShootTimer = 0;
 				    	float TempXVal = (float)(Bob.X <= Miniboss.X ? Miniboss.X - Bob.X : Bob.X - Miniboss.X);
 				    	float TempYVal = (float)(Bob.Y <= Miniboss.Y ? Miniboss.Y - Bob.Y : Bob.Y - Miniboss.Y);
@@ -451,7 +451,7 @@ namespace Super_Mega_Bob
 				    Miniboss.X += Miniboss.XVector;
 				    Miniboss.Y += Miniboss.YVector;
 				} if(Miniboss.AITimer2 >= 1000) { // Shoot time!
-					if (Miniboss.ShootTimer >= NumOfEnemyClasses) {
+					if (Miniboss.ShootTimer >= 200) {
 						Miniboss.ShootTimer = 0;
 				        Shoot(false, Miniboss.X + 16, Miniboss.Y + 16, Miniboss.ShotSpeed, 0, 0, 0, 1, 8000, 2, Miniboss.ShotPower);
 				        Shoot(false, Miniboss.X + 16, Miniboss.Y + 16, -Miniboss.ShotSpeed, 0, 0, 0, 1, 8000, 2, Miniboss.ShotPower);
@@ -467,8 +467,8 @@ namespace Super_Mega_Bob
 				// through WhiteOut.
 				if(Miniboss.AITimer1 > 2000) {
 					WhiteOut = 0.8f;
-					Miniboss.X = RandomNumber.Next(NumOfQuickMessages, 910);
-					Miniboss.Y = RandomNumber.Next(NumOfQuickMessages, 654);
+					Miniboss.X = RandomNumber.Next(50, 910);
+					Miniboss.Y = RandomNumber.Next(50, 654);
 					Miniboss.AITimer1 = 0;
 				} if(Miniboss.AITimer2 >= 1000) { // Shoot time!
 					if (Miniboss.ShootTimer >= 100) {
@@ -499,7 +499,7 @@ namespace Super_Mega_Bob
 				    Miniboss.X += Miniboss.XVector;
 				    Miniboss.Y += Miniboss.YVector;
 				} if(Miniboss.AITimer2 >= 1000) { // Shoot time!
-					if (Miniboss.ShootTimer >= NumOfQuickMessages) {
+					if (Miniboss.ShootTimer >= 50) {
 				    	Miniboss.ShootTimer = 0;
 				    	float TempXVal = (float)(Bob.X <= Miniboss.X ? Miniboss.X - Bob.X : Bob.X - Miniboss.X);
 				    	float TempYVal = (float)(Bob.Y <= Miniboss.Y ? Miniboss.Y - Bob.Y : Bob.Y - Miniboss.Y);
@@ -518,12 +518,12 @@ namespace Super_Mega_Bob
 				}
 			} if (Miniboss.X < 50)
 				Miniboss.X = 50;
-			if (Miniboss.X > ScreenWidth - Miniboss.Width - NumOfQuickMessages)
-				Miniboss.X = ScreenWidth - Miniboss.Width - NumOfQuickMessages;
+			if (Miniboss.X > ScreenWidth - Miniboss.Width - 50)
+				Miniboss.X = ScreenWidth - Miniboss.Width - 50;
 			if (Miniboss.Y < 50)
 				Miniboss.Y = 50;
-			if (Miniboss.Y > ScreenHeight - Miniboss.Height - NumOfQuickMessages)
-				Miniboss.Y = ScreenHeight - Miniboss.Height - NumOfQuickMessages;
+			if (Miniboss.Y > ScreenHeight - Miniboss.Height - 50)
+				Miniboss.Y = ScreenHeight - Miniboss.Height - 50;
 			if (Miniboss.DamageTimer > 0)
 				Miniboss.DamageTimer = Miniboss.DamageTimer - 0.05f;
 			CheckMiniBossShots(gameTime);
@@ -532,12 +532,12 @@ namespace Super_Mega_Bob
                 SavedData.Kills += 10;
                 Miniboss.Active = false;
                 // Each explosion lands at a random point inside the boss. Next throws if Width or
-                // Height is smaller than NumOfBG2Art.
-                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - NumOfBG2Art), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - NumOfBG2Art));
-                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - NumOfBG2Art), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - NumOfBG2Art));
-                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - NumOfBG2Art), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - NumOfBG2Art));
-                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - NumOfBG2Art), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - NumOfBG2Art));
-                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - NumOfBG2Art), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - NumOfBG2Art));
+                // Height is smaller than 32.
+                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - 32), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - 32));
+                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - 32), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - 32));
+                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - 32), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - 32));
+                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - 32), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - 32));
+                Explode(1, Miniboss.X + RandomNumber.Next(0, Miniboss.Width - 32), Miniboss.Y + RandomNumber.Next(0, Miniboss.Height - 32));
                 Explosion1.Play(SFXVolume, 0, 0);
                 // The boss's prefab marker and the door tile are cleared and set in the prefab
                 // data too. Reloading the room then leaves the boss gone and the door open.
@@ -559,7 +559,7 @@ namespace Super_Mega_Bob
                     Miniboss.Life -= Shots[i].Power;
                     EnemyHurt.Play(SFXVolume, 0, 0);
                     Miniboss.DamageTimer = 0.8f;
-                    PlaceDamageText((int)Miniboss.X + NumOfShopArt, (int)Miniboss.Y + NumOfShopArt, Shots[i].Power);
+                    PlaceDamageText((int)Miniboss.X + 16, (int)Miniboss.Y + 16, Shots[i].Power);
                 }
             }
 		} private void PlaceEnemies()
@@ -575,7 +575,7 @@ namespace Super_Mega_Bob
 				// Object codes below 210 are enemy start points. This reads the current room's
 				// slice of the mission-local object data.
 				if (MissionOBData[i + CurrentRoomNumber * 713] < 210) // Enemy start positions
-                    PlaceEnemy(i, MissionOBData[i + CurrentRoomNumber * 713], (i % 31) * NumOfBG2Art, (i / 31) * NumOfBG2Art);
+                    PlaceEnemy(i, MissionOBData[i + CurrentRoomNumber * 713], (i % 31) * 32, (i / 31) * 32);
             }
 		}
     } 

@@ -613,7 +613,7 @@ namespace Super_Mega_Bob
 
             #region Get All Unlocked Upgrades And Go Through The Equation
 
-            for (Int32 i = 0; i < NumOfPrefabs; i++)
+            for (Int32 i = 0; i < 150; i++)
             {
                 // Upgrades that cannot be equipped and are neither hats nor costumes are forced to
                 // equipped, so they count as soon as they are unlocked.
@@ -664,8 +664,8 @@ namespace Super_Mega_Bob
             if (SurvivalMode == false)
             {
                 SavedData.ShotSpeed = ShotAdd;
-                // The saved reload time is never lower than NumOfEnemies.
-                SavedData.ReloadTime = ReloadTimeAdd < NumOfEnemies ? NumOfEnemies : ReloadTimeAdd;
+                // The saved reload time is never lower than 90.
+                SavedData.ReloadTime = ReloadTimeAdd < 90 ? 90 : ReloadTimeAdd;
                 SavedData.ShotLifeSpan = ShotLifeSpanAdd;
                 SavedData.ShotPower = ShotPowerAdd;
                 SavedData.ShotCritical = ShotCriticalAdd;

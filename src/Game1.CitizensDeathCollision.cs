@@ -257,8 +257,8 @@ namespace Super_Mega_Bob
         /// <summary>
         /// Pushes a 32 by 32 object out of solid tiles and returns its corrected position in X and
         /// Y. Z is always 100 and is never changed. The tile map is 31 columns wide: index = column
-        /// + row * 31, and a column or row is a pixel value divided by NumOfBG2Art. For example,
-        /// with a divisor of 32, the point (100, 70) gives 3 + 2 * 31 = 65. Any TileData value
+        /// + row * 31, and a column or row is a pixel value divided by 32. For example,
+        /// the point (100, 70) gives 3 + 2 * 31 = 65. Any TileData value
         /// above 0 counts as solid. PX and PY must hold last frame's position, because the
         /// horizontal push-out depends on which column the object came from.
         /// </summary>
@@ -307,16 +307,16 @@ namespace Super_Mega_Bob
 
             // TOP LEFT CORNER CHECK
             // AS OBJECT PAST VS FUTURE X's - CHECK RIGHT SIDE REBOUND
-            int TLIndex = ((TLFar / NumOfBG2Art) + (TLNear / NumOfBG2Art) * 31);
-            int TRIndex = ((TRFar / NumOfBG2Art) + (TRNear / NumOfBG2Art) * 31);
+            int TLIndex = ((TLFar / 32) + (TLNear / 32) * 31);
+            int TRIndex = ((TRFar / 32) + (TRNear / 32) * 31);
 
             int TLFar2 = (int)(Object.X + 4);
             int TLNear2 = (int)(Object.Y + 4);
             int TRFar2 = (int)(Object.PX + 4);
             int TRNear1 = (int)(Object.PY + 4);
 
-            int TLIndex2 = ((TLFar2 / NumOfBG2Art) + (TLNear2 / NumOfBG2Art) * 31);
-            int TRIndex2 = ((TRFar2 / NumOfBG2Art) + (TLNear2 / NumOfBG2Art) * 31);
+            int TLIndex2 = ((TLFar2 / 32) + (TLNear2 / 32) * 31);
+            int TRIndex2 = ((TRFar2 / 32) + (TLNear2 / 32) * 31);
 
             // For the top-left probe, if the previous position's tile index is exactly one more
             // than the current one, the object has moved left into a solid column. X then snaps to
@@ -325,7 +325,7 @@ namespace Super_Mega_Bob
             {
                 if (TRIndex2 - TLIndex2 == 1)
                 {
-                    toReturn.X = (TRIndex2 % 31) * NumOfBG2Art;
+                    toReturn.X = (TRIndex2 % 31) * 32;
                     rX = true;
                     HorizBrake = true;
                 }
@@ -337,10 +337,10 @@ namespace Super_Mega_Bob
 
             // Looks Speed pixels above the top-left probe. On a hit, Y snaps to the top of the row
             // below that tile, which is ((index + 31) / 31) * size.
-            int TLIndex3 = ((TLFar2 / NumOfBG2Art) + ((TLNear2 - Speed) / NumOfBG2Art) * 31);
+            int TLIndex3 = ((TLFar2 / 32) + ((TLNear2 - Speed) / 32) * 31);
             if (TileData[TLIndex3] > 0)
             {
-                toReturn.Y = ((TLIndex3 + 31) / 31) * NumOfBG2Art;
+                toReturn.Y = ((TLIndex3 + 31) / 31) * 32;
                 uY = true;
             }
 
@@ -352,13 +352,13 @@ namespace Super_Mega_Bob
             if (HorizBrake == true)
             {
                 TLFar2 = (int)Object.X + 4;
-                TLIndex3 = ((TLFar2 / NumOfBG2Art) + (origY / NumOfBG2Art) * 31);
-                TRIndex2 = (TRFar2 / NumOfBG2Art) + (origY / NumOfBG2Art) * 31;
+                TLIndex3 = ((TLFar2 / 32) + (origY / 32) * 31);
+                TRIndex2 = (TRFar2 / 32) + (origY / 32) * 31;
                 if (TileData[TLIndex3] > 0)
                 {
                     if (TRIndex2 - TLIndex3 == 1)
                     {
-                        toReturn.X = (TRIndex2 % 31) * NumOfBG2Art;
+                        toReturn.X = (TRIndex2 % 31) * 32;
                         rX = true;
                     }
                 }
@@ -373,15 +373,15 @@ namespace Super_Mega_Bob
             TRFar = (int)Object.PX + 27;
             TRNear = (int)Object.PY + 4;
 
-            int TLIndex4 = ((TLFar / NumOfBG2Art) + (TLNear / NumOfBG2Art) * 31);
-            int TRIndex4 = ((TRFar / NumOfBG2Art) + (TLNear / NumOfBG2Art) * 31);
+            int TLIndex4 = ((TLFar / 32) + (TLNear / 32) * 31);
+            int TRIndex4 = ((TRFar / 32) + (TLNear / 32) * 31);
             // This is the mirror of the top-left case. Here a current index one more than the
             // previous one means the object moved right into a solid column, so lX is set.
             if (TileData[TLIndex4] > 0)
             {
                 if (TLIndex4 - TRIndex4 == 1)
                 {
-                    toReturn.X = ((TRIndex4 % 31)) * NumOfBG2Art;
+                    toReturn.X = ((TRIndex4 % 31)) * 32;
                     lX = true;
                     V2 = true;
                     TLFar = (int)(toReturn.X);
@@ -389,10 +389,10 @@ namespace Super_Mega_Bob
             }
 
             // Uses the same upward lookahead as the top-left corner, from the right probe.
-            int TLIndex5 = ((TLFar / NumOfBG2Art) + ((TLNear - Speed) / NumOfBG2Art) * 31);
+            int TLIndex5 = ((TLFar / 32) + ((TLNear - Speed) / 32) * 31);
             if (TileData[TLIndex5] > 0)
             {
-                toReturn.Y = ((TLIndex5 + 31) / 31) * NumOfBG2Art;
+                toReturn.Y = ((TLIndex5 + 31) / 31) * 32;
                 uY = true;
             }
 
@@ -402,14 +402,14 @@ namespace Super_Mega_Bob
             if (V2 == true)
             {
                 int origX = (int)Object.X + 27;
-                TLIndex5 = ((origX / NumOfBG2Art) + (origY2 / NumOfBG2Art) * 31);
-                TRIndex4 = ((TRFar / NumOfBG2Art) + (TRNear / NumOfBG2Art) * 31);
+                TLIndex5 = ((origX / 32) + (origY2 / 32) * 31);
+                TRIndex4 = ((TRFar / 32) + (TRNear / 32) * 31);
 
                 if (TileData[TLIndex5] > 0)
                 {
                     if (TLIndex5 - TRIndex4 == 1)
                     {
-                        toReturn.X = ((TRIndex4 % 31)) * NumOfBG2Art;
+                        toReturn.X = ((TRIndex4 % 31)) * 32;
                         lX = true;
                     }
                 }
@@ -424,13 +424,13 @@ namespace Super_Mega_Bob
             TRFar = (int)Object.PX + 4;
             TRNear = (int)Object.PY + 27;
 
-            int TLIndex6 = ((TLFar / NumOfBG2Art) + (TLNear / NumOfBG2Art) * 31);
-            int TRIndex6 = ((TRFar / NumOfBG2Art) + (TLNear / NumOfBG2Art) * 31);
+            int TLIndex6 = ((TLFar / 32) + (TLNear / 32) * 31);
+            int TRIndex6 = ((TRFar / 32) + (TLNear / 32) * 31);
             if (TileData[TLIndex6] > 0)
             {
                 if (TRIndex6 - TLIndex6 == 1)
                 {
-                    toReturn.X = ((TRIndex6 % 31)) * NumOfBG2Art;
+                    toReturn.X = ((TRIndex6 % 31)) * 32;
                     rX = true;
                     V3 = true;
                 }
@@ -439,10 +439,10 @@ namespace Super_Mega_Bob
 
             // The bottom probes look Speed pixels downward. On a hit, Y snaps to the top of the
             // row above that tile, which is ((index - 31) / 31) * size.
-            int TLIndex7 = ((TLFar / NumOfBG2Art) + ((TLNear + Speed) / NumOfBG2Art) * 31);
+            int TLIndex7 = ((TLFar / 32) + ((TLNear + Speed) / 32) * 31);
             if (TileData[TLIndex7] > 0)
             {
-                toReturn.Y = ((TLIndex7 - 31) / 31) * NumOfBG2Art;
+                toReturn.Y = ((TLIndex7 - 31) / 31) * 32;
                 dY = true;
             }
 
@@ -453,14 +453,14 @@ namespace Super_Mega_Bob
             {
                 int origX = (int)Object.X + 4;
                 int Down = origY3 + 27;
-                TLIndex7 = ((origX / NumOfBG2Art) + (Down / NumOfBG2Art) * 31);
-                TRIndex6 = ((TRFar / NumOfBG2Art) + (Down / NumOfBG2Art) * 31);
+                TLIndex7 = ((origX / 32) + (Down / 32) * 31);
+                TRIndex6 = ((TRFar / 32) + (Down / 32) * 31);
 
                 if (TileData[TLIndex7] > 0)
                 {
                     if (TRIndex6 - TLIndex7 == 1)
                     {
-                        toReturn.X = (TRIndex6 % 31) * NumOfBG2Art;
+                        toReturn.X = (TRIndex6 % 31) * 32;
                         rX = true;
                     }
                 }
@@ -475,13 +475,13 @@ namespace Super_Mega_Bob
             TRFar = (int)Object.PX + 27;
             TRNear = (int)Object.PY + 27;
 
-            int TLIndex8 = ((TLFar / NumOfBG2Art) + (TLNear / NumOfBG2Art) * 31);
-            int TRIndex8 = ((TRFar / NumOfBG2Art) + (TLNear / NumOfBG2Art) * 31);
+            int TLIndex8 = ((TLFar / 32) + (TLNear / 32) * 31);
+            int TRIndex8 = ((TRFar / 32) + (TLNear / 32) * 31);
             if (TileData[TLIndex8] > 0)
             {
                 if (TLIndex8 - TRIndex8 == 1)
                 {
-                    toReturn.X = ((TRIndex8 % 31)) * NumOfBG2Art;
+                    toReturn.X = ((TRIndex8 % 31)) * 32;
                     lX = true;
                     V4 = true;
                 }
@@ -490,10 +490,10 @@ namespace Super_Mega_Bob
                 TLFar = (int)(toReturn.X + 27);
             }
 
-            int TLIndex9 = ((TLFar / NumOfBG2Art) + ((TLNear + Speed) / NumOfBG2Art) * 31);
+            int TLIndex9 = ((TLFar / 32) + ((TLNear + Speed) / 32) * 31);
             if (TileData[TLIndex9] > 0)
             {
-                toReturn.Y = ((TLIndex9 - 31) / 31) * NumOfBG2Art;
+                toReturn.Y = ((TLIndex9 - 31) / 31) * 32;
                 dY = true;
             }
 
@@ -503,14 +503,14 @@ namespace Super_Mega_Bob
             {
                 int origX = (int)(Object.X + 27);
                 int Down = origY4 + 27;
-                TLIndex9 = ((origX / NumOfBG2Art) + (Down / NumOfBG2Art) * 31);
-                TRIndex8 = ((TRFar / NumOfBG2Art) + (Down / NumOfBG2Art) * 31);
+                TLIndex9 = ((origX / 32) + (Down / 32) * 31);
+                TRIndex8 = ((TRFar / 32) + (Down / 32) * 31);
 
                 if (TileData[TLIndex9] > 0)
                 {
                     if (TRIndex8 - TLIndex9 == 1)
                     {
-                        toReturn.X = ((TRIndex8 % 31)) * NumOfBG2Art;
+                        toReturn.X = ((TRIndex8 % 31)) * 32;
                         lX = true;
                     }
                 }

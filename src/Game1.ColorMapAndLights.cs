@@ -78,7 +78,7 @@ namespace Super_Mega_Bob
 				// Zero means no animated tile here. Each animated tile owns 4 frames, so tile 3 at
 				// frame 2 reads AnimBGArt[14].
 				if (AnimBGData[i + CurrentMap * 31 * 23] > 0)
-					spriteBatch.Draw(AnimBGArt[AnimBGData[i + CurrentMap * 31 * 23] * 4 + (GlobalAnimTimer / NumOfQuickMessages)],
+					spriteBatch.Draw(AnimBGArt[AnimBGData[i + CurrentMap * 31 * 23] * 4 + (GlobalAnimTimer / 50)],
 					new Vector2((i % 31) * 32f, (i / 31) * 32f), Color.White);
 			}
 
@@ -114,7 +114,7 @@ namespace Super_Mega_Bob
 			for (i = 0; i < 10; i++)
 			{
 				if (Bombs[i].Active)
-					spriteBatch.Draw(BombArt[GlobalObjectAnimTimer / NumOfEnemyClasses], new Vector2((float)Bombs[i].X, (float)Bombs[i].Y), Color.White);
+					spriteBatch.Draw(BombArt[GlobalObjectAnimTimer / 200], new Vector2((float)Bombs[i].X, (float)Bombs[i].Y), Color.White);
 			}
 
 			// Bob
@@ -227,7 +227,7 @@ namespace Super_Mega_Bob
 			for (i = 0; i < 1000; i++)
 			{
 				if (Shots[i].Active)
-					spriteBatch.Draw(ShotArt[Shots[i].Art * 4 + (GlobalAnimTimer / NumOfQuickMessages)], new Vector2(Shots[i].X, Shots[i].Y), Color.White);
+					spriteBatch.Draw(ShotArt[Shots[i].Art * 4 + (GlobalAnimTimer / 50)], new Vector2(Shots[i].X, Shots[i].Y), Color.White);
 			}
 
 			// Lasers
@@ -240,19 +240,19 @@ namespace Super_Mega_Bob
 					// Directions 0 and 2 use the even texture, stretched to Width; the others use
 					// the odd texture, stretched to Height.
 					if (Lasers[i].Direction == 0 || Lasers[i].Direction == 2)
-						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2], new Rectangle(Lasers[i].X, Lasers[i].Y, Lasers[i].Width, NumOfBG2Art),
+						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2], new Rectangle(Lasers[i].X, Lasers[i].Y, Lasers[i].Width, 32),
 							new Color(Lasers[i].R, Lasers[i].G, Lasers[i].B, Lasers[i].Alpha));
 					else
-						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2 + 1], new Rectangle(Lasers[i].X, Lasers[i].Y, NumOfBG2Art, Lasers[i].Height),
+						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2 + 1], new Rectangle(Lasers[i].X, Lasers[i].Y, 32, Lasers[i].Height),
 							new Color(Lasers[i].R, Lasers[i].G, Lasers[i].B, Lasers[i].Alpha));
 				}
 				else if (Lasers[i].Timer > 0 && !Lasers[i].Show)
 				{
 					if (Lasers[i].Direction == 0 || Lasers[i].Direction == 2)
-						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2], new Rectangle(Lasers[i].X, Lasers[i].Y, Lasers[i].Width, NumOfBG2Art),
+						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2], new Rectangle(Lasers[i].X, Lasers[i].Y, Lasers[i].Width, 32),
 							new Color(Lasers[i].R, Lasers[i].G, Lasers[i].B, Lasers[i].Alpha - 0.4f));
 					else
-						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2 + 1], new Rectangle(Lasers[i].X, Lasers[i].Y, NumOfBG2Art, Lasers[i].Height),
+						spriteBatch.Draw(LaserArt[Lasers[i].Type * 2 + 1], new Rectangle(Lasers[i].X, Lasers[i].Y, 32, Lasers[i].Height),
 							new Color(Lasers[i].R, Lasers[i].G, Lasers[i].B, Lasers[i].Alpha - 0.4f));
 				}
 			}
@@ -264,7 +264,7 @@ namespace Super_Mega_Bob
 				// explosions that start at different times stay independent of the global
 				// animation clock.
 				if (Explosions[i].Active)
-					spriteBatch.Draw(ExplosionArt[Explosions[i].Art * 4 + (Explosions[i].AnimTimer / NumOfQuickMessages)], new Vector2(Explosions[i].X, Explosions[i].Y), Color.White);
+					spriteBatch.Draw(ExplosionArt[Explosions[i].Art * 4 + (Explosions[i].AnimTimer / 50)], new Vector2(Explosions[i].X, Explosions[i].Y), Color.White);
 			}
 
 			// Rain Fuzz
@@ -274,7 +274,7 @@ namespace Super_Mega_Bob
 				// Rain fuzz is drawn only on tiles marked in RainData, and it is tinted by the
 				// same RainAlpha as the raindrops.
 				if (RainData[i + CurrentMap * 31 * 23] > 0)
-					spriteBatch.Draw(RainFuzz[GlobalAnimTimer / NumOfQuickMessages], new Vector2((i % 31) * 32f, (i / 31) * 32f), Color.White * RainAlpha);
+					spriteBatch.Draw(RainFuzz[GlobalAnimTimer / 50], new Vector2((i % 31) * 32f, (i / 31) * 32f), Color.White * RainAlpha);
 			}
 
 			// Overworld Animated
@@ -284,7 +284,7 @@ namespace Super_Mega_Bob
 				// Overworld layers come after all sprites, so these tiles cover Bob, enemies and
 				// effects that pass beneath them.
 				if (AnimOVData[i + CurrentMap * 31 * 23] > 0)
-					spriteBatch.Draw(AnimOVArt[AnimOVData[i + CurrentMap * 31 * 23] * 4 + (GlobalAnimTimer / NumOfQuickMessages)],
+					spriteBatch.Draw(AnimOVArt[AnimOVData[i + CurrentMap * 31 * 23] * 4 + (GlobalAnimTimer / 50)],
 					new Vector2((i % 31) * 32f, (i / 31) * 32f), Color.White);
 			}
 
@@ -345,7 +345,7 @@ namespace Super_Mega_Bob
 			for (int i = 0; i < 713; i++)
 			{
 				if (LightData[i] > 0)
-					PlantLight(LightData[i] - 1, new Vector3((i % 31) * 32f + NumOfShopArt, (i / 31) * 32f + NumOfShopArt, 100f));
+					PlantLight(LightData[i] - 1, new Vector3((i % 31) * 32f + 16, (i / 31) * 32f + 16, 100f));
 			}
 
 		}

@@ -133,7 +133,7 @@ namespace Super_Mega_Bob
 				}
 				// Each tick past the threshold raises Alpha by 0.25, so the body takes four ticks
 				// to fade fully in.
-				if (AIStep == 1 && AITimer > NumOfEnemyClasses)
+				if (AIStep == 1 && AITimer > 200)
 				{
 					AITimer = 0;
 					Alpha += 0.25f;
@@ -168,7 +168,7 @@ namespace Super_Mega_Bob
 				}
 				// This mirrors the fade-in: four ticks of -0.25 return Alpha to 0 and restart the
 				// roaming step.
-				if (AIStep == 4 && AITimer > NumOfEnemyClasses)
+				if (AIStep == 4 && AITimer > 200)
 				{
 					AITimer = 0;
 					Alpha -= 0.25f;

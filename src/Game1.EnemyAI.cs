@@ -38,20 +38,19 @@ namespace Super_Mega_Bob
                     // the check at the top of the loop is not repeated.
                     if (Enemies[i].Life <= 0)
                     {
-                        // One roll in 0..99 decides between scrap and coin: rolls above
-                        // NumOfLights give scrap, rolls above 60 but not above NumOfLights give a
-                        // coin, and anything lower drops nothing. If NumOfLights is 60 or more the
-                        // coin branch can never be reached.
+                        // One roll in 0..99 decides between scrap and coin: rolls above 80 give
+                        // scrap, rolls above 60 but not above 80 give a coin, and anything lower
+                        // drops nothing.
                         int dropRoll = rnd.Next(0, 100);
                         // AIType 21 enemies self-destruct on a timer below, so they never drop
                         // anything, but they still count as kills and still explode.
                         if (Enemies[i].AIType != 21)
                         {
-                            if (dropRoll > NumOfLights)
+                            if (dropRoll > 80)
                             {
                                 // A second independent roll picks which of the enemy's two scrap
-                                // types is dropped, with NumOfQuickMessages as the threshold.
-                                if (rnd.Next(0, 100) > NumOfQuickMessages)
+                                // types is dropped, with 50 as the threshold.
+                                if (rnd.Next(0, 100) > 50)
                                 {
                                     PlaceScrap((int)Enemies[i].X, (int)Enemies[i].Y, Enemies[i].ScrapType1);
                                 }
@@ -63,10 +62,9 @@ namespace Super_Mega_Bob
                             else if (dropRoll > 60)
                             {
                                 // The last argument is the enemy's tile index on a 31-column grid,
-                                // column X / NumOfBG2Art plus row Y / NumOfBG2Art times 31. For
-                                // example, with a tile size of 32, position (100, 70) gives 3 + 2
-                                // * 31 = 65.
-                                PlaceCoin((int)Enemies[i].X, (int)Enemies[i].Y, 5, (int)Enemies[i].X / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31);
+                                // column X / 32 plus row Y / 32 times 31. For example, position
+                                // (100, 70) gives 3 + 2 * 31 = 65.
+                                PlaceCoin((int)Enemies[i].X, (int)Enemies[i].Y, 5, (int)Enemies[i].X / 32 + (int)Enemies[i].Y / 32 * 31);
                             }
                         }
                         // Every death increments the saved kill total, including self-destructing
@@ -99,10 +97,9 @@ namespace Super_Mega_Bob
                         {
                             if (Enemies[i].ShotType == 0)
                             {
-                                // Chooses a random side: a roll in 0..NumOfQuickMessages-1 above
-                                // 0x19 fires right, otherwise left. If NumOfQuickMessages is 26 or
-                                // less, every shot goes left.
-                                if (rnd.Next(0, NumOfQuickMessages) > 0x19)
+                                // Chooses a random side: a roll in 0..49 above 25 fires right,
+                                // otherwise left.
+                                if (rnd.Next(0, 50) > 25)
                                 {
                                     Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
@@ -117,7 +114,7 @@ namespace Super_Mega_Bob
                             }
                             else if (Enemies[i].ShotType == 1)
                             {
-                                if (rnd.Next(0, NumOfQuickMessages) > 0x19)
+                                if (rnd.Next(0, 50) > 25)
                                 {
                                     // Spread shot: the vertical speed is a random whole number
                                     // from -ShotSpeed to +ShotSpeed inclusive. ShotSpeed is
@@ -134,9 +131,9 @@ namespace Super_Mega_Bob
                             else if (Enemies[i].ShotType == 2)
                             {
                                 // Shot type 2 fires toward the player's side every
-                                // NumOfQuickMessages ms while AITimer1 stays between ShotTime and
+                                // 50 ms while AITimer1 stays between ShotTime and
                                 // ShotTime+300, which gives a burst window of about 300 ms.
-                                if (Enemies[i].AITimer2 > NumOfQuickMessages)
+                                if (Enemies[i].AITimer2 > 50)
                                 {
                                     if (Bob.X < Enemies[i].X)
                                     {
@@ -175,11 +172,11 @@ namespace Super_Mega_Bob
                             Enemies[i].Direction = false;
                         }
                         // Looks at the tile 14 px above (moving up) or below (moving down) the
-                        // point Y + NumOfShopArt, which is used as the body's centre offset, and
+                        // point Y + 16, which is used as the body's centre offset, and
                         // reverses direction on any solid tile. The grid is 31 tiles wide.
                         if (TileData[Enemies[i].Direction
-                            ? ((int)Enemies[i].Y + NumOfShopArt - 14) / NumOfBG2Art * 31 + (int)Enemies[i].X / NumOfBG2Art
-                            : ((int)Enemies[i].Y + NumOfShopArt + 14) / NumOfBG2Art * 31 + (int)Enemies[i].X / NumOfBG2Art] > 0)
+                            ? ((int)Enemies[i].Y + 16 - 14) / 32 * 31 + (int)Enemies[i].X / 32
+                            : ((int)Enemies[i].Y + 16 + 14) / 32 * 31 + (int)Enemies[i].X / 32] > 0)
                         {
                             Enemies[i].Direction = !Enemies[i].Direction;
                         }
@@ -194,7 +191,7 @@ namespace Super_Mega_Bob
                         {
                             if (Enemies[i].ShotType == 0)
                             {
-                                if (rnd.Next(0, NumOfQuickMessages) > 0x19)
+                                if (rnd.Next(0, 50) > 25)
                                 {
                                     Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 }
@@ -206,7 +203,7 @@ namespace Super_Mega_Bob
                             }
                             else if (Enemies[i].ShotType == 1)
                             {
-                                if (rnd.Next(0, NumOfQuickMessages) > 0x19)
+                                if (rnd.Next(0, 50) > 25)
                                 {
                                     Shoot(false, Enemies[i].X, Enemies[i].Y, rnd.Next((int)-Enemies[i].ShotSpeed, (int)Enemies[i].ShotSpeed + 1), Enemies[i].ShotSpeed, 0f, 0f, 3, Enemies[i].ShotDuration, 4, 1);
                                 }
@@ -218,7 +215,7 @@ namespace Super_Mega_Bob
                             }
                             else if (Enemies[i].ShotType == 2)
                             {
-                                if (Enemies[i].AITimer2 > NumOfQuickMessages)
+                                if (Enemies[i].AITimer2 > 50)
                                 {
                                     if (Bob.Y < Enemies[i].Y)
                                     {
@@ -253,8 +250,8 @@ namespace Super_Mega_Bob
                             Enemies[i].Direction = false;
                         }
                         if (TileData[Enemies[i].Direction
-                            ? (int)Enemies[i].Y / NumOfBG2Art * 31 + ((int)Enemies[i].X + NumOfShopArt - 14) / NumOfBG2Art
-                            : (int)Enemies[i].Y / NumOfBG2Art * 31 + ((int)Enemies[i].X + NumOfShopArt + 14) / NumOfBG2Art] > 0)
+                            ? (int)Enemies[i].Y / 32 * 31 + ((int)Enemies[i].X + 16 - 14) / 32
+                            : (int)Enemies[i].Y / 32 * 31 + ((int)Enemies[i].X + 16 + 14) / 32] > 0)
                         {
                             Enemies[i].Direction = !Enemies[i].Direction;
                         }
@@ -302,11 +299,11 @@ namespace Super_Mega_Bob
                                 }
                                 else
                                 {
-                                    // Ring burst of NumOfShopArt bullets spaced 0.39 rad apart
+                                    // Ring burst of 16 bullets spaced 0.39 rad apart
                                     // (about 22.3°). With 16 bullets the ring covers about 6.24
                                     // rad, almost one full turn.
                                     float speed = Enemies[i].ShotSpeed;
-                                    for (int q = 0; q < NumOfShopArt; q++)
+                                    for (int q = 0; q < 16; q++)
                                     {
                                         float velX = (float)(0.0 + speed * Math.Cos(q * 0.39f));
                                         float velY = (float)(0.0 + speed * Math.Sin(q * 0.39f));
@@ -365,7 +362,7 @@ namespace Super_Mega_Bob
                         }
                         // Shot type 2 switches between an orthogonal cross and a diagonal cross
                         // every ShotTime ms, tracked in ShootDirection. The fire interval for this
-                        // type is NumOfEnemyClasses ms instead of ShotTime.
+                        // type is 200 ms instead of ShotTime.
                         if (Enemies[i].ShotType == 2)
                         {
                             Enemies[i].ShootDirection += gameTime.ElapsedGameTime.Milliseconds;
@@ -374,7 +371,7 @@ namespace Super_Mega_Bob
                                 Enemies[i].Direction2 = !Enemies[i].Direction2;
                                 Enemies[i].ShootDirection = 0;
                             }
-                            if (Enemies[i].AITimer1 > NumOfEnemyClasses && !Enemies[i].Direction2)
+                            if (Enemies[i].AITimer1 > 200 && !Enemies[i].Direction2)
                             {
                                 Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 Shoot(false, Enemies[i].X, Enemies[i].Y, 0f, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
@@ -382,7 +379,7 @@ namespace Super_Mega_Bob
                                 Shoot(false, Enemies[i].X, Enemies[i].Y, -Enemies[i].ShotSpeed, 0f, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 Enemies[i].AITimer1 = 0;
                             }
-                            if (Enemies[i].AITimer1 > NumOfEnemyClasses && Enemies[i].Direction2)
+                            if (Enemies[i].AITimer1 > 200 && Enemies[i].Direction2)
                             {
                                 Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
                                 Shoot(false, Enemies[i].X, Enemies[i].Y, Enemies[i].ShotSpeed, -Enemies[i].ShotSpeed, 0f, 0f, 1, Enemies[i].ShotDuration, 2, 1);
@@ -464,7 +461,7 @@ namespace Super_Mega_Bob
                         if (Enemies[i].AITimer2 == 0)
                         {
                             Enemies[i].Y -= (int)Enemies[i].MaxYSpeed;
-                            if (TileData[((int)Enemies[i].X + NumOfShopArt) / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31] > 0)
+                            if (TileData[((int)Enemies[i].X + 16) / 32 + (int)Enemies[i].Y / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 1;
                             }
@@ -478,7 +475,7 @@ namespace Super_Mega_Bob
                         else if (Enemies[i].AITimer2 == 2)
                         {
                             Enemies[i].Y += (int)Enemies[i].MaxYSpeed;
-                            if (TileData[((int)Enemies[i].X + NumOfShopArt) / NumOfBG2Art + ((int)Enemies[i].Y + NumOfBG2Art) / NumOfBG2Art * 31] > 0)
+                            if (TileData[((int)Enemies[i].X + 16) / 32 + ((int)Enemies[i].Y + 32) / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 3;
                             }
@@ -486,7 +483,7 @@ namespace Super_Mega_Bob
                         else if (Enemies[i].AITimer2 == 1)
                         {
                             Enemies[i].X += (int)Enemies[i].MaxXSpeed;
-                            if (TileData[((int)Enemies[i].X + NumOfBG2Art) / NumOfBG2Art + ((int)Enemies[i].Y + NumOfShopArt) / NumOfBG2Art * 31] > 0)
+                            if (TileData[((int)Enemies[i].X + 32) / 32 + ((int)Enemies[i].Y + 16) / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 2;
                             }
@@ -494,7 +491,7 @@ namespace Super_Mega_Bob
                         else if (Enemies[i].AITimer2 == 3)
                         {
                             Enemies[i].X -= (int)Enemies[i].MaxXSpeed;
-                            if (TileData[(int)Enemies[i].X / NumOfBG2Art + ((int)Enemies[i].Y + NumOfShopArt) / NumOfBG2Art * 31] > 0)
+                            if (TileData[(int)Enemies[i].X / 32 + ((int)Enemies[i].Y + 16) / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 0;
                             }
@@ -687,7 +684,7 @@ namespace Super_Mega_Bob
                     // solid one picks direction 0.
                     if (Enemies[i].AIType == 8)
                     {
-                        Enemies[i].Direction = TileData[(int)(Enemies[i].X - 32.0) / NumOfBG2Art + (int)(Enemies[i].Y / 32.0) * 31] <= 0;
+                        Enemies[i].Direction = TileData[(int)(Enemies[i].X - 32.0) / 32 + (int)(Enemies[i].Y / 32.0) * 31] <= 0;
                         Enemies[i].AITimer1 += gameTime.ElapsedGameTime.Milliseconds;
                         if (Enemies[i].AITimer1 > Enemies[i].ShotTime)
                         {
@@ -711,7 +708,7 @@ namespace Super_Mega_Bob
                     {
                         // If Y is below 32, (Y-32)/32 rounds toward zero to row 0, so the check
                         // looks at the enemy's own row instead of the row above.
-                        Enemies[i].Direction = TileData[(int)Enemies[i].X / NumOfBG2Art + (int)((Enemies[i].Y - 32.0) / 32.0) * 31] > 0;
+                        Enemies[i].Direction = TileData[(int)Enemies[i].X / 32 + (int)((Enemies[i].Y - 32.0) / 32.0) * 31] > 0;
                         Enemies[i].AITimer1 += gameTime.ElapsedGameTime.Milliseconds;
                         if (Enemies[i].AITimer1 > Enemies[i].ShotTime)
                         {
@@ -797,7 +794,7 @@ namespace Super_Mega_Bob
                         if (!Enemies[i].Direction)
                         {
                             Enemies[i].X -= Enemies[i].MaxXSpeed;
-                            if (TileData[(int)Enemies[i].X / NumOfBG2Art + (int)(Enemies[i].Y + 16.0) / NumOfBG2Art * 31] > 0)
+                            if (TileData[(int)Enemies[i].X / 32 + (int)(Enemies[i].Y + 16.0) / 32 * 31] > 0)
                             {
                                 Enemies[i].Direction = true;
                             }
@@ -805,7 +802,7 @@ namespace Super_Mega_Bob
                         else
                         {
                             Enemies[i].X += Enemies[i].MaxXSpeed;
-                            if (TileData[(int)(Enemies[i].X + 32.0) / NumOfBG2Art + (int)(Enemies[i].Y + 16.0) / NumOfBG2Art * 31] > 0)
+                            if (TileData[(int)(Enemies[i].X + 32.0) / 32 + (int)(Enemies[i].Y + 16.0) / 32 * 31] > 0)
                             {
                                 Enemies[i].Direction = false;
                             }
@@ -813,7 +810,7 @@ namespace Super_Mega_Bob
                         if (Enemies[i].AITimer2 == 0)
                         {
                             Enemies[i].Y -= Enemies[i].MaxYSpeed;
-                            if (TileData[(int)(Enemies[i].X + 16.0) / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31] > 0)
+                            if (TileData[(int)(Enemies[i].X + 16.0) / 32 + (int)Enemies[i].Y / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 1;
                             }
@@ -821,7 +818,7 @@ namespace Super_Mega_Bob
                         else
                         {
                             Enemies[i].Y += Enemies[i].MaxYSpeed;
-                            if (TileData[(int)(Enemies[i].X + 16.0) / NumOfBG2Art + (int)(Enemies[i].Y + 32.0) / NumOfBG2Art * 31] > 0)
+                            if (TileData[(int)(Enemies[i].X + 16.0) / 32 + (int)(Enemies[i].Y + 32.0) / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 0;
                             }
@@ -919,7 +916,7 @@ namespace Super_Mega_Bob
                         if (!Enemies[i].Direction)
                         {
                             Enemies[i].X += Enemies[i].MaxXSpeed;
-                            int ahead = ((int)Enemies[i].X + 36) / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31;
+                            int ahead = ((int)Enemies[i].X + 36) / 32 + (int)Enemies[i].Y / 32 * 31;
                             // The index is bounded only above by 713, which is one room of 31x23
                             // tiles. The leftward checks below bound it with > 0 instead, so index
                             // 0 is never tested there.
@@ -927,7 +924,7 @@ namespace Super_Mega_Bob
                             {
                                 Enemies[i].Direction = true;
                             }
-                            int ground = ((int)Enemies[i].X + 36) / NumOfBG2Art + (int)(Enemies[i].Y + 32.0) / NumOfBG2Art * 31;
+                            int ground = ((int)Enemies[i].X + 36) / 32 + (int)(Enemies[i].Y + 32.0) / 32 * 31;
                             if (ground < 713 && TileData[ground] == 0)
                             {
                                 Enemies[i].Direction = true;
@@ -942,12 +939,12 @@ namespace Super_Mega_Bob
                         if (Enemies[i].Direction)
                         {
                             Enemies[i].X -= Enemies[i].MaxXSpeed;
-                            int ahead = ((int)Enemies[i].X - 4) / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31;
+                            int ahead = ((int)Enemies[i].X - 4) / 32 + (int)Enemies[i].Y / 32 * 31;
                             if (ahead > 0 && TileData[ahead] > 0)
                             {
                                 Enemies[i].Direction = false;
                             }
-                            int ground = ((int)Enemies[i].X - 4) / NumOfBG2Art + (int)(Enemies[i].Y + 32.0) / NumOfBG2Art * 31;
+                            int ground = ((int)Enemies[i].X - 4) / 32 + (int)(Enemies[i].Y + 32.0) / 32 * 31;
                             if (ground > 0 && TileData[ground] == 0)
                             {
                                 Enemies[i].Direction = false;
@@ -990,13 +987,13 @@ namespace Super_Mega_Bob
                                 }
                                 else if (Enemies[i].ShotType == 2)
                                 {
-                                    // Shot type 2 fires a MaxNumOfCitizens ring spaced 0.45 rad
+                                    // Shot type 2 fires a 15-shot ring spaced 0.45 rad
                                     // every 250 ms, but only during the first second of the
                                     // visible phase.
                                     if (Enemies[i].AITimer1 <= 1000)
                                     {
                                         float speed = Enemies[i].ShotSpeed;
-                                        for (int q = 0; q < MaxNumOfCitizens; q++)
+                                        for (int q = 0; q < 15; q++)
                                         {
                                             float velX = (float)(0.0 + speed * Math.Cos(Enemies[i].AITimer2 * 0.45f));
                                             float velY = (float)(0.0 + speed * Math.Sin(Enemies[i].AITimer2 * 0.45f));
@@ -1037,8 +1034,8 @@ namespace Super_Mega_Bob
                                     int tileY = rnd.Next(0, 23);
                                     if (TileData[tileX + tileY * 31] == 0)
                                     {
-                                        Enemies[i].X = tileX * NumOfBG2Art;
-                                        Enemies[i].Y = tileY * NumOfBG2Art;
+                                        Enemies[i].X = tileX * 32;
+                                        Enemies[i].Y = tileY * 32;
                                         placed = true;
                                     }
                                 }
@@ -1060,16 +1057,14 @@ namespace Super_Mega_Bob
                             Enemies[i].Alpha = 0.5f;
                         }
                     }
-                    // This type is matched by comparing against the field MaxNumOfCitizens, so its
-                    // AIType number is whatever value that field holds. It follows walls like type
-                    // 5, with extra guards at the screen edges.
-                    if (Enemies[i].AIType == MaxNumOfCitizens)
+                    // Type 15 follows walls like type 5, with extra guards at the screen edges.
+                    if (Enemies[i].AIType == 15)
                     {
                         Enemies[i].AITimer1 += gameTime.ElapsedGameTime.Milliseconds;
                         if (Enemies[i].AITimer2 == 0)
                         {
                             Enemies[i].Y -= (int)Enemies[i].MaxYSpeed;
-                            if (TileData[((int)Enemies[i].X + NumOfShopArt) / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31] > 0)
+                            if (TileData[((int)Enemies[i].X + 16) / 32 + (int)Enemies[i].Y / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 1;
                             }
@@ -1081,7 +1076,7 @@ namespace Super_Mega_Bob
                         else if (Enemies[i].AITimer2 == 2)
                         {
                             Enemies[i].Y += (int)Enemies[i].MaxYSpeed;
-                            if (TileData[((int)Enemies[i].X + NumOfShopArt) / NumOfBG2Art + ((int)Enemies[i].Y + NumOfBG2Art) / NumOfBG2Art * 31] > 0)
+                            if (TileData[((int)Enemies[i].X + 16) / 32 + ((int)Enemies[i].Y + 32) / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 3;
                             }
@@ -1093,7 +1088,7 @@ namespace Super_Mega_Bob
                         else if (Enemies[i].AITimer2 == 1)
                         {
                             Enemies[i].X += (int)Enemies[i].MaxXSpeed;
-                            if (TileData[((int)Enemies[i].X + NumOfBG2Art) / NumOfBG2Art + ((int)Enemies[i].Y + NumOfShopArt) / NumOfBG2Art * 31] > 0)
+                            if (TileData[((int)Enemies[i].X + 32) / 32 + ((int)Enemies[i].Y + 16) / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 2;
                             }
@@ -1105,7 +1100,7 @@ namespace Super_Mega_Bob
                         else if (Enemies[i].AITimer2 == 3)
                         {
                             Enemies[i].X -= (int)Enemies[i].MaxXSpeed;
-                            if (TileData[(int)Enemies[i].X / NumOfBG2Art + ((int)Enemies[i].Y + NumOfShopArt) / NumOfBG2Art * 31] > 0)
+                            if (TileData[(int)Enemies[i].X / 32 + ((int)Enemies[i].Y + 16) / 32 * 31] > 0)
                             {
                                 Enemies[i].AITimer2 = 0;
                             }
@@ -1119,7 +1114,7 @@ namespace Super_Mega_Bob
                             // Keeps the previous firing side unless the roll exceeds 48.
                             // ShootDirection is not reset anywhere in this type, so a value set
                             // elsewhere outside 0..3 means no shot until it is rerolled.
-                            if (rnd.Next(0, NumOfQuickMessages) > 48)
+                            if (rnd.Next(0, 50) > 48)
                             {
                                 Enemies[i].ShootDirection = rnd.Next(0, 4);
                             }
@@ -1142,10 +1137,10 @@ namespace Super_Mega_Bob
                             Enemies[i].AITimer1 = 0;
                         }
                     }
-                    // This type is matched against NumOfShopArt. It patrols horizontally, and
+                    // Type 16 patrols horizontally, and
                     // every ShotTime it starts a 2 s spiral of shots 125 ms apart from a random
                     // starting angle step from 0 to 19.
-                    if (Enemies[i].AIType == NumOfShopArt)
+                    if (Enemies[i].AIType == 16)
                     {
                         Enemies[i].AITimer1 += gameTime.ElapsedGameTime.Milliseconds;
                         Enemies[i].Direction = Bob.Y < Enemies[i].Y;
@@ -1186,8 +1181,8 @@ namespace Super_Mega_Bob
                             }
                         }
                         if (TileData[Enemies[i].Direction2
-                            ? (int)Enemies[i].Y / NumOfBG2Art * 31 + ((int)Enemies[i].X + NumOfShopArt - 14) / NumOfBG2Art
-                            : (int)Enemies[i].Y / NumOfBG2Art * 31 + ((int)Enemies[i].X + NumOfShopArt + 14) / NumOfBG2Art] > 0)
+                            ? (int)Enemies[i].Y / 32 * 31 + ((int)Enemies[i].X + 16 - 14) / 32
+                            : (int)Enemies[i].Y / 32 * 31 + ((int)Enemies[i].X + 16 + 14) / 32] > 0)
                         {
                             Enemies[i].Direction2 = !Enemies[i].Direction2;
                         }
@@ -1233,16 +1228,16 @@ namespace Super_Mega_Bob
                             }
                         }
                         if (TileData[Enemies[i].Direction2
-                            ? ((int)Enemies[i].Y + NumOfShopArt - 14) / NumOfBG2Art * 31 + (int)Enemies[i].X / NumOfBG2Art
-                            : ((int)Enemies[i].Y + NumOfShopArt + 14) / NumOfBG2Art * 31 + (int)Enemies[i].X / NumOfBG2Art] > 0)
+                            ? ((int)Enemies[i].Y + 16 - 14) / 32 * 31 + (int)Enemies[i].X / 32
+                            : ((int)Enemies[i].Y + 16 + 14) / 32 * 31 + (int)Enemies[i].X / 32] > 0)
                         {
                             Enemies[i].Direction2 = !Enemies[i].Direction2;
                         }
                     }
-                    // This type is matched against NumOfScrapTypes. It crawls up and down a wall
+                    // Type 18 crawls up and down a wall
                     // on its left side and fires laser direction 0. Its vertical step uses
                     // MaxXSpeed, not MaxYSpeed.
-                    if (Enemies[i].AIType == NumOfScrapTypes)
+                    if (Enemies[i].AIType == 18)
                     {
                         Enemies[i].AITimer1 += gameTime.ElapsedGameTime.Milliseconds;
                         if (Enemies[i].AITimer1 > Enemies[i].ShotTime)
@@ -1253,7 +1248,7 @@ namespace Super_Mega_Bob
                         if (!Enemies[i].Direction)
                         {
                             Enemies[i].Y += Enemies[i].MaxXSpeed;
-                            int ahead = (int)Enemies[i].X / NumOfBG2Art + ((int)Enemies[i].Y + NumOfBG2Art) / NumOfBG2Art * 31;
+                            int ahead = (int)Enemies[i].X / 32 + ((int)Enemies[i].Y + 32) / 32 * 31;
                             if (ahead < 713 && TileData[ahead] > 0)
                             {
                                 Enemies[i].Direction = true;
@@ -1261,7 +1256,7 @@ namespace Super_Mega_Bob
                             // This checks the tile one column to the left at the enemy's lower
                             // edge. Once that tile is empty the wall has ended, so the enemy turns
                             // back.
-                            int wall = ((int)Enemies[i].X - NumOfBG2Art) / NumOfBG2Art + (int)(Enemies[i].Y + 32.0) / NumOfBG2Art * 31;
+                            int wall = ((int)Enemies[i].X - 32) / 32 + (int)(Enemies[i].Y + 32.0) / 32 * 31;
                             if (wall < 713 && TileData[wall] == 0)
                             {
                                 Enemies[i].Direction = true;
@@ -1274,12 +1269,12 @@ namespace Super_Mega_Bob
                         if (Enemies[i].Direction)
                         {
                             Enemies[i].Y -= Enemies[i].MaxXSpeed;
-                            int ahead = (int)Enemies[i].X / NumOfBG2Art + ((int)Enemies[i].Y - 4) / NumOfBG2Art * 31;
+                            int ahead = (int)Enemies[i].X / 32 + ((int)Enemies[i].Y - 4) / 32 * 31;
                             if (ahead > 0 && TileData[ahead] > 0)
                             {
                                 Enemies[i].Direction = false;
                             }
-                            int wall = ((int)Enemies[i].X - NumOfBG2Art) / NumOfBG2Art + (int)(Enemies[i].Y - 4.0) / NumOfBG2Art * 31;
+                            int wall = ((int)Enemies[i].X - 32) / 32 + (int)(Enemies[i].Y - 4.0) / 32 * 31;
                             if (wall > 0 && TileData[wall] == 0)
                             {
                                 Enemies[i].Direction = false;
@@ -1303,12 +1298,12 @@ namespace Super_Mega_Bob
                         if (Enemies[i].Direction)
                         {
                             Enemies[i].X += Enemies[i].MaxXSpeed;
-                            int ahead = ((int)Enemies[i].X + 36) / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31;
+                            int ahead = ((int)Enemies[i].X + 36) / 32 + (int)Enemies[i].Y / 32 * 31;
                             if (ahead < 713 && TileData[ahead] > 0)
                             {
                                 Enemies[i].Direction = false;
                             }
-                            int ceiling = ((int)Enemies[i].X + 36) / NumOfBG2Art + (int)(Enemies[i].Y - 32.0) / NumOfBG2Art * 31;
+                            int ceiling = ((int)Enemies[i].X + 36) / 32 + (int)(Enemies[i].Y - 32.0) / 32 * 31;
                             if (ceiling < 713 && TileData[ceiling] == 0)
                             {
                                 Enemies[i].Direction = false;
@@ -1321,12 +1316,12 @@ namespace Super_Mega_Bob
                         if (!Enemies[i].Direction)
                         {
                             Enemies[i].X -= Enemies[i].MaxXSpeed;
-                            int ahead = ((int)Enemies[i].X - 4) / NumOfBG2Art + (int)Enemies[i].Y / NumOfBG2Art * 31;
+                            int ahead = ((int)Enemies[i].X - 4) / 32 + (int)Enemies[i].Y / 32 * 31;
                             if (ahead > 0 && TileData[ahead] > 0)
                             {
                                 Enemies[i].Direction = true;
                             }
-                            int ceiling = ((int)Enemies[i].X - 4) / NumOfBG2Art + (int)(Enemies[i].Y - 32.0) / NumOfBG2Art * 31;
+                            int ceiling = ((int)Enemies[i].X - 4) / 32 + (int)(Enemies[i].Y - 32.0) / 32 * 31;
                             if (ceiling > 0 && TileData[ceiling] == 0)
                             {
                                 Enemies[i].Direction = true;
@@ -1445,8 +1440,8 @@ namespace Super_Mega_Bob
                             }
                         }
                         if (TileData[Enemies[i].Direction2
-                            ? (int)Enemies[i].Y / NumOfBG2Art * 31 + ((int)Enemies[i].X + NumOfShopArt - 14) / NumOfBG2Art
-                            : (int)Enemies[i].Y / NumOfBG2Art * 31 + ((int)Enemies[i].X + NumOfShopArt + 14) / NumOfBG2Art] > 0)
+                            ? (int)Enemies[i].Y / 32 * 31 + ((int)Enemies[i].X + 16 - 14) / 32
+                            : (int)Enemies[i].Y / 32 * 31 + ((int)Enemies[i].X + 16 + 14) / 32] > 0)
                         {
                             Enemies[i].Direction2 = !Enemies[i].Direction2;
                         }
@@ -1521,20 +1516,18 @@ namespace Super_Mega_Bob
                             }
                         }
                         if (TileData[Enemies[i].Direction2
-                            ? ((int)Enemies[i].Y + NumOfShopArt - 14) / NumOfBG2Art * 31 + (int)Enemies[i].X / NumOfBG2Art
-                            : ((int)Enemies[i].Y + NumOfShopArt + 14) / NumOfBG2Art * 31 + (int)Enemies[i].X / NumOfBG2Art] > 0)
+                            ? ((int)Enemies[i].Y + 16 - 14) / 32 * 31 + (int)Enemies[i].X / 32
+                            : ((int)Enemies[i].Y + 16 + 14) / 32 * 31 + (int)Enemies[i].X / 32] > 0)
                         {
                             Enemies[i].Direction2 = !Enemies[i].Direction2;
                         }
                     }
-                    // Type 24 fires aimed shots every NumOfQuickMessages ms during a 100 ms window
-                    // after ShotTime. If NumOfQuickMessages is above 100, fewer than one shot fits
-                    // in each window.
+                    // Type 24 fires aimed shots every 50 ms during a 100 ms window after ShotTime.
                     if (Enemies[i].AIType == 24)
                     {
                         Enemies[i].AITimer1 += gameTime.ElapsedGameTime.Milliseconds;
                         Enemies[i].AITimer2 += gameTime.ElapsedGameTime.Milliseconds;
-                        if (Enemies[i].AITimer1 >= Enemies[i].ShotTime && Enemies[i].AITimer2 >= NumOfQuickMessages)
+                        if (Enemies[i].AITimer1 >= Enemies[i].ShotTime && Enemies[i].AITimer2 >= 50)
                         {
                             float distX = Bob.X <= Enemies[i].X ? Enemies[i].X - Bob.X : Bob.X - Enemies[i].X;
                             float distY = Bob.Y <= Enemies[i].Y ? Enemies[i].Y - Bob.Y : Bob.Y - Enemies[i].Y;
@@ -1588,7 +1581,7 @@ namespace Super_Mega_Bob
                             if (Enemies[i].ShootDirection >= 100)
                             {
                                 float speed = Enemies[i].ShotSpeed;
-                                for (int q = 0; q < MaxNumOfCitizens; q++)
+                                for (int q = 0; q < 15; q++)
                                 {
                                     float ringX = (float)(0.0 + speed * Math.Cos(q * 0.45f));
                                     float ringY = (float)(0.0 + speed * Math.Sin(q * 0.45f));
@@ -1639,7 +1632,7 @@ namespace Super_Mega_Bob
                         }
                     }
                     // Type 99 chases the player diagonally at MaxXSpeed on both axes. There is
-                    // about a 0.7% chance per frame that it pauses for NumOfQuickMessages to 699
+                    // about a 0.7% chance per frame that it pauses for 50 to 699
                     // ms.
                     if (Enemies[i].AIType == 99)
                     {
@@ -1647,7 +1640,7 @@ namespace Super_Mega_Bob
                         {
                             if (rnd.Next(0, 300) > 297)
                             {
-                                Enemies[i].AITimer1 = rnd.Next(NumOfQuickMessages, 700);
+                                Enemies[i].AITimer1 = rnd.Next(50, 700);
                             }
                             if (Enemies[i].X < Bob.X)
                             {

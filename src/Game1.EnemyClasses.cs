@@ -554,10 +554,7 @@ namespace Super_Mega_Bob
             this.EnemyClasses[32].AccX = 0.25f;
             this.EnemyClasses[32].AccY = 0.25f;
             this.EnemyClasses[32].AIType = 1;
-            // Art for this template comes from NumOfBG2Art, not from a literal like the other
-            // rows. Its sprite therefore follows whatever that value holds when this method runs,
-            // so this method must run after NumOfBG2Art has its final value.
-            this.EnemyClasses[32].Art = NumOfBG2Art;
+            this.EnemyClasses[32].Art = 32;
             this.EnemyClasses[32].ShotSpeed = 5f;
             this.EnemyClasses[32].ShotTime = 700;
             this.EnemyClasses[32].ShotDuration = 6000;

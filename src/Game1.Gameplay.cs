@@ -104,7 +104,7 @@ namespace Super_Mega_Bob
             // Snapshots which upgrades are unlocked this frame. Near the end of the method it is
             // copied into PreviousUnlockedUps, so code running in between can compare this frame
             // with the last one.
-            for (int index = 0; index < NumOfPrefabs; ++index)
+            for (int index = 0; index < 150; ++index)
             {
                 this.CurrentUnlockedUps[index] = this.Upgrades[index].Unlocked;
             }
@@ -113,9 +113,8 @@ namespace Super_Mega_Bob
             this.GameMenuInfoBox = false;
             this.GameMenuInfoBoxRef = 0;
             this.GlobalAnimTimer += gameTime.ElapsedGameTime.Milliseconds;
-            // This wraps at NumOfEnemyClasses milliseconds, not at a fixed period. The object
-            // timer below wraps every 400 ms.
-            if (this.GlobalAnimTimer >= NumOfEnemyClasses)
+            // This wraps at 200 milliseconds. The object timer below wraps every 400 ms.
+            if (this.GlobalAnimTimer >= 200)
             {
                 this.GlobalAnimTimer = 0;
             }
@@ -243,7 +242,7 @@ namespace Super_Mega_Bob
             this.ProcessUpgradeBanner(gameTime);
             if (MissionClear)
                 this.ProcessMissionClear();
-            for (int index = 0; index < NumOfPrefabs; ++index)
+            for (int index = 0; index < 150; ++index)
                 this.PreviousUnlockedUps[index] = this.CurrentUnlockedUps[index];
             // When fading out, the white-out drops 0.05 per frame until it reaches zero. When
             // fading in, it rises to 1 over about 20 frames, then switches to GameMode 2, resets
@@ -330,7 +329,7 @@ namespace Super_Mega_Bob
             for (int index = 0; index < 1000; ++index)
             {
                 if (DamageTexts[index].Active)
-                    DrawText(gameFont2, spriteBatch, "-" + (object)DamageTexts[index].DamageAmount, Microsoft.Xna.Framework.Color.Black, Microsoft.Xna.Framework.Color.Red, 1f, 0.0f, new Vector2(DamageTexts[index].X + NumOfBG2Art, DamageTexts[index].Y + NumOfBG2Art));
+                    DrawText(gameFont2, spriteBatch, "-" + (object)DamageTexts[index].DamageAmount, Microsoft.Xna.Framework.Color.Black, Microsoft.Xna.Framework.Color.Red, 1f, 0.0f, new Vector2(DamageTexts[index].X + 32, DamageTexts[index].Y + 32));
             }
             for (int index = 0; index < NumOfQuickMessages; ++index)
             {
@@ -343,29 +342,29 @@ namespace Super_Mega_Bob
                 }
             }
             if (BobTargetAlpha > 0.0)
-                spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle((int)Bob.X - NumOfShopArt + 64, (int)Bob.Y - NumOfShopArt + 64, NumOfAnimBGArt, NumOfAnimBGArt), null, Microsoft.Xna.Framework.Color.Red * BobTargetAlpha, GlobalRotation, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle((int)Bob.X - 16 + 64, (int)Bob.Y - 16 + 64, 128, 128), null, Microsoft.Xna.Framework.Color.Red * BobTargetAlpha, GlobalRotation, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
             // This divides by MaxLife, so MaxLife is expected to be non-zero.
             float lifeRatio = (float)Bob.Life / (float)Bob.MaxLife;
-            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + MaxNumOfCitizens, (int)Bob.Y + 7, 66, 5), Microsoft.Xna.Framework.Color.Black);
-            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + NumOfShopArt, (int)Bob.Y + 8, 64, 3), Microsoft.Xna.Framework.Color.Red);
-            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + NumOfShopArt, (int)Bob.Y + 8, (int)(64.0 * lifeRatio), 3), Microsoft.Xna.Framework.Color.Green);
+            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 15, (int)Bob.Y + 7, 66, 5), Microsoft.Xna.Framework.Color.Black);
+            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16, (int)Bob.Y + 8, 64, 3), Microsoft.Xna.Framework.Color.Red);
+            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16, (int)Bob.Y + 8, (int)(64.0 * lifeRatio), 3), Microsoft.Xna.Framework.Color.Green);
             if (TimeSlow)
             {
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + MaxNumOfCitizens - 22, (int)Bob.Y + 65, 102, 5), Microsoft.Xna.Framework.Color.Black);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + NumOfShopArt - 21, (int)Bob.Y + 66, 100, 3), Microsoft.Xna.Framework.Color.DarkOrange);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + NumOfShopArt - 21, (int)Bob.Y + 66, (int)((double)TimeSlower * 0.025f), 3), Microsoft.Xna.Framework.Color.GreenYellow);
+                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 15 - 22, (int)Bob.Y + 65, 102, 5), Microsoft.Xna.Framework.Color.Black);
+                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16 - 21, (int)Bob.Y + 66, 100, 3), Microsoft.Xna.Framework.Color.DarkOrange);
+                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16 - 21, (int)Bob.Y + 66, (int)((double)TimeSlower * 0.025f), 3), Microsoft.Xna.Framework.Color.GreenYellow);
             }
             for (int index = 0; index < MaxNumOfCitizens; ++index)
             {
                 if (Citizens[index].Active)
-                    spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle((int)Citizens[index].X - NumOfShopArt + 64, (int)Citizens[index].Y - NumOfShopArt + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Microsoft.Xna.Framework.Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle((int)Citizens[index].X - 16 + 64, (int)Citizens[index].Y - 16 + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Microsoft.Xna.Framework.Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
             }
             // 713 = 31 * 23, which is one map grid. CurrentMap selects that map's slice of
             // ShopData. The index gives column index % 31 and row index / 31.
             for (int index = 0; index < 713; ++index)
             {
                 if (ShopData[index + CurrentMap * 31 * 23] > 0)
-                    spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle(index % 31 * NumOfBG2Art - NumOfShopArt + 64, index / 31 * NumOfBG2Art - NumOfShopArt + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Microsoft.Xna.Framework.Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle(index % 31 * 32 - 16 + 64, index / 31 * 32 - 16 + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Microsoft.Xna.Framework.Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
             }
             spriteBatch.End();
             if (LightingActive)
@@ -385,10 +384,10 @@ namespace Super_Mega_Bob
                 landscapeOffset = 4;
             if (OverworldScreen == 3 && MissionMode)
                 landscapeOffset = 8;
-            if (OverworldScreen == 4 && MissionMode && CurrentMissionNumber < (int)NumOfShopArt)
+            if (OverworldScreen == 4 && MissionMode && CurrentMissionNumber < 16)
                 landscapeOffset = 12;
-            if (OverworldScreen == 4 && MissionMode && CurrentMissionNumber > MaxNumOfCitizens)
-                landscapeOffset = (int)NumOfShopArt;
+            if (OverworldScreen == 4 && MissionMode && CurrentMissionNumber > 15)
+                landscapeOffset = 16;
             // The landscape set is chosen from the overworld screen and mission. DayStep picks the
             // time of day inside that set. During a day transition, the destination image is faded
             // in over the current one.
@@ -418,17 +417,17 @@ namespace Super_Mega_Bob
                 spriteBatch.Begin();
                 // Centres the view on Bob at the current zoom, then clamps it so the map edges
                 // never come onto the screen.
-                mapX = NumOfBG2Art + shakeX - (int)(((double)Bob.X + 16.0) * GlobalZoom - 992.0 * GlobalZoom / (2.0 * GlobalZoom));
-                mapY = NumOfBG2Art + shakeY - (int)(((double)Bob.Y + 16.0) * GlobalZoom - 736.0 * GlobalZoom / (2.0 * GlobalZoom));
-                if (mapX > NumOfBG2Art + shakeX)
-                    mapX = NumOfBG2Art + shakeX;
-                if (mapY > NumOfBG2Art + shakeY)
-                    mapY = NumOfBG2Art + shakeY;
+                mapX = 32 + shakeX - (int)(((double)Bob.X + 16.0) * GlobalZoom - 992.0 * GlobalZoom / (2.0 * GlobalZoom));
+                mapY = 32 + shakeY - (int)(((double)Bob.Y + 16.0) * GlobalZoom - 736.0 * GlobalZoom / (2.0 * GlobalZoom));
+                if (mapX > 32 + shakeX)
+                    mapX = 32 + shakeX;
+                if (mapY > 32 + shakeY)
+                    mapY = 32 + shakeY;
                 if (mapX < 1056.0 - 992.0 * GlobalZoom)
                     mapX = 1056 - (int)(992.0 * GlobalZoom);
                 if (mapY < 800.0 - 736.0 * GlobalZoom)
                     mapY = 800 - (int)(736.0 * GlobalZoom);
-                spriteBatch.Draw(_colorMapRenderTarget, new Microsoft.Xna.Framework.Rectangle(mapX - NumOfBG2Art, mapY - NumOfBG2Art, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Microsoft.Xna.Framework.Color.White);
+                spriteBatch.Draw(_colorMapRenderTarget, new Microsoft.Xna.Framework.Rectangle(mapX - 32, mapY - 32, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Microsoft.Xna.Framework.Color.White);
                 spriteBatch.End();
             }
             // The overlay gets its own offset, shifted by 32 * (zoom - 1) pixels, and its own
@@ -439,17 +438,17 @@ namespace Super_Mega_Bob
                 mapX = -(int)(32.0 * (GlobalZoom - 1.0)) + shakeX;
             if (mapY > -(int)(32.0 * (GlobalZoom - 1.0)) + shakeY)
                 mapY = -(int)(32.0 * (GlobalZoom - 1.0)) + shakeY;
-            if (mapX < (int)NumOfBG2Art - (int)(32.0 * (GlobalZoom - 1.0)) + 992 - 992.0 * GlobalZoom)
-                mapX = (int)NumOfBG2Art - (int)(32.0 * (GlobalZoom - 1.0)) + 992 - (int)(992.0 * GlobalZoom);
-            if (mapY < (int)NumOfBG2Art - (int)(32.0 * (GlobalZoom - 1.0)) + 736 - 736.0 * GlobalZoom)
-                mapY = (int)NumOfBG2Art - (int)(32.0 * (GlobalZoom - 1.0)) + 736 - (int)(736.0 * GlobalZoom);
+            if (mapX < 32 - (int)(32.0 * (GlobalZoom - 1.0)) + 992 - 992.0 * GlobalZoom)
+                mapX = 32 - (int)(32.0 * (GlobalZoom - 1.0)) + 992 - (int)(992.0 * GlobalZoom);
+            if (mapY < 32 - (int)(32.0 * (GlobalZoom - 1.0)) + 736 - 736.0 * GlobalZoom)
+                mapY = 32 - (int)(32.0 * (GlobalZoom - 1.0)) + 736 - (int)(736.0 * GlobalZoom);
             GraphicsDevice.SetRenderTarget(null);
             spriteBatch.Begin();
-            spriteBatch.Draw(OverlayTarget, new Microsoft.Xna.Framework.Rectangle(mapX - NumOfBG2Art, mapY - NumOfBG2Art, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Microsoft.Xna.Framework.Color.White);
+            spriteBatch.Draw(OverlayTarget, new Microsoft.Xna.Framework.Rectangle(mapX - 32, mapY - 32, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Microsoft.Xna.Framework.Color.White);
             string wrappedText = this.parseText("UNLOCKED: " + Upgrades[UpgradeReference].Text, 320, Pxlvetica);
             spriteBatch.Draw(UpgradeNote, new Vector2(287f, (float)UpgradeNoteY), Microsoft.Xna.Framework.Color.White * 0.75f);
             spriteBatch.Draw(UpgradeArt[UpgradeReference], new Vector2(319f, (float)(UpgradeNoteY + 22)), Microsoft.Xna.Framework.Color.White * 0.75f);
-            spriteBatch.DrawString(Pxlvetica, wrappedText, new Vector2(407f, (float)(UpgradeNoteY + NumOfBG2Art)), Microsoft.Xna.Framework.Color.Black);
+            spriteBatch.DrawString(Pxlvetica, wrappedText, new Vector2(407f, (float)(UpgradeNoteY + 32)), Microsoft.Xna.Framework.Color.Black);
             spriteBatch.Draw(HUDTitle, new Vector2((float)shakeX, (float)shakeY), Microsoft.Xna.Framework.Color.White * HUDAlpha);
             if (RoomChallengeCount < RoomChallengeGoal)
             {
@@ -473,8 +472,8 @@ namespace Super_Mega_Bob
                 int maxLifeWidth = MaxBossLife / 10;
                 if (MaxBossLife > 3000)
                 {
-                    lifeWidth = BossLife / NumOfQuickMessages;
-                    maxLifeWidth = MaxBossLife / NumOfQuickMessages;
+                    lifeWidth = BossLife / 50;
+                    maxLifeWidth = MaxBossLife / 50;
                 }
                 if (MaxBossLife > 20000)
                 {
@@ -487,16 +486,16 @@ namespace Super_Mega_Bob
                     maxLifeWidth = MaxBossLife / 300;
                 }
                 DrawText(gameFont, spriteBatch, "BOSS:", Microsoft.Xna.Framework.Color.Black, Microsoft.Xna.Framework.Color.White, 1f, 0.0f, new Vector2(512f, 64f));
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, NumOfShopArt), Microsoft.Xna.Framework.Color.Red);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - lifeWidth / 2, 85, lifeWidth, NumOfShopArt), Microsoft.Xna.Framework.Color.Green);
+                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, 16), Microsoft.Xna.Framework.Color.Red);
+                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - lifeWidth / 2, 85, lifeWidth, 16), Microsoft.Xna.Framework.Color.Green);
             }
             if (Miniboss.Active)
             {
                 int lifeWidth = Miniboss.Life / 30;
                 int maxLifeWidth = Miniboss.MaxLife / 30;
                 DrawText(gameFont, spriteBatch, "MINIBOSS:", Microsoft.Xna.Framework.Color.Black, Microsoft.Xna.Framework.Color.White, 1f, 0.0f, new Vector2(512f, 64f));
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, NumOfShopArt), Microsoft.Xna.Framework.Color.Red);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - lifeWidth / 2, 85, lifeWidth, NumOfShopArt), Microsoft.Xna.Framework.Color.Green);
+                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, 16), Microsoft.Xna.Framework.Color.Red);
+                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - lifeWidth / 2, 85, lifeWidth, 16), Microsoft.Xna.Framework.Color.Green);
             }
             spriteBatch.Draw(BombArt[0], new Vector2(180f, -1f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
             spriteBatch.DrawString(gameFont, "" + (object)SavedData.Bombs, new Vector2(212f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
@@ -508,7 +507,7 @@ namespace Super_Mega_Bob
             spriteBatch.DrawString(gameFont, "" + (object)(SavedData.Coins % 10000 / 100), new Vector2(728f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
             spriteBatch.Draw(CoinArt[12], new Vector2(794f, 0.0f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
             spriteBatch.DrawString(gameFont, "" + (object)(SavedData.Coins % 1000000 / 10000), new Vector2(828f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
-            spriteBatch.Draw(CoinArt[(int)NumOfShopArt], new Vector2(894f, 0.0f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
+            spriteBatch.Draw(CoinArt[16], new Vector2(894f, 0.0f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
             spriteBatch.DrawString(gameFont, "" + (object)(SavedData.Coins / 1000000), new Vector2(928f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
             if (ShowStatusUpdate)
                 spriteBatch.DrawString(gameFont, StatusUpdateMessage, new Vector2(421f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);

@@ -188,7 +188,7 @@ new Vector2(CurrentMouseState.X + 60, CurrentMouseState.Y + 30), Color.White);
                 UpgradeNoteTimer -= gameTime.ElapsedGameTime.Milliseconds;
 
             //Check for new unlocked ups
-            for (int i = 0; i < NumOfPrefabs; i++)
+            for (int i = 0; i < 150; i++)
                 if (CurrentUnlockedUps[i] != PreviousUnlockedUps[i])
                 {
                     // Only the lowest-index change is recorded in a given update, because the loop

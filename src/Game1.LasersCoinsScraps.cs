@@ -56,8 +56,8 @@ namespace Super_Mega_Bob
                     // whole seconds.
                     Lasers[i].Timer -= (int)gameTime.ElapsedGameTime.Milliseconds;
 
-                    if (GlobalAnimTimer > 100) Lasers[i].Show = GlobalAnimTimer > NumOfPrefabs;
-                    else Lasers[i].Show = GlobalAnimTimer > NumOfQuickMessages;
+                    if (GlobalAnimTimer > 100) Lasers[i].Show = GlobalAnimTimer > 150;
+                    else Lasers[i].Show = GlobalAnimTimer > 50;
 
                     // The beam holds at alpha 0.8 for its first part, then fades linearly over its
                     // last 500 ms. For example, Timer 250 gives 250 * 2 / 1000 = 0.5.
@@ -86,9 +86,9 @@ namespace Super_Mega_Bob
                         for (int z = (int)Lasers[i].X; z < 991; z++)
                         {
                             // The tile grid is 31 columns wide with 32 px cells, so index = column
-                            // + row * 31. The row is taken from Y shifted by NumOfShopArt, the
+                            // + row * 31. The row is taken from Y shifted by 16, the
                             // same shift the hit messages apply to Bob.
-                            if (TileData[(z / 32) + (((int)Lasers[i].Y + NumOfShopArt) / 32) * 31] > 0)
+                            if (TileData[(z / 32) + (((int)Lasers[i].Y + 16) / 32) * 31] > 0)
                             {
                                 Lasers[i].Width = z - (int)Lasers[i].X;
                                 break;
@@ -109,7 +109,7 @@ namespace Super_Mega_Bob
                         bool foundOne = false;
                         for (int z = (int)Lasers[i].X; z > 0; z--)
                         {
-                            if (TileData[(z / 32) + (((int)Lasers[i].Y + NumOfShopArt) / 32) * 31] > 0)
+                            if (TileData[(z / 32) + (((int)Lasers[i].Y + 16) / 32) * 31] > 0)
                             {
                                 Lasers[i].Width = (int)Lasers[i].X - z;
                                 Lasers[i].X = z;
@@ -137,9 +137,9 @@ namespace Super_Mega_Bob
                         bool foundOne = false;
                         for (int z = (int)Lasers[i].Y; z > 0; z--)
                         {
-                            // Vertical beams take the tile column from X + NumOfShopArt, while the
-                            // horizontal ones add it to Y instead.
-                            if (TileData[((int)Lasers[i].X + NumOfShopArt) / 32 + (z / 32) * 31] > 0)
+                            // Vertical beams take the tile column from X + 16, while the
+                            // horizontal ones add 16 to Y instead.
+                            if (TileData[((int)Lasers[i].X + 16) / 32 + (z / 32) * 31] > 0)
                             {
                                 Lasers[i].Height = (int)Lasers[i].Y - z;
                                 Lasers[i].Y = z;
@@ -165,7 +165,7 @@ namespace Super_Mega_Bob
                         Lasers[i].Height = ScreenHeight - (int)Lasers[i].Y;
                         for (int z = (int)Lasers[i].Y; z < 735; z++)
                         {
-                            if (TileData[((int)Lasers[i].X + NumOfShopArt) / 32 + (z / 32) * 31] > 0)
+                            if (TileData[((int)Lasers[i].X + 16) / 32 + (z / 32) * 31] > 0)
                             {
                                 Lasers[i].Height = z - (int)Lasers[i].Y;
                                 break;
@@ -196,7 +196,7 @@ namespace Super_Mega_Bob
                                 // no laser can hit Bob again, so a beam that stays on him does not
                                 // drain Life every frame.
                                 Bob.DamageTimer = 0.8f;
-                                PlaceQuickMessage((int)Bob.X + NumOfShopArt, (int)Bob.Y, Color.Red, "Life -" + Lasers[i].Strength);
+                                PlaceQuickMessage((int)Bob.X + 16, (int)Bob.Y, Color.Red, "Life -" + Lasers[i].Strength);
                             }
                         }
                         else
@@ -208,7 +208,7 @@ namespace Super_Mega_Bob
                                 Bob.Life -= (int)Lasers[i].Strength;
                                 BobHurt.Play(SFXVolume, 0, 0);
                                 Bob.DamageTimer = 0.8f;
-                                PlaceQuickMessage((int)Bob.X + NumOfShopArt, (int)Bob.Y, Color.Red, "Life -" + Lasers[i].Strength);                            
+                                PlaceQuickMessage((int)Bob.X + 16, (int)Bob.Y, Color.Red, "Life -" + Lasers[i].Strength);                            
                             }
                         }
                     }
@@ -274,7 +274,7 @@ namespace Super_Mega_Bob
                                 // keeps the coin from coming back when the room is placed again.
                                 MissionCoinData[Coins[i].TileRef + CurrentRoomNumber * 713] = 0;
                                 GetCoin.Play(SFXVolume, 0, 0);
-                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + NumOfShopArt, Color.Gold, "Coins +" + SavedData.CoinAdd);
+                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + 16, Color.Gold, "Coins +" + SavedData.CoinAdd);
                             }
                             else if (Coins[i].ScrapRef == 2)
                             {
@@ -284,7 +284,7 @@ namespace Super_Mega_Bob
                                 if (RoomChallengeType == 2) RoomChallengeCount++;
                                 MissionCoinData[Coins[i].TileRef + CurrentRoomNumber * 713] = 0;
                                 GetCoin.Play(SFXVolume, 0, 0);
-                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + NumOfShopArt, Color.Gold, "Coins +" + (SavedData.CoinAdd + 100));
+                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + 16, Color.Gold, "Coins +" + (SavedData.CoinAdd + 100));
                             }
                             else if (Coins[i].ScrapRef == 3)
                             {
@@ -294,7 +294,7 @@ namespace Super_Mega_Bob
                                 if (RoomChallengeType == 2) RoomChallengeCount++;
                                 MissionCoinData[Coins[i].TileRef + CurrentRoomNumber * 713] = 0;
                                 GetCoin.Play(SFXVolume, 0, 0);
-                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + NumOfShopArt, Color.Gold, "Coins +" + (SavedData.CoinAdd + 10000));
+                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + 16, Color.Gold, "Coins +" + (SavedData.CoinAdd + 10000));
                             }
                             else if (Coins[i].ScrapRef == 4)
                             {
@@ -304,7 +304,7 @@ namespace Super_Mega_Bob
                                 if (RoomChallengeType == 2) RoomChallengeCount++;
                                 MissionCoinData[Coins[i].TileRef + CurrentRoomNumber * 713] = 0;
                                 GetCoin.Play(SFXVolume, 0, 0);
-                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + NumOfShopArt, Color.Gold, "Coins +" + (SavedData.CoinAdd + 1000000));
+                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + 16, Color.Gold, "Coins +" + (SavedData.CoinAdd + 1000000));
                             }
                             else if (Coins[i].ScrapRef == 5 && Bob.Life != Bob.MaxLife)
                             {
@@ -313,15 +313,15 @@ namespace Super_Mega_Bob
                                 if (Bob.Life > Bob.MaxLife) Bob.Life = Bob.MaxLife;
                                 GetLife.Play(SFXVolume, 0, 0);
                                 MissionCoinData[Coins[i].TileRef + CurrentRoomNumber * 713] = 0;
-                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + NumOfShopArt, Color.Green, "Life +1");
+                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + 16, Color.Green, "Life +1");
                             }
-                            else if (Coins[i].ScrapRef == 6 && SavedData.Bombs < NumOfEnemyClasses)
+                            else if (Coins[i].ScrapRef == 6 && SavedData.Bombs < 200)
                             {
                                 Coins[i].Fader = 0.95f;
                                 SavedData.Bombs += 2;
                                 GetLife.Play(SFXVolume, 0, 0);
                                 MissionCoinData[Coins[i].TileRef + CurrentRoomNumber * 713] = 0;
-                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + NumOfShopArt, Color.Purple, "Bombs +2");
+                                PlaceQuickMessage((int)Bob.X, (int)Bob.Y + 16, Color.Purple, "Bombs +2");
                             }
                         }
                     }
@@ -350,9 +350,9 @@ namespace Super_Mega_Bob
                 Upgrades[149].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.Kills >= 4800 && !Upgrades[NumOfTileArt].Unlocked)
+            else if (SavedData.Kills >= 4800 && !Upgrades[142].Unlocked)
             {
-                Upgrades[NumOfTileArt].Unlocked = true;
+                Upgrades[142].Unlocked = true;
                 FigureUpgrades(false);
             }
             else if (SavedData.Kills >= 3800 && !Upgrades[141].Unlocked)
@@ -395,9 +395,9 @@ namespace Super_Mega_Bob
                 Upgrades[72].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.Kills >= 900 && !Upgrades[NumOfCitArt].Unlocked)
+            else if (SavedData.Kills >= 900 && !Upgrades[63].Unlocked)
             {
-                Upgrades[NumOfCitArt].Unlocked = true;
+                Upgrades[63].Unlocked = true;
                 FigureUpgrades(false);
             }
             else if (SavedData.Kills >= 770 && !Upgrades[62].Unlocked)
@@ -435,7 +435,7 @@ namespace Super_Mega_Bob
                 Upgrades[19].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.Kills >= NumOfLights && !Upgrades[13].Unlocked)
+            else if (SavedData.Kills >= 80 && !Upgrades[13].Unlocked)
             {
                 Upgrades[13].Unlocked = true;
                 FigureUpgrades(false);
@@ -586,19 +586,19 @@ namespace Super_Mega_Bob
                 Upgrades[29].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.CoinsGotten >= NumOfPrefabs && !Upgrades[14].Unlocked)
+            else if (SavedData.CoinsGotten >= 150 && !Upgrades[14].Unlocked)
             {
                 Upgrades[14].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.CoinsGotten >= NumOfQuickMessages && !Upgrades[MaxNumOfCitizens].Unlocked)
+            else if (SavedData.CoinsGotten >= 50 && !Upgrades[15].Unlocked)
             {
-                Upgrades[MaxNumOfCitizens].Unlocked = true;
+                Upgrades[15].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.DamageTaken >= 1700 && !Upgrades[NumOfAnimBGArt].Unlocked)
+            else if (SavedData.DamageTaken >= 1700 && !Upgrades[128].Unlocked)
             {
-                Upgrades[NumOfAnimBGArt].Unlocked = true;
+                Upgrades[128].Unlocked = true;
                 FigureUpgrades(false);
             }
             else if (SavedData.DamageTaken >= 1300 && !Upgrades[122].Unlocked)
@@ -616,9 +616,9 @@ namespace Super_Mega_Bob
                 Upgrades[78].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.DamageTaken >= 380 && !Upgrades[NumOfOVArt].Unlocked)
+            else if (SavedData.DamageTaken >= 380 && !Upgrades[69].Unlocked)
             {
-                Upgrades[NumOfOVArt].Unlocked = true;
+                Upgrades[69].Unlocked = true;
                 FigureUpgrades(false);
             }
             else if (SavedData.DamageTaken >= 270 && !Upgrades[68].Unlocked)
@@ -626,7 +626,7 @@ namespace Super_Mega_Bob
                 Upgrades[68].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.DamageTaken >= NumOfEnemyClasses && !Upgrades[24].Unlocked)
+            else if (SavedData.DamageTaken >= 200 && !Upgrades[24].Unlocked)
             {
                 Upgrades[24].Unlocked = true;
                 FigureUpgrades(false);
@@ -636,14 +636,14 @@ namespace Super_Mega_Bob
                 Upgrades[25].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.DamageTaken >= 55 && !Upgrades[NumOfScrapTypes].Unlocked)
+            else if (SavedData.DamageTaken >= 55 && !Upgrades[18].Unlocked)
             {
-                Upgrades[NumOfScrapTypes].Unlocked = true;
+                Upgrades[18].Unlocked = true;
                 FigureUpgrades(false);
             }
-            else if (SavedData.DamageTaken >= NumOfScrapTypes && !Upgrades[NumOfShopArt].Unlocked)
+            else if (SavedData.DamageTaken >= 18 && !Upgrades[16].Unlocked)
             {
-                Upgrades[NumOfShopArt].Unlocked = true;
+                Upgrades[16].Unlocked = true;
                 FigureUpgrades(false);
             }
         }
@@ -680,11 +680,11 @@ namespace Super_Mega_Bob
                            Bob.Y + 16 > Scraps[i].Y && Bob.Y + 16 < Scraps[i].Y + 32)
                         {
                             Scraps[i].Fader = 0.95f;
-                            // The stack for each scrap type is capped at NumOfEnemyClasses. The
+                            // The stack for each scrap type is capped at 200. The
                             // pickup still fades out and shows its message when the stack is full.
-                            if (BobsInventory[Scraps[i].ScrapRef] < NumOfEnemyClasses) BobsInventory[Scraps[i].ScrapRef]++;
+                            if (BobsInventory[Scraps[i].ScrapRef] < 200) BobsInventory[Scraps[i].ScrapRef]++;
                             GetScrap.Play(SFXVolume, 0, 0);
-                            PlaceQuickMessage((int)Bob.X + NumOfShopArt, (int)Bob.Y, Color.Green, ScrapNames[Scraps[i].ScrapRef] + " +1");
+                            PlaceQuickMessage((int)Bob.X + 16, (int)Bob.Y, Color.Green, ScrapNames[Scraps[i].ScrapRef] + " +1");
                         }
                     }
                     else

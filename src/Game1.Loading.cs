@@ -244,7 +244,7 @@ namespace Super_Mega_Bob
             for (int i = 0; i < 8; i++)
                 TutorialArrowArt[i] = Content.Load<Texture2D>("Art/Tutorials/arrow" + i);
 
-            for (int i = 0; i < NumOfBG2Art; i++)
+            for (int i = 0; i < 32; i++)
                 ExplosionArt[i] = Content.Load<Texture2D>("Art/Explosions/" + i);
 
             for (int i = 0; i < 40; i++)
@@ -256,7 +256,7 @@ namespace Super_Mega_Bob
             for (int i = 0; i < 15; i++)
                 ShopIntArt[i] = Content.Load<Texture2D>("Art/ShopInt/" + i);
 
-            for (int i = 0; i < NumOfPrefabs; i++)
+            for (int i = 0; i < 150; i++)
                 UpgradeArt[i] = Content.Load<Texture2D>("Art/Upgrades/" + i);
 
             for (int i = 0; i < 4; i++)

@@ -72,12 +72,12 @@ namespace Super_Mega_Bob
                 //Step 0 - Moveup
                 if (AIStep == 0)
                 {
-                    if (MainY > ScreenHeight - BodyHeight - NumOfLights) { MainY -= MovementSpeed; }
+                    if (MainY > ScreenHeight - BodyHeight - 80) { MainY -= MovementSpeed; }
                     else { AIStep = 1; PlantEnemy = true; }
                     // The starting angles of both spirals are re-rolled every rising frame, so
                     // each attack phase begins from a fresh random direction.
-                    ShootDir1 = randNum.Next(0, NumOfBG2Art);
-                    ShootDir2 = randNum.Next(0, NumOfBG2Art);
+                    ShootDir1 = randNum.Next(0, 32);
+                    ShootDir2 = randNum.Next(0, 32);
                 }
                 //Step 2 - Movedown
                 if (AIStep == 2)
@@ -179,7 +179,7 @@ namespace Super_Mega_Bob
                                 Explode(Shots[i].ExplosionType, Shots[i].X, Shots[i].Y);
                                     Life -= Shots[i].Power;
                                     EnemyHurt.Play(SFXVolume, 0.0f, 0.0f);
-                                PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Shots[i].Power);
+                                PlaceDamageText((int)MainX + 16, (int)MainY + 16, Shots[i].Power);
                             }
                             // Any friendly shot inside the inset box is consumed, even after
                             // death, so shots do not fly through the exploding body.
@@ -249,7 +249,7 @@ namespace Super_Mega_Bob
                 // 512 - BodyWidth / 2 uses integer division. For the 170 px body that is 512 - 85
                 // = 427.
                 MainX = 512 - (BodyWidth / 2);
-                MainY = ScreenHeight - BodyHeight - NumOfLights;
+                MainY = ScreenHeight - BodyHeight - 80;
                 AITimer = 0;
                 AIStep = 0;
                 BodyDead = false;
@@ -374,8 +374,8 @@ namespace Super_Mega_Bob
                 }
                 else  //Mode 1 attack (teleport around and throw straight shots towards Bob)
                 {
-                    // The mode-1 shot interval in milliseconds is NumOfEnemies.
-                    if (ShootTimer >= NumOfEnemies)
+                    // The mode-1 shot interval in milliseconds is 90.
+                    if (ShootTimer >= 90)
                     {
                         // BodyDead is already known to be false here because of the early return
                         // above, so this check always passes.
@@ -449,7 +449,7 @@ namespace Super_Mega_Bob
                                 Explode(Shots[i].ExplosionType, Shots[i].X, Shots[i].Y);
                                     Life -= Shots[i].Power;
                                     EnemyHurt.Play(SFXVolume, 0.0f, 0.0f);
-                                                                    PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Shots[i].Power);
+                                                                    PlaceDamageText((int)MainX + 16, (int)MainY + 16, Shots[i].Power);
                             }
                             Shots[i].Active = false;
                         }
@@ -518,7 +518,7 @@ namespace Super_Mega_Bob
                 Life = 250000;
 
                 MainX = 512 - (BodyWidth / 2);
-                MainY = ScreenHeight - BodyHeight - NumOfLights;
+                MainY = ScreenHeight - BodyHeight - 80;
                 AITimer = 0;
                 AIStep = 0;
                 BodyDead = false;
@@ -566,16 +566,16 @@ namespace Super_Mega_Bob
                 PlantEnemy = false;
 
                 // This uses the same 5 s up and 11 s cycle as Maelflora, but the rise stops at a
-                // height offset by NumOfEnemyClasses.
+                // height offset by 200.
                 if (AITimer >= 5000) AIStep = 2;
                 if (AITimer >= 11000) { AIStep = 0; AITimer = 0; }
                 //Step 0 - Moveup
                 if (AIStep == 0)
                 {
-                    if (MainY > ScreenHeight - BodyHeight - NumOfEnemyClasses) { MainY -= MovementSpeed; }
+                    if (MainY > ScreenHeight - BodyHeight - 200) { MainY -= MovementSpeed; }
                     else { AIStep = 1; PlantEnemy = true; }
-                    ShootDir1 = randNum.Next(0, NumOfBG2Art);
-                    ShootDir2 = randNum.Next(0, NumOfBG2Art);
+                    ShootDir1 = randNum.Next(0, 32);
+                    ShootDir2 = randNum.Next(0, 32);
                 }
                 //Step 2 - Movedown
                 if (AIStep == 2)
@@ -591,7 +591,7 @@ namespace Super_Mega_Bob
                 {
                     //Main Shooting
 
-                        Shoot(false, MainX + ((BodyWidth/2) - NumOfShopArt), MainY + 20, randNum.Next(-6, 6), randNum.Next(-7, 0), 0f, randNum.Next(1, 10), 5, 8000, 5, 1);
+                        Shoot(false, MainX + ((BodyWidth/2) - 16), MainY + 20, randNum.Next(-6, 6), randNum.Next(-7, 0), 0f, randNum.Next(1, 10), 5, 8000, 5, 1);
 
                         ShootTimer = 0;
                    
@@ -659,7 +659,7 @@ namespace Super_Mega_Bob
                                 Explode(Shots[i].ExplosionType, Shots[i].X, Shots[i].Y);
                                     Life -= Shots[i].Power;
                                     EnemyHurt.Play(SFXVolume, 0.0f, 0.0f);
-                                PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Shots[i].Power);
+                                PlaceDamageText((int)MainX + 16, (int)MainY + 16, Shots[i].Power);
 
                             }
                             Shots[i].Active = false;
@@ -777,7 +777,7 @@ namespace Super_Mega_Bob
                 }
 
                 //Random chance of turning around
-                if (randNum.Next(0, NumOfEnemyClasses) >= 198)
+                if (randNum.Next(0, 200) >= 198)
                 {
                     MainDirection = !MainDirection; 
                 }
@@ -900,7 +900,7 @@ namespace Super_Mega_Bob
                                 Explode(Shots[i].ExplosionType, Shots[i].X, Shots[i].Y);
                                     Life -= Shots[i].Power;
                                     EnemyHurt.Play(SFXVolume, 0.0f, 0.0f);
-                                PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Shots[i].Power);
+                                PlaceDamageText((int)MainX + 16, (int)MainY + 16, Shots[i].Power);
                             }
                             // Shots that hit the shield are absorbed with a dink and never reduce
                             // Life. Because the shield check runs after the body check in

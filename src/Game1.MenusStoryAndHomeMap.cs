@@ -864,9 +864,9 @@ namespace Super_Mega_Bob
                     if (OverworldDir == false && MissionEnd == false)
                     {
                         // Tile index to position: the column is i % 31 and the row is i / 31, each
-                        // scaled by NumOfBG2Art. For example, i = 65 gives column 2, row 2.
-                        Bob.X = (i % 31) * NumOfBG2Art;
-                        Bob.Y = (i / 31) * NumOfBG2Art;
+                        // scaled by 32. For example, i = 65 gives column 2, row 2.
+                        Bob.X = (i % 31) * 32;
+                        Bob.Y = (i / 31) * 32;
                     }
 
                     if (OverworldScreen == 0)
@@ -886,8 +886,8 @@ namespace Super_Mega_Bob
                 {
                     if (OverworldDir == true)
                     {
-                        Bob.X = (i % 31) * NumOfBG2Art;
-                        Bob.Y = (i / 31) * NumOfBG2Art;
+                        Bob.X = (i % 31) * 32;
+                        Bob.Y = (i / 31) * 32;
                         break;
                     }
 
@@ -902,8 +902,8 @@ namespace Super_Mega_Bob
                 {
                     if (AnimBGData[i] == 6)
                     {
-                        Bob.X = (i % 31) * NumOfBG2Art;
-                        Bob.Y = (i / 31) * NumOfBG2Art;
+                        Bob.X = (i % 31) * 32;
+                        Bob.Y = (i / 31) * 32;
                         break;
                     }
                 }
@@ -925,8 +925,8 @@ namespace Super_Mega_Bob
                         {
                             Citizens[j].Active = true;
                             Citizens[j].Art = CitData[i] * 4;
-                            Citizens[j].X = (i % 31) * NumOfBG2Art;
-                            Citizens[j].Y = (i / 31) * NumOfBG2Art;
+                            Citizens[j].X = (i % 31) * 32;
+                            Citizens[j].Y = (i / 31) * 32;
                             Citizens[j].Direction = false;
                             break;
                         }
@@ -936,7 +936,7 @@ namespace Super_Mega_Bob
 
             // Current and previous unlock flags are set equal, so no change shows between them on
             // the first frame.
-            for (int i = 0; i < NumOfPrefabs; i++)
+            for (int i = 0; i < 150; i++)
             {
                 CurrentUnlockedUps[i] = Upgrades[i].Unlocked;
                 PreviousUnlockedUps[i] = Upgrades[i].Unlocked;

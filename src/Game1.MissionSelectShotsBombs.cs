@@ -24,7 +24,7 @@ namespace Super_Mega_Bob
 
             bool CanClick = MoveMouseWithKeyboard(true);
 
-            for (int i = 0; i < NumOfBG2Art; i++)
+            for (int i = 0; i < 32; i++)
             {
                 // Hit test for grid cell i. The grid is 8 cells per row, with cells 87 pixels
                 // apart horizontally and 95 vertically. The bounds are strict, so a cursor exactly
@@ -563,9 +563,8 @@ namespace Super_Mega_Bob
                                     Enemies[j].DamageTimer = 0.8f;
 
                                     // Damage text is placed at the enemy position offset by
-                                    // NumOfShopArt, the same offset used for the tile lookup
-                                    // below.
-                                    PlaceDamageText((int)Enemies[j].X + NumOfShopArt, (int)Enemies[j].Y + NumOfShopArt, Shots[i].Power);
+                                    // 16, the same offset used for the tile lookup below.
+                                    PlaceDamageText((int)Enemies[j].X + 16, (int)Enemies[j].Y + 16, Shots[i].Power);
                                 }
                                 else
                                 {
@@ -596,15 +595,14 @@ namespace Super_Mega_Bob
 
                             Bob.DamageTimer = 0.8f;
 
-                            PlaceQuickMessage((int)Bob.X + NumOfShopArt, (int)(Bob.Y), Color.Red, "Life -" + Shots[i].Power);
+                            PlaceQuickMessage((int)Bob.X + 16, (int)(Bob.Y), Color.Red, "Life -" + Shots[i].Power);
                         }
                     }
 
                     // Converts the shot's position to a tile index on a grid 31 tiles wide,
-                    // offsetting by NumOfShopArt and dividing by NumOfBG2Art as the tile size. For
-                    // example, if both were 16, a shot at (40, 20) gives (56/16) + (36/16)*31 = 3
-                    // + 2*31 = 65.
-                    int TileRef = ((int)Shots[i].X + NumOfShopArt) / NumOfBG2Art + (((int)Shots[i].Y + NumOfShopArt) / NumOfBG2Art * 31);
+                    // offsetting by 16 and dividing by the tile size, 32. For example, a shot at
+                    // (40, 20) gives (56/32) + (36/32)*31 = 1 + 1*31 = 32.
+                    int TileRef = ((int)Shots[i].X + 16) / 32 + (((int)Shots[i].Y + 16) / 32 * 31);
 
                     // Index 0 is excluded and indices of 712 and up are ignored, so shots outside
                     // the room grid skip tile collision. The Active check stops a shot that
@@ -666,9 +664,9 @@ namespace Super_Mega_Bob
                 {
                     Explosions[i].AnimTimer += gameTime.ElapsedGameTime.Milliseconds;
 
-                    // An explosion stays active until NumOfEnemyClasses milliseconds have built up
+                    // An explosion stays active until 200 milliseconds have built up
                     // in AnimTimer.
-                    if (Explosions[i].AnimTimer >= NumOfEnemyClasses) Explosions[i].Active = false;
+                    if (Explosions[i].AnimTimer >= 200) Explosions[i].Active = false;
                 }
             }
         }
@@ -691,17 +689,17 @@ namespace Super_Mega_Bob
 
                         // A detonated bomb fires eight art 6 shots, which can break tile 140, at
                         // speed 4 in every 45-degree direction. Each shot lives 10000 ms and
-                        // deals NumOfEnemyClasses damage.
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, 0.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, 0.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
+                        // deals 200 damage.
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, 0.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, 0.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
 
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, 4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, 0.0f, 4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, 4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, 4.0f, 4.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, 0.0f, 4.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, 4.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
 
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, 0.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
-                        Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, NumOfEnemyClasses);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, 0.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
+                        Shoot(true, Bombs[i].X, Bombs[i].Y, -4.0f, -4.0f, 0.0f, 0.0f, 6, 10000, 1, 200);
                     }
                 }
             }

@@ -15,10 +15,8 @@ namespace Super_Mega_Bob
         private void SetMissionData()
         {
             // Every slot must be constructed here before the field assignments below, or those
-            // assignments would dereference null. The assignments go up to index 31, so
-            // NumOfBG2Art must be at least 32. All five zone arrays must also be at least
-            // NumOfBG2Art long, or this loop throws IndexOutOfRangeException.
-            for (int i = 0; i < NumOfBG2Art; i++)
+            // assignments would dereference null. The assignments go up to index 31.
+            for (int i = 0; i < 32; i++)
             {
                 StartZoneMissionData[i] = new MissionData();
                 SandZoneMissionData[i] = new MissionData();
@@ -157,7 +155,7 @@ namespace Super_Mega_Bob
             StartZoneMissionData[15].ScrapType2 = 2;
             StartZoneMissionData[15].ScrapAmount1 = 4;
             StartZoneMissionData[15].ScrapAmount2 = 4;
-            StartZoneMissionData[15].CoinAmount = NumOfQuickMessages;
+            StartZoneMissionData[15].CoinAmount = 50;
             StartZoneMissionData[15].Story = false;
             StartZoneMissionData[15].NumOfRooms = 3;
             StartZoneMissionData[16].Boss = false;
@@ -181,7 +179,7 @@ namespace Super_Mega_Bob
             StartZoneMissionData[18].ScrapType2 = 2;
             StartZoneMissionData[18].ScrapAmount1 = 6;
             StartZoneMissionData[18].ScrapAmount2 = 6;
-            StartZoneMissionData[18].CoinAmount = NumOfEnemies;
+            StartZoneMissionData[18].CoinAmount = 90;
             StartZoneMissionData[18].Story = false;
             StartZoneMissionData[18].NumOfRooms = 3;
             StartZoneMissionData[19].Boss = false;
@@ -205,7 +203,7 @@ namespace Super_Mega_Bob
             StartZoneMissionData[21].ScrapType2 = 2;
             StartZoneMissionData[21].ScrapAmount1 = 5;
             StartZoneMissionData[21].ScrapAmount2 = 5;
-            StartZoneMissionData[21].CoinAmount = NumOfLights;
+            StartZoneMissionData[21].CoinAmount = 80;
             StartZoneMissionData[21].Story = false;
             StartZoneMissionData[21].NumOfRooms = 1;
             StartZoneMissionData[22].Boss = false;
@@ -213,7 +211,7 @@ namespace Super_Mega_Bob
             StartZoneMissionData[22].ScrapType2 = 2;
             StartZoneMissionData[22].ScrapAmount1 = 6;
             StartZoneMissionData[22].ScrapAmount2 = 6;
-            StartZoneMissionData[22].CoinAmount = NumOfLights;
+            StartZoneMissionData[22].CoinAmount = 80;
             StartZoneMissionData[22].Story = false;
             StartZoneMissionData[22].NumOfRooms = 2;
             StartZoneMissionData[23].Boss = false;
@@ -221,7 +219,7 @@ namespace Super_Mega_Bob
             StartZoneMissionData[23].ScrapType2 = 2;
             StartZoneMissionData[23].ScrapAmount1 = 5;
             StartZoneMissionData[23].ScrapAmount2 = 5;
-            StartZoneMissionData[23].CoinAmount = NumOfLights;
+            StartZoneMissionData[23].CoinAmount = 80;
             StartZoneMissionData[23].Story = false;
             StartZoneMissionData[23].NumOfRooms = 1;
             StartZoneMissionData[24].Boss = false;
@@ -229,7 +227,7 @@ namespace Super_Mega_Bob
             StartZoneMissionData[24].ScrapType2 = 2;
             StartZoneMissionData[24].ScrapAmount1 = 7;
             StartZoneMissionData[24].ScrapAmount2 = 7;
-            StartZoneMissionData[24].CoinAmount = NumOfPrefabs;
+            StartZoneMissionData[24].CoinAmount = 150;
             StartZoneMissionData[24].Story = false;
             StartZoneMissionData[24].NumOfRooms = 3;
             StartZoneMissionData[25].Boss = false;
@@ -237,7 +235,7 @@ namespace Super_Mega_Bob
             StartZoneMissionData[25].ScrapType2 = 2;
             StartZoneMissionData[25].ScrapAmount1 = 6;
             StartZoneMissionData[25].ScrapAmount2 = 6;
-            StartZoneMissionData[25].CoinAmount = NumOfEnemyClasses;
+            StartZoneMissionData[25].CoinAmount = 200;
             StartZoneMissionData[25].Story = false;
             StartZoneMissionData[25].NumOfRooms = 2;
             StartZoneMissionData[26].Boss = false;
@@ -387,7 +385,7 @@ namespace Super_Mega_Bob
             SandZoneMissionData[10].ScrapType2 = 5;
             SandZoneMissionData[10].ScrapAmount1 = 3;
             SandZoneMissionData[10].ScrapAmount2 = 2;
-            SandZoneMissionData[10].CoinAmount = NumOfQuickMessages;
+            SandZoneMissionData[10].CoinAmount = 50;
             SandZoneMissionData[10].Story = false;
             SandZoneMissionData[10].NumOfRooms = 4;
             SandZoneMissionData[11].Boss = false;
@@ -419,7 +417,7 @@ namespace Super_Mega_Bob
             SandZoneMissionData[14].ScrapType2 = 4;
             SandZoneMissionData[14].ScrapAmount1 = 4;
             SandZoneMissionData[14].ScrapAmount2 = 4;
-            SandZoneMissionData[14].CoinAmount = NumOfEnemies;
+            SandZoneMissionData[14].CoinAmount = 90;
             SandZoneMissionData[14].Story = false;
             SandZoneMissionData[14].NumOfRooms = 4;
             // Second Sand zone boss, with id 5.
@@ -438,7 +436,7 @@ namespace Super_Mega_Bob
             SandZoneMissionData[16].ScrapType2 = 4;
             SandZoneMissionData[16].ScrapAmount1 = 2;
             SandZoneMissionData[16].ScrapAmount2 = 2;
-            SandZoneMissionData[16].CoinAmount = NumOfEnemies;
+            SandZoneMissionData[16].CoinAmount = 90;
             SandZoneMissionData[16].Story = false;
             SandZoneMissionData[16].NumOfRooms = 1;
             SandZoneMissionData[17].Boss = false;
@@ -579,7 +577,7 @@ namespace Super_Mega_Bob
             ForestZoneMissionData[1].ScrapType2 = 7;
             ForestZoneMissionData[1].ScrapAmount1 = 0;
             ForestZoneMissionData[1].ScrapAmount2 = 0;
-            ForestZoneMissionData[1].CoinAmount = NumOfLights;
+            ForestZoneMissionData[1].CoinAmount = 80;
             ForestZoneMissionData[1].Story = false;
             ForestZoneMissionData[1].NumOfRooms = 1;
             ForestZoneMissionData[2].Boss = false;
@@ -628,7 +626,7 @@ namespace Super_Mega_Bob
             ForestZoneMissionData[7].ScrapType2 = 7;
             ForestZoneMissionData[7].ScrapAmount1 = 1;
             ForestZoneMissionData[7].ScrapAmount2 = 1;
-            ForestZoneMissionData[7].CoinAmount = NumOfEnemyClasses;
+            ForestZoneMissionData[7].CoinAmount = 200;
             ForestZoneMissionData[7].Story = false;
             ForestZoneMissionData[7].NumOfRooms = 2;
             ForestZoneMissionData[8].Boss = false;
@@ -636,7 +634,7 @@ namespace Super_Mega_Bob
             ForestZoneMissionData[8].ScrapType2 = 8;
             ForestZoneMissionData[8].ScrapAmount1 = 1;
             ForestZoneMissionData[8].ScrapAmount2 = 1;
-            ForestZoneMissionData[8].CoinAmount = NumOfEnemyClasses;
+            ForestZoneMissionData[8].CoinAmount = 200;
             ForestZoneMissionData[8].Story = false;
             ForestZoneMissionData[8].NumOfRooms = 2;
             ForestZoneMissionData[9].Boss = false;
@@ -652,7 +650,7 @@ namespace Super_Mega_Bob
             ForestZoneMissionData[10].ScrapType2 = 8;
             ForestZoneMissionData[10].ScrapAmount1 = 1;
             ForestZoneMissionData[10].ScrapAmount2 = 1;
-            ForestZoneMissionData[10].CoinAmount = NumOfEnemyClasses;
+            ForestZoneMissionData[10].CoinAmount = 200;
             ForestZoneMissionData[10].Story = false;
             ForestZoneMissionData[10].NumOfRooms = 2;
             ForestZoneMissionData[11].Boss = false;
@@ -680,7 +678,7 @@ namespace Super_Mega_Bob
             ForestZoneMissionData[13].ScrapType2 = 7;
             ForestZoneMissionData[13].ScrapAmount1 = 2;
             ForestZoneMissionData[13].ScrapAmount2 = 2;
-            ForestZoneMissionData[13].CoinAmount = NumOfEnemyClasses;
+            ForestZoneMissionData[13].CoinAmount = 200;
             ForestZoneMissionData[13].Story = false;
             ForestZoneMissionData[13].NumOfRooms = 2;
             ForestZoneMissionData[14].Boss = false;
@@ -731,7 +729,7 @@ namespace Super_Mega_Bob
             ForestZoneMissionData[19].ScrapType2 = 7;
             ForestZoneMissionData[19].ScrapAmount1 = 2;
             ForestZoneMissionData[19].ScrapAmount2 = 2;
-            ForestZoneMissionData[19].CoinAmount = NumOfEnemyClasses;
+            ForestZoneMissionData[19].CoinAmount = 200;
             ForestZoneMissionData[19].Story = false;
             ForestZoneMissionData[19].NumOfRooms = 1;
             ForestZoneMissionData[20].Boss = false;
@@ -837,7 +835,7 @@ namespace Super_Mega_Bob
             ScaryZoneMissionData[0].ScrapType2 = 10;
             ScaryZoneMissionData[0].ScrapAmount1 = 0;
             ScaryZoneMissionData[0].ScrapAmount2 = 0;
-            ScaryZoneMissionData[0].CoinAmount = NumOfEnemyClasses;
+            ScaryZoneMissionData[0].CoinAmount = 200;
             ScaryZoneMissionData[0].Story = false;
             ScaryZoneMissionData[0].NumOfRooms = 1;
             ScaryZoneMissionData[1].Boss = false;
@@ -845,7 +843,7 @@ namespace Super_Mega_Bob
             ScaryZoneMissionData[1].ScrapType2 = 12;
             ScaryZoneMissionData[1].ScrapAmount1 = 0;
             ScaryZoneMissionData[1].ScrapAmount2 = 0;
-            ScaryZoneMissionData[1].CoinAmount = NumOfEnemyClasses;
+            ScaryZoneMissionData[1].CoinAmount = 200;
             ScaryZoneMissionData[1].Story = false;
             ScaryZoneMissionData[1].NumOfRooms = 1;
             ScaryZoneMissionData[2].Boss = false;
@@ -853,7 +851,7 @@ namespace Super_Mega_Bob
             ScaryZoneMissionData[2].ScrapType2 = 10;
             ScaryZoneMissionData[2].ScrapAmount1 = 0;
             ScaryZoneMissionData[2].ScrapAmount2 = 0;
-            ScaryZoneMissionData[2].CoinAmount = NumOfEnemyClasses;
+            ScaryZoneMissionData[2].CoinAmount = 200;
             ScaryZoneMissionData[2].Story = false;
             ScaryZoneMissionData[2].NumOfRooms = 1;
             ScaryZoneMissionData[3].Boss = false;
@@ -861,7 +859,7 @@ namespace Super_Mega_Bob
             ScaryZoneMissionData[3].ScrapType2 = 12;
             ScaryZoneMissionData[3].ScrapAmount1 = 0;
             ScaryZoneMissionData[3].ScrapAmount2 = 0;
-            ScaryZoneMissionData[3].CoinAmount = NumOfEnemyClasses;
+            ScaryZoneMissionData[3].CoinAmount = 200;
             ScaryZoneMissionData[3].Story = false;
             ScaryZoneMissionData[3].NumOfRooms = 1;
             ScaryZoneMissionData[4].Boss = false;

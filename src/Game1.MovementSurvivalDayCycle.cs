@@ -70,7 +70,7 @@ namespace Super_Mega_Bob
                     {
                         int CostumeSelected = 0;
 
-                        for (int i = 0; i < NumOfPrefabs; i++)
+                        for (int i = 0; i < 150; i++)
                         {
                             if (Upgrades[i].HatRef == Bob.HatRef && Upgrades[i].Unlocked == true)
                                 CostumeSelected = i;
@@ -83,7 +83,7 @@ namespace Super_Mega_Bob
                     {
                         int CostumeSelected = 0;
 
-                        for (int i = 0; i < NumOfPrefabs; i++)
+                        for (int i = 0; i < 150; i++)
                         {
                             if (Upgrades[i].CostumeRef == Bob.CostumeRef && Upgrades[i].Unlocked == true)
                                 CostumeSelected = i;
@@ -273,14 +273,14 @@ namespace Super_Mega_Bob
 
             // Runs only once Kills exceeds 1 and then clears it, so each pair of kills grants one
             // roll on life-or-speed and one on reload-or-range; both rolls compare against
-            // NumOfQuickMessages as a percentage.
+            // 50 as a percentage.
             if (SavedData.Kills > 1)
             {
                 // A new Random per call is seeded from the clock, so two created within the same
                 // tick return the same sequence.
                 Random RandGen = new Random();
 
-                if (RandGen.Next(0, 100) < NumOfQuickMessages)
+                if (RandGen.Next(0, 100) < 50)
                 {
                     // MaxLife is capped at 40 and Life grows with it, so the gain is usable at
                     // once; past the cap the roll is spent with nothing granted.
@@ -302,7 +302,7 @@ namespace Super_Mega_Bob
                     }
                 }
 
-                if (RandGen.Next(0, 100) < NumOfQuickMessages)
+                if (RandGen.Next(0, 100) < 50)
                 {
                     // Reload time drops 5 ms per win but never below 10 ms; shot range has no cap.
                     SavedData.ReloadTime -= 5;
@@ -371,10 +371,10 @@ namespace Super_Mega_Bob
                 }
             }
 
-            // Reuses NumOfQuickMessages as a lead time: a second, weaker enemy spawns from the
+            // Within 50 ms of the interval a second, weaker enemy spawns from the
             // bottom edge once the timer is within that many milliseconds of the interval, and it
             // fires every frame in that window until the pool runs out of inactive slots.
-            if (GlobalTimer > SurvivalInterval - NumOfQuickMessages)
+            if (GlobalTimer > SurvivalInterval - 50)
             {
                 for (int p = 0; p < NumOfEnemies; p++)
                 {
@@ -570,7 +570,7 @@ namespace Super_Mega_Bob
 
             // Runs last so it overrides the cycle's target colour and the light fading done above
             // in that mission state.
-            if (CurrentMissionNumber > MaxNumOfCitizens && OverworldScreen == 4 && MissionMode == true)
+            if (CurrentMissionNumber > 15 && OverworldScreen == 4 && MissionMode == true)
             {
                 AmbientDestinationColors = new Vector3(80f, 80f, 80f);
                 RainMode = false;

@@ -179,7 +179,7 @@ namespace Super_Mega_Bob
                 {
                     GameMenuMode = 3;
                     // The last matching index wins if several prefabs share a reference.
-                    for (int J = 0; J < NumOfPrefabs; J++)
+                    for (int J = 0; J < 150; J++)
                         if (Upgrades[J].HatRef == Bob.HatRef && Upgrades[J].Unlocked && Upgrades[J].Hat)
                             i = (byte)J;
                     GameMenuSelectedUpgrade = i;
@@ -187,7 +187,7 @@ namespace Super_Mega_Bob
                 if (MenuSelection == 103) //Costume
                 {
                     GameMenuMode = 4;
-                    for (int J = 0; J < NumOfPrefabs; J++)
+                    for (int J = 0; J < 150; J++)
                         if (Upgrades[J].CostumeRef == Bob.CostumeRef && Upgrades[J].Unlocked && Upgrades[J].Costume)
                             i = (byte)J;
                     GameMenuSelectedUpgrade = i;
@@ -269,7 +269,7 @@ namespace Super_Mega_Bob
                             MouseMoved = true;
                             I++;
                             GameMenuSelectedUpgrade--;
-                            if (GameMenuSelectedUpgrade < 0) GameMenuSelectedUpgrade = (NumOfPrefabs - 1);
+                            if (GameMenuSelectedUpgrade < 0) GameMenuSelectedUpgrade = (150 - 1);
                             if (Upgrades[GameMenuSelectedUpgrade].Unlocked && Upgrades[GameMenuSelectedUpgrade].Equippable) break;
                         }
                         while (I <= 200 * 10);
@@ -277,7 +277,7 @@ namespace Super_Mega_Bob
                     }
                     if (MenuSelection == 3)
                     {
-                        // This is the forward counterpart: it wraps past NumOfPrefabs - 1 to 0 and
+                        // This is the forward counterpart: it wraps past 149 to 0 and
                         // uses the same step cap and fallback.
                         int I = 0;
                         do
@@ -285,7 +285,7 @@ namespace Super_Mega_Bob
                             MouseMoved = true;
                             I++;
                             GameMenuSelectedUpgrade++;
-                            if (GameMenuSelectedUpgrade > (NumOfPrefabs - 1)) GameMenuSelectedUpgrade = 0;
+                            if (GameMenuSelectedUpgrade > (150 - 1)) GameMenuSelectedUpgrade = 0;
                             if (Upgrades[GameMenuSelectedUpgrade].Unlocked && Upgrades[GameMenuSelectedUpgrade].Equippable) break;
                         }
                         while (I <= 200 * 10);
@@ -323,7 +323,7 @@ namespace Super_Mega_Bob
                             MouseMoved = true;
                             I++;
                             GameMenuSelectedUpgrade--;
-                            if (GameMenuSelectedUpgrade < 0) GameMenuSelectedUpgrade = (NumOfPrefabs - 1);
+                            if (GameMenuSelectedUpgrade < 0) GameMenuSelectedUpgrade = (150 - 1);
                             // Slot 0 always stops the search, so the "no hat" entry stays
                             // reachable even with no hats unlocked. && binds before ||.
                             if (Upgrades[GameMenuSelectedUpgrade].Unlocked && Upgrades[GameMenuSelectedUpgrade].Hat || GameMenuSelectedUpgrade == 0) break;
@@ -339,7 +339,7 @@ namespace Super_Mega_Bob
                             MouseMoved = true;
                             I++;
                             GameMenuSelectedUpgrade++;
-                            if (GameMenuSelectedUpgrade > (NumOfPrefabs - 1)) GameMenuSelectedUpgrade = 0;
+                            if (GameMenuSelectedUpgrade > (150 - 1)) GameMenuSelectedUpgrade = 0;
                             // The forward search also stops at slot 0, giving a "no hat" stop on
                             // every full cycle.
                             if (Upgrades[GameMenuSelectedUpgrade].Unlocked && Upgrades[GameMenuSelectedUpgrade].Hat || GameMenuSelectedUpgrade == 0) break;
@@ -379,7 +379,7 @@ namespace Super_Mega_Bob
                             MouseMoved = true;
                             I++;
                             GameMenuSelectedUpgrade--;
-                            if (GameMenuSelectedUpgrade < 0) GameMenuSelectedUpgrade = (NumOfPrefabs - 1);
+                            if (GameMenuSelectedUpgrade < 0) GameMenuSelectedUpgrade = (150 - 1);
                             // Slot 0 always stops the search, so "no costume" stays reachable. &&
                             // binds before ||.
                             if (Upgrades[GameMenuSelectedUpgrade].Unlocked && Upgrades[GameMenuSelectedUpgrade].Costume || GameMenuSelectedUpgrade == 0) break;
@@ -395,7 +395,7 @@ namespace Super_Mega_Bob
                             MouseMoved = true;
                             I++;
                             GameMenuSelectedUpgrade++;
-                            if (GameMenuSelectedUpgrade > (NumOfPrefabs - 1)) GameMenuSelectedUpgrade = 0;
+                            if (GameMenuSelectedUpgrade > (150 - 1)) GameMenuSelectedUpgrade = 0;
                             // The forward search also stops at slot 0 on every full cycle.
                             if (Upgrades[GameMenuSelectedUpgrade].Unlocked && Upgrades[GameMenuSelectedUpgrade].Costume || GameMenuSelectedUpgrade == 0) break;
                         }

@@ -39,12 +39,12 @@ namespace Super_Mega_Bob
             File.WriteAllBytes(dir + "save" + FileNumber + ".bom", b);
             // Upgrade flags are one byte per prefab, 1 for true and 0 for false, indexed the same
             // as Upgrades.
-            byte[] b2 = new byte[NumOfPrefabs];
-            for (int i = 0; i < NumOfPrefabs; i++)
+            byte[] b2 = new byte[150];
+            for (int i = 0; i < 150; i++)
                 b2[i] = Upgrades[i].Unlocked == true ? (byte)1 : (byte)0;
             File.WriteAllBytes(dir + "save" + FileNumber + ".uus", b2);
-            b2 = new byte[NumOfPrefabs];
-            for (int i = 0; i < NumOfPrefabs; i++)
+            b2 = new byte[150];
+            for (int i = 0; i < 150; i++)
                 b2[i] = Upgrades[i].Equipped == true ? (byte)1 : (byte)0;
             File.WriteAllBytes(dir + "save" + FileNumber + ".ues", b2);
 
@@ -149,7 +149,7 @@ namespace Super_Mega_Bob
                 if (t == 0)
                 {
 
-                    for (int i = 0; i < Game1.NumOfPrefabs; i++)    //load upgrades from file
+                    for (int i = 0; i < 150; i++)    //load upgrades from file
                     {
                         // Only indices covered by the unlocked file are applied. Any higher
                         // prefabs stay false.
@@ -349,7 +349,7 @@ namespace Super_Mega_Bob
             _ambientLight = Color.White;
             for (int i = 0; i < Game1.NumOfLights; i++)
                 _lights[i].IsEnabled = false;
-            for (int i = 0; i < Game1.NumOfBG2Art; i++)
+            for (int i = 0; i < 32; i++)
             {
                 StartZoneMissionLocks[i] = (byte)0;
                 SandZoneMissionLocks[i] = (byte)0;
@@ -361,7 +361,7 @@ namespace Super_Mega_Bob
             StartZoneMissionLocks[0] = (byte)1;
             SandZoneMissionLocks[0] = (byte)1;
 
-            for (int i = 0; i < NumOfPrefabs; i++)
+            for (int i = 0; i < 150; i++)
                 Upgrades[i].Unlocked = false;
             if (Music)
             {
@@ -380,16 +380,16 @@ namespace Super_Mega_Bob
         private void DrawCombinedMaps(int XOffset, int YOffset)
         {
             // composite
-            int X = Game1.NumOfBG2Art + XOffset - (int)((Bob.X + 16f) * GlobalZoom - 992f * GlobalZoom / (2f * GlobalZoom));
+            int X = 32 + XOffset - (int)((Bob.X + 16f) * GlobalZoom - 992f * GlobalZoom / (2f * GlobalZoom));
             // 992*zoom/(2*zoom) is always 496 (368 for Y), so Bob's centre lands 496 pixels in
-            // from the left. For example, with Bob.X 484 and zoom 1, X = NumOfBG2Art + XOffset -
+            // from the left. For example, with Bob.X 484 and zoom 1, X = 32 + XOffset -
             // 4.
-            int Y = Game1.NumOfBG2Art + YOffset - (int)((Bob.Y + 16f) * GlobalZoom - 736f * GlobalZoom / (2f * GlobalZoom));
+            int Y = 32 + YOffset - (int)((Bob.Y + 16f) * GlobalZoom - 736f * GlobalZoom / (2f * GlobalZoom));
             // The offset is clamped so the drawn map never shifts right or down past its origin.
-            if (X > Game1.NumOfBG2Art + XOffset)
-                X = Game1.NumOfBG2Art + XOffset;
-            if (Y > Game1.NumOfBG2Art + YOffset)
-                Y = Game1.NumOfBG2Art + YOffset;
+            if (X > 32 + XOffset)
+                X = 32 + XOffset;
+            if (Y > 32 + YOffset)
+                Y = 32 + YOffset;
             // The lower clamp stops it shifting past the far edge. At zoom 1, X is at least 64.
             if (X < 1056f - 992f * GlobalZoom)
                 X = 1056 - (int)(992f * GlobalZoom);
@@ -406,9 +406,9 @@ namespace Super_Mega_Bob
             _lightCombinedEffectParamNormalMap.SetValue(_normalMapRenderTarget);
             _lightCombinedEffect.CurrentTechnique.Passes[0].Apply();
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend, null, null, null, _lightCombinedEffect);
-            // NumOfBG2Art is added to the offset above and subtracted here, so it cancels in the
+            // 32 is added to the offset above and subtracted here, so it cancels in the
             // final position while still taking part in the clamping.
-            spriteBatch.Draw(_colorMapRenderTarget, new Rectangle(X - Game1.NumOfBG2Art, Y - Game1.NumOfBG2Art, (int)(1024 * GlobalZoom), (int)(768 * GlobalZoom)), Color.White);
+            spriteBatch.Draw(_colorMapRenderTarget, new Rectangle(X - 32, Y - 32, (int)(1024 * GlobalZoom), (int)(768 * GlobalZoom)), Color.White);
 
             spriteBatch.End();
         }

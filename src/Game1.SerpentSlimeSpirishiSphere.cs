@@ -100,7 +100,7 @@ namespace Super_Mega_Bob
                 MovementSpeed = 6;
                 MainX = 512 - BodyWidth / 2;
                 // Starts centred horizontally: 512 − 170/2 = 427.
-                MainY = ScreenHeight - BodyHeight - NumOfLights;
+                MainY = ScreenHeight - BodyHeight - 80;
                 AITimer = 0;
                 AIStep = 0;
                 BodyDead = false;
@@ -322,7 +322,7 @@ namespace Super_Mega_Bob
                                 Explode(Shots[i].ExplosionType, Shots[i].X, Shots[i].Y);
                                 Life -= Shots[i].Power;
                                 EnemyHurt.Play(SFXVolume, 0.0f, 0.0f);
-                                PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Shots[i].Power);
+                                PlaceDamageText((int)MainX + 16, (int)MainY + 16, Shots[i].Power);
                             }
                         }
 
@@ -536,7 +536,7 @@ namespace Super_Mega_Bob
                     }
                     else
                     {
-                        if (ShootTimer >= NumOfQuickMessages) // shoots major blast at bob
+                        if (ShootTimer >= 50) // shoots major blast at bob
                         {
                             ShootTimer = 0;
                             ShootCount++;
@@ -618,7 +618,7 @@ namespace Super_Mega_Bob
                             Explode(Shots[i].ExplosionType, Shots[i].X, Shots[i].Y);
                             Life -= Shots[i].Power;
                             EnemyHurt.Play(SFXVolume, 0.0f, 0.0f);
-                            PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Shots[i].Power);
+                            PlaceDamageText((int)MainX + 16, (int)MainY + 16, Shots[i].Power);
                         }
 
                         Shots[i].Active = false;
@@ -739,16 +739,15 @@ namespace Super_Mega_Bob
                     ShieldTimer = 0;
 
                 // Below 30000 Life a sweep of shots is sent every 4 s. It starts at Y 800 and
-                // moves up at a random speed of 3 to 6, with NumOfBG2Art shots spaced NumOfBG2Art
-                // apart in X. FlashAttack is true only on that frame.
+                // moves up at a random speed of 3 to 6, with 32 shots spaced 32 apart in X.
+                // FlashAttack is true only on that frame.
                 if (Life < 30000) // flash attack that can be escaped easily
                 {
                     FlashAttackTime += gameTime.ElapsedGameTime.Milliseconds;
                     if (FlashAttackTime > 4000 && !BodyDead)
                     {
-                        // The shot count and the X spacing both come from NumOfBG2Art.
-                        for (int i = 0; i < NumOfBG2Art; i++)
-                            Shoot(false, i * NumOfBG2Art, 800, 0, -randNum.Next(3, 7), 0, 0, 2, 4000, 3, 4);
+                        for (int i = 0; i < 32; i++)
+                            Shoot(false, i * 32, 800, 0, -randNum.Next(3, 7), 0, 0, 2, 4000, 3, 4);
 
                         FlashAttack = true;
                         FlashAttackTime = 0;
@@ -915,7 +914,7 @@ namespace Super_Mega_Bob
                                 Explode(Shots[i].ExplosionType, Shots[i].X, Shots[i].Y);
                                 Life -= Shots[i].Power;
                                 EnemyHurt.Play(SFXVolume, 0.0f, 0.0f);
-                                PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Shots[i].Power);
+                                PlaceDamageText((int)MainX + 16, (int)MainY + 16, Shots[i].Power);
                             }
                             else // goes away and you know wont take damage from this thing
                             {

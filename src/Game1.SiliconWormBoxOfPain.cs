@@ -106,7 +106,7 @@ namespace Super_Mega_Bob
 
                 // This one tick drives both the arm wobble and the death explosions, so explosions
                 // come at the same rate as the wobble steps.
-                if (HorizAnimTimer > NumOfQuickMessages)
+                if (HorizAnimTimer > 50)
                 {
                     HorizAnimTimer = 0;
                     if (!HorizAnimDirection)
@@ -213,8 +213,8 @@ namespace Super_Mega_Bob
                     {
                         AITimer = 0;
                         AIStep = 1;
-                        Hand1YDest = randNum.Next(NumOfLights, 500);
-                        Hand2YDest = randNum.Next(NumOfLights, 500);
+                        Hand1YDest = randNum.Next(80, 500);
+                        Hand2YDest = randNum.Next(80, 500);
                         Hand1X = randNum.Next(0, (512 - HandWidth));
                         Hand2X = randNum.Next(512, (ScreenWidth - HandWidth));
                         // Both shot timers are cleared so phase 1's 500 ms volley timing starts
@@ -314,7 +314,7 @@ namespace Super_Mega_Bob
                         MainX += MovementSpeed;
                         // The final phase sweeps a wider band than phase 0, going past both screen
                         // edges.
-                        if (MainX > (ScreenWidth - BodyWidth + NumOfQuickMessages))
+                        if (MainX > (ScreenWidth - BodyWidth + 50))
                             MovementDirection = false;
                     }
                     else
@@ -462,7 +462,7 @@ namespace Super_Mega_Bob
                                 Game1.Explode(Game1.Shots[i].ExplosionType, Game1.Shots[i].X, Game1.Shots[i].Y);
                                 Hand1Life -= Game1.Shots[i].Power;
                                 Game1.EnemyHurt.Play(Game1.SFXVolume, 0.0f, 0.0f);
-                                Game1.PlaceDamageText((int)Hand1X + NumOfShopArt, (int)Hand1Y + NumOfShopArt, Game1.Shots[i].Power);
+                                Game1.PlaceDamageText((int)Hand1X + 16, (int)Hand1Y + 16, Game1.Shots[i].Power);
                             }
                             if (Part == 2 && !Hand2Dead)
                             {
@@ -472,7 +472,7 @@ namespace Super_Mega_Bob
                                 Game1.Explode(Game1.Shots[i].ExplosionType, Game1.Shots[i].X, Game1.Shots[i].Y);
                                 Hand2Life -= Game1.Shots[i].Power;
                                 Game1.EnemyHurt.Play(Game1.SFXVolume, 0.0f, 0.0f);
-                                Game1.PlaceDamageText((int)Hand2X + NumOfShopArt, (int)Hand2Y + NumOfShopArt, Game1.Shots[i].Power);
+                                Game1.PlaceDamageText((int)Hand2X + 16, (int)Hand2Y + 16, Game1.Shots[i].Power);
                             }
                             if (Part == 0 && !BodyDead)
                             {
@@ -486,7 +486,7 @@ namespace Super_Mega_Bob
                                     Game1.Explode(Game1.Shots[i].ExplosionType, Game1.Shots[i].X, Game1.Shots[i].Y);
                                     Life -= Game1.Shots[i].Power;
                                     Game1.EnemyHurt.Play(Game1.SFXVolume, 0.0f, 0.0f);
-                                    Game1.PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Game1.Shots[i].Power);
+                                    Game1.PlaceDamageText((int)MainX + 16, (int)MainY + 16, Game1.Shots[i].Power);
                                 }
                                 else
                                 {
@@ -541,13 +541,13 @@ namespace Super_Mega_Bob
                 {
                     // While an arm lives, the body is always drawn in white. No fade or flash
                     // applies to it in this state.
-                    spriteBatch.Draw(Art[10 + (HandAnimationTimer / NumOfQuickMessages)], new Vector2(MainX, MainY), Color.White);
+                    spriteBatch.Draw(Art[10 + (HandAnimationTimer / 50)], new Vector2(MainX, MainY), Color.White);
                 }
                 else
                 {
-                    spriteBatch.Draw(Art[NumOfShopArt + (HandAnimationTimer / NumOfQuickMessages)], new Vector2(MainX, MainY), bodyColor);
+                    spriteBatch.Draw(Art[16 + (HandAnimationTimer / 50)], new Vector2(MainX, MainY), bodyColor);
                     if (BodyDamage > 0d)
-                        spriteBatch.Draw(Art[NumOfShopArt + (HandAnimationTimer / NumOfQuickMessages)], new Vector2(MainX, MainY), Color.Red * (float)BodyDamage);
+                        spriteBatch.Draw(Art[16 + (HandAnimationTimer / 50)], new Vector2(MainX, MainY), Color.Red * (float)BodyDamage);
                 }
                 // Segments are drawn from the bottom up, so upper segments overlap the lower ones
                 // and the hand is drawn last, on top.
@@ -555,20 +555,20 @@ namespace Super_Mega_Bob
                     spriteBatch.Draw(Art[3], new Vector2(Hand1X + HorizAnim1, Hand1Y + (i * 160) + 80), hand1Color);
                 for (int i = 4; i > -1; i--)
                     spriteBatch.Draw(Art[2], new Vector2(Hand1X + HorizAnim2, Hand1Y + (i * 160) + 160), hand1Color);
-                spriteBatch.Draw(Art[4 + (HandAnimationTimer / NumOfQuickMessages)], new Vector2(Hand1X, Hand1Y), hand1Color);
+                spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand1X, Hand1Y), hand1Color);
                 if (Hand1Damage > 0d)
-                    spriteBatch.Draw(Art[4 + (HandAnimationTimer / NumOfQuickMessages)], new Vector2(Hand1X, Hand1Y), Color.Red * (float)Hand1Damage);
+                    spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand1X, Hand1Y), Color.Red * (float)Hand1Damage);
 
                 for (int i = 4; i > -1; i--)
                     spriteBatch.Draw(Art[3], new Vector2(Hand2X + HorizAnim2, Hand2Y + (i * 160) + 80), hand2Color);
                 for (int i = 4; i > -1; i--)
                     spriteBatch.Draw(Art[2], new Vector2(Hand2X + HorizAnim1, Hand2Y + (i * 160) + 160), hand2Color);
-                spriteBatch.Draw(Art[4 + (HandAnimationTimer / NumOfQuickMessages)], new Vector2(Hand2X, Hand2Y), hand2Color);
+                spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand2X, Hand2Y), hand2Color);
                 // The red overlay is drawn on top of the base sprite, with alpha taken from the
                 // flash value.
                 if (Hand2Damage <= 0d)
                     return;
-                spriteBatch.Draw(Art[4 + (HandAnimationTimer / NumOfQuickMessages)], new Vector2(Hand2X, Hand2Y), Color.Red * (float)Hand2Damage);
+                spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand2X, Hand2Y), Color.Red * (float)Hand2Damage);
             }
         }
 
@@ -798,7 +798,7 @@ namespace Super_Mega_Bob
                                 Game1.Explode(Game1.Shots[i].ExplosionType, Game1.Shots[i].X, Game1.Shots[i].Y);
                                 Life -= Game1.Shots[i].Power;
                                 Game1.EnemyHurt.Play(Game1.SFXVolume, 0.0f, 0.0f);
-                                Game1.PlaceDamageText((int)MainX + NumOfShopArt, (int)MainY + NumOfShopArt, Game1.Shots[i].Power);
+                                Game1.PlaceDamageText((int)MainX + 16, (int)MainY + 16, Game1.Shots[i].Power);
                             }
                             // Any friendly shot inside the body's box is used up, even after the
                             // body has died.
@@ -841,7 +841,7 @@ namespace Super_Mega_Bob
                 Life = 21000;
                 // The body is centred on X 512.
                 MainX = 512 - (BodyWidth / 2);
-                MainY = ScreenHeight - BodyHeight - NumOfLights;
+                MainY = ScreenHeight - BodyHeight - 80;
                 AITimer = 0;
                 AIStep = 0;
                 BodyDead = false;

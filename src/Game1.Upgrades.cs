@@ -49,7 +49,7 @@ namespace Super_Mega_Bob
       // Some prices, amounts, indices and bonuses use named constants instead of literals. They
       // take whatever value those constants hold, so changing such a constant elsewhere also
       // changes every catalogue entry that uses it.
-      Upgrades[1].CoinCost = NumOfLights;
+      Upgrades[1].CoinCost = 80;
       // ShotLifeSpan is written as the "Range" figure in Text times 100. For example, "Range +.40"
       // is 40 here, and "Range +1.3" is 130 for SNIPER.
       Upgrades[1].ShotLifeSpan = 40;
@@ -102,7 +102,7 @@ namespace Super_Mega_Bob
       Upgrades[7].CostTypes[0] = 1;
       Upgrades[7].CostTypes[1] = 2;
       Upgrades[7].CostAmounts[0] = 10;
-      Upgrades[7].CostAmounts[1] = MaxNumOfCitizens;
+      Upgrades[7].CostAmounts[1] = 15;
       Upgrades[7].CoinCost = 170;
       Upgrades[7].LifeAdd = 1;
 
@@ -131,7 +131,7 @@ namespace Super_Mega_Bob
       Upgrades[30].CostTypes[1] = 3;
       Upgrades[30].CostAmounts[0] = 2;
       Upgrades[30].CostAmounts[1] = 1;
-      Upgrades[30].CoinCost = NumOfEnemies;
+      Upgrades[30].CoinCost = 90;
       Upgrades[30].ShotPower = 2;
 
       Upgrades[31].Text = "SPEED HEAD - Shot Rate +.50";
@@ -147,17 +147,17 @@ namespace Super_Mega_Bob
       // This slot is picked by a named constant rather than a literal index. If that constant
       // equals another index written in this method, whichever block runs later overwrites the
       // fields it sets and leaves the others as the earlier block set them.
-      Upgrades[NumOfBG2Art].Text = "GOTTA' SHOOT - Shot Rate +.30";
+      Upgrades[32].Text = "GOTTA' SHOOT - Shot Rate +.30";
       // This entry uses three cost positions, so positions 0 to 2 are all filled. Any position
       // left unwritten keeps its prior contents.
-      Upgrades[NumOfBG2Art].CostTypes[0] = 1;
-      Upgrades[NumOfBG2Art].CostTypes[1] = 2;
-      Upgrades[NumOfBG2Art].CostTypes[2] = 3;
-      Upgrades[NumOfBG2Art].CostAmounts[0] = 4;
-      Upgrades[NumOfBG2Art].CostAmounts[1] = 3;
-      Upgrades[NumOfBG2Art].CostAmounts[2] = 2;
-      Upgrades[NumOfBG2Art].CoinCost = 110;
-      Upgrades[NumOfBG2Art].ReloadTime = -30;
+      Upgrades[32].CostTypes[0] = 1;
+      Upgrades[32].CostTypes[1] = 2;
+      Upgrades[32].CostTypes[2] = 3;
+      Upgrades[32].CostAmounts[0] = 4;
+      Upgrades[32].CostAmounts[1] = 3;
+      Upgrades[32].CostAmounts[2] = 2;
+      Upgrades[32].CoinCost = 110;
+      Upgrades[32].ReloadTime = -30;
 
       Upgrades[33].Text = "CRITICAL SHOT - Critical +3";
       Upgrades[33].CostTypes[0] = 2;
@@ -184,7 +184,7 @@ namespace Super_Mega_Bob
       Upgrades[35].CostAmounts[0] = 7;
       Upgrades[35].CostAmounts[1] = 3;
       Upgrades[35].CostAmounts[2] = 3;
-      Upgrades[35].CoinCost = NumOfPrefabs;
+      Upgrades[35].CoinCost = 150;
       Upgrades[35].ShotPower = 3;
 
       Upgrades[36].Text = "RISKY BUSINESS - Critical +10, Life -5";
@@ -214,7 +214,7 @@ namespace Super_Mega_Bob
       Upgrades[38].CostAmounts[0] = 3;
       Upgrades[38].CostAmounts[1] = 3;
       Upgrades[38].CostAmounts[2] = 1;
-      Upgrades[38].CoinCost = NumOfPrefabs;
+      Upgrades[38].CoinCost = 150;
       Upgrades[38].SpeedAdd = .45f;
 
       Upgrades[39].Text = "TRIPLE TROUBLE - Shoot an extra berry!";
@@ -270,21 +270,21 @@ namespace Super_Mega_Bob
       Upgrades[43].CostTypes[1] = 4;
       Upgrades[43].CostAmounts[0] = 2;
       Upgrades[43].CostAmounts[1] = 2;
-      Upgrades[43].CoinCost = NumOfEnemies;
+      Upgrades[43].CoinCost = 90;
       Upgrades[43].Hat = true;
       Upgrades[43].HatRef = 4;
       Upgrades[43].LifeAdd = 2;
 
       // This hat sits at a slot chosen by a named constant, between the literal slots 43 and 45.
-      Upgrades[NumOfObjectTypes].Text = "BIG BLUE - Sweet! Life +3";
-      Upgrades[NumOfObjectTypes].CostTypes[0] = 3;
-      Upgrades[NumOfObjectTypes].CostTypes[1] = 5;
-      Upgrades[NumOfObjectTypes].CostAmounts[0] = 3;
-      Upgrades[NumOfObjectTypes].CostAmounts[1] = 2;
-      Upgrades[NumOfObjectTypes].CoinCost = 250;
-      Upgrades[NumOfObjectTypes].Hat = true;
-      Upgrades[NumOfObjectTypes].HatRef = 5;
-      Upgrades[NumOfObjectTypes].LifeAdd = 3;
+      Upgrades[44].Text = "BIG BLUE - Sweet! Life +3";
+      Upgrades[44].CostTypes[0] = 3;
+      Upgrades[44].CostTypes[1] = 5;
+      Upgrades[44].CostAmounts[0] = 3;
+      Upgrades[44].CostAmounts[1] = 2;
+      Upgrades[44].CoinCost = 250;
+      Upgrades[44].Hat = true;
+      Upgrades[44].HatRef = 5;
+      Upgrades[44].LifeAdd = 3;
 
       Upgrades[45].Text = "TRASH CAN - Smelly! Shot Rate +.50";
       Upgrades[45].CostTypes[0] = 3;
@@ -338,15 +338,15 @@ namespace Super_Mega_Bob
 
       // Costume entries set Costume and CostumeRef together, the same way hats use Hat and HatRef.
       // CostumeRef runs 1 to 20 across the costume blocks.
-      Upgrades[NumOfQuickMessages].Text = "BEARD OF EPIC - 'Nuff said. Range +.20";
-      Upgrades[NumOfQuickMessages].CostTypes[0] = 0;
-      Upgrades[NumOfQuickMessages].CostTypes[1] = 0;
-      Upgrades[NumOfQuickMessages].CostAmounts[0] = 0;
-      Upgrades[NumOfQuickMessages].CostAmounts[1] = 0;
-      Upgrades[NumOfQuickMessages].CoinCost = 40;
-      Upgrades[NumOfQuickMessages].Costume = true;
-      Upgrades[NumOfQuickMessages].CostumeRef = 1;
-      Upgrades[NumOfQuickMessages].ShotLifeSpan = 20;
+      Upgrades[50].Text = "BEARD OF EPIC - 'Nuff said. Range +.20";
+      Upgrades[50].CostTypes[0] = 0;
+      Upgrades[50].CostTypes[1] = 0;
+      Upgrades[50].CostAmounts[0] = 0;
+      Upgrades[50].CostAmounts[1] = 0;
+      Upgrades[50].CoinCost = 40;
+      Upgrades[50].Costume = true;
+      Upgrades[50].CostumeRef = 1;
+      Upgrades[50].ShotLifeSpan = 20;
 
       Upgrades[51].Text = "GENTLEMAN - Capital! Life +1";
       Upgrades[51].CostTypes[0] = 0;
@@ -363,7 +363,7 @@ namespace Super_Mega_Bob
       Upgrades[52].CostTypes[1] = 0;
       Upgrades[52].CostAmounts[0] = 0;
       Upgrades[52].CostAmounts[1] = 0;
-      Upgrades[52].CoinCost = NumOfEnemies;
+      Upgrades[52].CoinCost = 90;
       Upgrades[52].Costume = true;
       Upgrades[52].CostumeRef = 3;
       Upgrades[52].ShotSpeed = .3f;
@@ -432,7 +432,7 @@ namespace Super_Mega_Bob
       Upgrades[58].CostumeRef = 9;
       // The range bonus here comes from a named constant, so its size follows that constant rather
       // than a number fixed in this block.
-      Upgrades[58].ShotLifeSpan = NumOfEnemyClasses;
+      Upgrades[58].ShotLifeSpan = 200;
 
       Upgrades[59].Text = "CAMO BOB - Battle ready! Life +6";
       Upgrades[59].CostTypes[0] = 6;
@@ -450,9 +450,9 @@ namespace Super_Mega_Bob
 
       // Only Text, CoinCost and LifeAdd are written for this slot. CostTypes and CostAmounts keep
       // the values they held before this method ran.
-      Upgrades[NumOfLights].Text = "THE GIFT - Life +3";
-      Upgrades[NumOfLights].CoinCost = 300;
-      Upgrades[NumOfLights].LifeAdd = 3;
+      Upgrades[80].Text = "THE GIFT - Life +3";
+      Upgrades[80].CoinCost = 300;
+      Upgrades[80].LifeAdd = 3;
 
       // Slots 80 to 99 form a late tier. Their prices range from 600 up to 250000 coins, and many
       // use cost types 9 to 12.
@@ -476,17 +476,17 @@ namespace Super_Mega_Bob
 
       // A large negative ShotLifeSpan is used here. By the times-100 scale it matches "Range -3"
       // in the text, which gives up reach in exchange for Attack +8.
-      Upgrades[NumOfBGArt].Text = "CQC - Attack +8, Range -3";
-      Upgrades[NumOfBGArt].CostTypes[0] = 6;
-      Upgrades[NumOfBGArt].CostTypes[1] = 7;
-      Upgrades[NumOfBGArt].CostTypes[2] = 8;
-      Upgrades[NumOfBGArt].CostAmounts[0] = 3;
-      Upgrades[NumOfBGArt].CostAmounts[1] = 3;
-      Upgrades[NumOfBGArt].CostAmounts[2] = 3;
-      Upgrades[NumOfBGArt].CoinCost = 600;
-      Upgrades[NumOfBGArt].ShotPower = 8;
-      Upgrades[NumOfBGArt].ShotLifeSpan = -300;
-      Upgrades[NumOfBGArt].Equippable = true;
+      Upgrades[83].Text = "CQC - Attack +8, Range -3";
+      Upgrades[83].CostTypes[0] = 6;
+      Upgrades[83].CostTypes[1] = 7;
+      Upgrades[83].CostTypes[2] = 8;
+      Upgrades[83].CostAmounts[0] = 3;
+      Upgrades[83].CostAmounts[1] = 3;
+      Upgrades[83].CostAmounts[2] = 3;
+      Upgrades[83].CoinCost = 600;
+      Upgrades[83].ShotPower = 8;
+      Upgrades[83].ShotLifeSpan = -300;
+      Upgrades[83].Equippable = true;
 
       Upgrades[84].Text = "WEALTH - Coins +2";
       Upgrades[84].CostTypes[0] = 2;
@@ -522,7 +522,7 @@ namespace Super_Mega_Bob
       Upgrades[86].CostAmounts[3] = 5;
       Upgrades[86].CostAmounts[4] = 5;
       Upgrades[86].CoinCost = 1100;
-      Upgrades[86].ShotCritical = NumOfShopArt;
+      Upgrades[86].ShotCritical = 16;
       Upgrades[86].LifeAdd = -4;
       Upgrades[86].Equippable = true;
 
@@ -534,7 +534,7 @@ namespace Super_Mega_Bob
       Upgrades[87].CostAmounts[1] = 2;
       Upgrades[87].CostAmounts[2] = 2;
       Upgrades[87].CoinCost = 800;
-      Upgrades[87].ShotLifeSpan = NumOfPrefabs;
+      Upgrades[87].ShotLifeSpan = 150;
 
       Upgrades[88].Text = "DEFT HANDS - Shot Rate +.35";
       Upgrades[88].CostTypes[0] = 1;
@@ -557,21 +557,21 @@ namespace Super_Mega_Bob
       Upgrades[89].CostTypes[3] = 7;
       Upgrades[89].CostTypes[4] = 8;
       // All five amounts come from one named constant, so this upgrade's item price moves with it.
-      Upgrades[89].CostAmounts[0] = MaxNumOfCitizens;
-      Upgrades[89].CostAmounts[1] = MaxNumOfCitizens;
-      Upgrades[89].CostAmounts[2] = MaxNumOfCitizens;
-      Upgrades[89].CostAmounts[3] = MaxNumOfCitizens;
-      Upgrades[89].CostAmounts[4] = MaxNumOfCitizens;
+      Upgrades[89].CostAmounts[0] = 15;
+      Upgrades[89].CostAmounts[1] = 15;
+      Upgrades[89].CostAmounts[2] = 15;
+      Upgrades[89].CostAmounts[3] = 15;
+      Upgrades[89].CostAmounts[4] = 15;
       Upgrades[89].CoinCost = 1600;
       Upgrades[89].Equippable = true;
 
-      Upgrades[NumOfEnemies].Text = "THE REACH - Shot Speed +1";
-      Upgrades[NumOfEnemies].CostTypes[0] = 9;
-      Upgrades[NumOfEnemies].CostTypes[1] = 11;
-      Upgrades[NumOfEnemies].CostAmounts[0] = 1;
-      Upgrades[NumOfEnemies].CostAmounts[1] = 1;
-      Upgrades[NumOfEnemies].CoinCost = 2000;
-      Upgrades[NumOfEnemies].ShotSpeed = 1;
+      Upgrades[90].Text = "THE REACH - Shot Speed +1";
+      Upgrades[90].CostTypes[0] = 9;
+      Upgrades[90].CostTypes[1] = 11;
+      Upgrades[90].CostAmounts[0] = 1;
+      Upgrades[90].CostAmounts[1] = 1;
+      Upgrades[90].CoinCost = 2000;
+      Upgrades[90].ShotSpeed = 1;
 
       Upgrades[91].Text = "THE MOVER - Speed + .75";
       Upgrades[91].CostTypes[0] = 10;
@@ -635,7 +635,7 @@ namespace Super_Mega_Bob
       Upgrades[96].CostTypes[2] = 10;
       Upgrades[96].CostTypes[3] = 11;
       Upgrades[96].CostTypes[4] = 12;
-      Upgrades[96].CostAmounts[0] = MaxNumOfCitizens;
+      Upgrades[96].CostAmounts[0] = 15;
       Upgrades[96].CostAmounts[1] = 4;
       Upgrades[96].CostAmounts[2] = 2;
       Upgrades[96].CostAmounts[3] = 3;
@@ -750,7 +750,7 @@ namespace Super_Mega_Bob
       Upgrades[104].Costume = true;
       // CostumeRef here comes from a named constant, so this costume only gets its own ref while
       // that constant stays distinct from the other CostumeRef values.
-      Upgrades[104].CostumeRef = MaxNumOfCitizens;
+      Upgrades[104].CostumeRef = 15;
       Upgrades[104].CoinAdd = 70;
 
       Upgrades[105].Text = "PSYCHO - Dangerous! Attack +25, Life +5";
@@ -760,7 +760,7 @@ namespace Super_Mega_Bob
       Upgrades[105].CostAmounts[1] = 4;
       Upgrades[105].CoinCost = 130000;
       Upgrades[105].Costume = true;
-      Upgrades[105].CostumeRef = NumOfShopArt;
+      Upgrades[105].CostumeRef = 16;
       Upgrades[105].ShotPower = 25;
       Upgrades[105].LifeAdd = 5;
 
@@ -769,8 +769,8 @@ namespace Super_Mega_Bob
       Upgrades[106].CostTypes[1] = 14;
       // Cost types can also come from named constants. These top-tier entries list types 13, 14,
       // two named constants, and 17.
-      Upgrades[106].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[106].CostTypes[3] = NumOfShopArt;
+      Upgrades[106].CostTypes[2] = 15;
+      Upgrades[106].CostTypes[3] = 16;
       Upgrades[106].CostTypes[4] = 17;
       Upgrades[106].CostAmounts[0] = 4;
       Upgrades[106].CostAmounts[1] = 4;
@@ -786,8 +786,8 @@ namespace Super_Mega_Bob
       Upgrades[107].Text = "HAPPY BEARD - Ho ho ho! Life +18, Speed +2";
       Upgrades[107].CostTypes[0] = 13;
       Upgrades[107].CostTypes[1] = 14;
-      Upgrades[107].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[107].CostTypes[3] = NumOfShopArt;
+      Upgrades[107].CostTypes[2] = 15;
+      Upgrades[107].CostTypes[3] = 16;
       Upgrades[107].CostTypes[4] = 17;
       Upgrades[107].CostAmounts[0] = 6;
       Upgrades[107].CostAmounts[1] = 6;
@@ -798,15 +798,15 @@ namespace Super_Mega_Bob
       Upgrades[107].Costume = true;
       // The same named constant is used for both the costume ref and the life bonus, so changing
       // it shifts both at once.
-      Upgrades[107].CostumeRef = NumOfScrapTypes;
-      Upgrades[107].LifeAdd = NumOfScrapTypes;
+      Upgrades[107].CostumeRef = 18;
+      Upgrades[107].LifeAdd = 18;
       Upgrades[107].SpeedAdd = 2;
 
       Upgrades[108].Text = "BUG SKIN - Gross! Life +12, Shot Speed +4";
       Upgrades[108].CostTypes[0] = 13;
       Upgrades[108].CostTypes[1] = 14;
-      Upgrades[108].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[108].CostTypes[3] = NumOfShopArt;
+      Upgrades[108].CostTypes[2] = 15;
+      Upgrades[108].CostTypes[3] = 16;
       Upgrades[108].CostTypes[4] = 17;
       Upgrades[108].CostAmounts[0] = 5;
       Upgrades[108].CostAmounts[1] = 5;
@@ -822,8 +822,8 @@ namespace Super_Mega_Bob
       Upgrades[109].Text = "BATTLE BOB - The intimidator! Attack +15, Critical +30, Life +10, Rate +.50";
       Upgrades[109].CostTypes[0] = 13;
       Upgrades[109].CostTypes[1] = 14;
-      Upgrades[109].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[109].CostTypes[3] = NumOfShopArt;
+      Upgrades[109].CostTypes[2] = 15;
+      Upgrades[109].CostTypes[3] = 16;
       Upgrades[109].CostTypes[4] = 17;
       Upgrades[109].CostAmounts[0] = 8;
       Upgrades[109].CostAmounts[1] = 9;
@@ -835,7 +835,7 @@ namespace Super_Mega_Bob
       Upgrades[109].CostumeRef = 20;
       Upgrades[109].LifeAdd = 10;
       Upgrades[109].ShotCritical = 30;
-      Upgrades[109].ShotPower = MaxNumOfCitizens;
+      Upgrades[109].ShotPower = 15;
       Upgrades[109].ReloadTime = -50;
 
       Upgrades[110].Text = "HEART HAT - Lovely! Life +12";
@@ -870,7 +870,7 @@ namespace Super_Mega_Bob
       Upgrades[112].CostTypes[2] = 10;
       Upgrades[112].CostTypes[3] = 11;
       Upgrades[112].CostTypes[4] = 12;
-      Upgrades[112].CostAmounts[0] = MaxNumOfCitizens;
+      Upgrades[112].CostAmounts[0] = 15;
       Upgrades[112].CostAmounts[1] = 4;
       Upgrades[112].CostAmounts[2] = 2;
       Upgrades[112].CostAmounts[3] = 4;
@@ -910,9 +910,9 @@ namespace Super_Mega_Bob
       Upgrades[114].CostAmounts[4] = 5;
       Upgrades[114].CoinCost = 100000;
       Upgrades[114].Hat = true;
-      Upgrades[114].HatRef = MaxNumOfCitizens;
+      Upgrades[114].HatRef = 15;
       Upgrades[114].LifeAdd = 6;
-      Upgrades[114].ShotCritical = MaxNumOfCitizens;
+      Upgrades[114].ShotCritical = 15;
       Upgrades[114].ShotPower = 12;
 
       Upgrades[115].Text = "RED AFRO - Most helpful! Life +13";
@@ -922,14 +922,14 @@ namespace Super_Mega_Bob
       Upgrades[115].CostAmounts[1] = 3;
       Upgrades[115].CoinCost = 120000;
       Upgrades[115].Hat = true;
-      Upgrades[115].HatRef = NumOfShopArt;
+      Upgrades[115].HatRef = 16;
       Upgrades[115].LifeAdd = 13;
 
       Upgrades[116].Text = "WIRING - Technological! Speed +1, Life +8";
       Upgrades[116].CostTypes[0] = 13;
       Upgrades[116].CostTypes[1] = 14;
-      Upgrades[116].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[116].CostTypes[3] = NumOfShopArt;
+      Upgrades[116].CostTypes[2] = 15;
+      Upgrades[116].CostTypes[3] = 16;
       Upgrades[116].CostTypes[4] = 17;
       Upgrades[116].CostAmounts[0] = 4;
       Upgrades[116].CostAmounts[1] = 4;
@@ -945,8 +945,8 @@ namespace Super_Mega_Bob
       Upgrades[117].Text = "SANTA HAT - Merry Christmas! Shot Speed +2, Rate +.3";
       Upgrades[117].CostTypes[0] = 13;
       Upgrades[117].CostTypes[1] = 14;
-      Upgrades[117].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[117].CostTypes[3] = NumOfShopArt;
+      Upgrades[117].CostTypes[2] = 15;
+      Upgrades[117].CostTypes[3] = 16;
       Upgrades[117].CostTypes[4] = 17;
       Upgrades[117].CostAmounts[0] = 5;
       Upgrades[117].CostAmounts[1] = 4;
@@ -955,13 +955,13 @@ namespace Super_Mega_Bob
       Upgrades[117].CostAmounts[4] = 3;
       Upgrades[117].CoinCost = 190000;
       Upgrades[117].Hat = true;
-      Upgrades[117].HatRef = NumOfScrapTypes;
+      Upgrades[117].HatRef = 18;
       Upgrades[117].ShotSpeed = 2;
       Upgrades[117].ReloadTime = -30;
 
       Upgrades[118].Text = "ROACH ANTENNA - Gnarly! Critical +35";
-      Upgrades[118].CostTypes[0] = MaxNumOfCitizens;
-      Upgrades[118].CostTypes[1] = NumOfShopArt;
+      Upgrades[118].CostTypes[0] = 15;
+      Upgrades[118].CostTypes[1] = 16;
       Upgrades[118].CostAmounts[0] = 5;
       Upgrades[118].CostAmounts[1] = 5;
       Upgrades[118].CoinCost = 210000;
@@ -972,8 +972,8 @@ namespace Super_Mega_Bob
       Upgrades[119].Text = "MIGHTY HORNS - What a boost! Life +7, Attack +15, Speed +.5";
       Upgrades[119].CostTypes[0] = 13;
       Upgrades[119].CostTypes[1] = 14;
-      Upgrades[119].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[119].CostTypes[3] = NumOfShopArt;
+      Upgrades[119].CostTypes[2] = 15;
+      Upgrades[119].CostTypes[3] = 16;
       Upgrades[119].CostTypes[4] = 17;
       Upgrades[119].CostAmounts[0] = 4;
       Upgrades[119].CostAmounts[1] = 7;
@@ -985,7 +985,7 @@ namespace Super_Mega_Bob
       Upgrades[119].HatRef = 20;
       Upgrades[119].SpeedAdd = .5f;
       Upgrades[119].LifeAdd = 7;
-      Upgrades[119].ShotPower = MaxNumOfCitizens;
+      Upgrades[119].ShotPower = 15;
 
       // Only cost position 0 is written for this slot. Position 1 and beyond keep their prior
       // contents.
@@ -997,7 +997,7 @@ namespace Super_Mega_Bob
 
       Upgrades[131].Text = "SAFETY - Life +4";
       Upgrades[131].CostTypes[0] = 14;
-      Upgrades[131].CostTypes[1] = MaxNumOfCitizens;
+      Upgrades[131].CostTypes[1] = 15;
       Upgrades[131].CostAmounts[0] = 2;
       Upgrades[131].CostAmounts[1] = 3;
       Upgrades[131].CoinCost = 100000;
@@ -1005,7 +1005,7 @@ namespace Super_Mega_Bob
 
       Upgrades[132].Text = "GUARD - Life +4";
       Upgrades[132].CostTypes[0] = 13;
-      Upgrades[132].CostTypes[1] = NumOfShopArt;
+      Upgrades[132].CostTypes[1] = 16;
       Upgrades[132].CostTypes[2] = 17;
       Upgrades[132].CostAmounts[0] = 3;
       Upgrades[132].CostAmounts[1] = 4;
@@ -1016,8 +1016,8 @@ namespace Super_Mega_Bob
       Upgrades[133].Text = "LAST BIT - Range +7";
       Upgrades[133].CostTypes[0] = 13;
       Upgrades[133].CostTypes[1] = 14;
-      Upgrades[133].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[133].CostTypes[3] = NumOfShopArt;
+      Upgrades[133].CostTypes[2] = 15;
+      Upgrades[133].CostTypes[3] = 16;
       Upgrades[133].CostTypes[4] = 17;
       Upgrades[133].CostAmounts[0] = 3;
       Upgrades[133].CostAmounts[1] = 4;
@@ -1030,8 +1030,8 @@ namespace Super_Mega_Bob
       Upgrades[134].Text = "ROUND SHOT - An extra shot for added defense!";
       Upgrades[134].CostTypes[0] = 13;
       Upgrades[134].CostTypes[1] = 14;
-      Upgrades[134].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[134].CostTypes[3] = NumOfShopArt;
+      Upgrades[134].CostTypes[2] = 15;
+      Upgrades[134].CostTypes[3] = 16;
       Upgrades[134].CostTypes[4] = 17;
       Upgrades[134].CostAmounts[0] = 6;
       Upgrades[134].CostAmounts[1] = 6;
@@ -1045,17 +1045,17 @@ namespace Super_Mega_Bob
       Upgrades[135].CostTypes[0] = 1;
       Upgrades[135].CostTypes[1] = 4;
       Upgrades[135].CostTypes[2] = 7;
-      Upgrades[135].CostAmounts[0] = NumOfScrapTypes;
+      Upgrades[135].CostAmounts[0] = 18;
       Upgrades[135].CostAmounts[1] = 20;
-      Upgrades[135].CostAmounts[2] = NumOfScrapTypes;
+      Upgrades[135].CostAmounts[2] = 18;
       Upgrades[135].CoinCost = 200000;
       Upgrades[135].CoinAdd = 12;
 
       Upgrades[136].Text = "MIGHT OF KNIGHTS - Attack +10";
       Upgrades[136].CostTypes[0] = 5;
       Upgrades[136].CostTypes[1] = 13;
-      Upgrades[136].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[136].CostTypes[3] = NumOfShopArt;
+      Upgrades[136].CostTypes[2] = 15;
+      Upgrades[136].CostTypes[3] = 16;
       Upgrades[136].CostTypes[4] = 17;
       Upgrades[136].CostAmounts[0] = 10;
       Upgrades[136].CostAmounts[1] = 4;
@@ -1068,10 +1068,10 @@ namespace Super_Mega_Bob
       Upgrades[137].Text = "CRITICAL POWER - Critical +30";
       Upgrades[137].CostTypes[0] = 6;
       Upgrades[137].CostTypes[1] = 14;
-      Upgrades[137].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[137].CostTypes[3] = NumOfShopArt;
+      Upgrades[137].CostTypes[2] = 15;
+      Upgrades[137].CostTypes[3] = 16;
       Upgrades[137].CostTypes[4] = 17;
-      Upgrades[137].CostAmounts[0] = MaxNumOfCitizens;
+      Upgrades[137].CostAmounts[0] = 15;
       Upgrades[137].CostAmounts[1] = 5;
       Upgrades[137].CostAmounts[2] = 6;
       Upgrades[137].CostAmounts[3] = 5;
@@ -1082,8 +1082,8 @@ namespace Super_Mega_Bob
       Upgrades[138].Text = "FINAL GIFT - Life +5";
       Upgrades[138].CostTypes[0] = 13;
       Upgrades[138].CostTypes[1] = 14;
-      Upgrades[138].CostTypes[2] = MaxNumOfCitizens;
-      Upgrades[138].CostTypes[3] = NumOfShopArt;
+      Upgrades[138].CostTypes[2] = 15;
+      Upgrades[138].CostTypes[3] = 16;
       Upgrades[138].CostTypes[4] = 17;
       Upgrades[138].CostAmounts[0] = 5;
       Upgrades[138].CostAmounts[1] = 5;
@@ -1144,8 +1144,8 @@ namespace Super_Mega_Bob
       Upgrades[13].CostTypes[0] = 1;
       Upgrades[13].CostTypes[1] = 2;
       Upgrades[13].CostAmounts[0] = 20;
-      Upgrades[13].CostAmounts[1] = NumOfScrapTypes;
-      Upgrades[13].CoinCost = NumOfLights;
+      Upgrades[13].CostAmounts[1] = 18;
+      Upgrades[13].CoinCost = 80;
       Upgrades[13].LifeAdd = 1;
 
       Upgrades[14].Text = "GLASS EYE - Range +.2";
@@ -1153,27 +1153,27 @@ namespace Super_Mega_Bob
       Upgrades[14].CostTypes[1] = 2;
       Upgrades[14].CostAmounts[0] = 12;
       Upgrades[14].CostAmounts[1] = 12;
-      Upgrades[14].CoinCost = NumOfQuickMessages;
+      Upgrades[14].CoinCost = 50;
       Upgrades[14].ShotLifeSpan = 20;
 
       // This slot is indexed by a named constant and sits between the literal slots 14 and 17, so
       // the constant must resolve to a slot this method does not fill elsewhere, or one block will
       // overwrite the other.
-      Upgrades[MaxNumOfCitizens].Text = "MCGRABBY - Coins +1";
-      Upgrades[MaxNumOfCitizens].CostTypes[0] = 1;
-      Upgrades[MaxNumOfCitizens].CostTypes[1] = 2;
-      Upgrades[MaxNumOfCitizens].CostAmounts[0] = 14;
-      Upgrades[MaxNumOfCitizens].CostAmounts[1] = 14;
-      Upgrades[MaxNumOfCitizens].CoinCost = 40;
-      Upgrades[MaxNumOfCitizens].CoinAdd = 1;
+      Upgrades[15].Text = "MCGRABBY - Coins +1";
+      Upgrades[15].CostTypes[0] = 1;
+      Upgrades[15].CostTypes[1] = 2;
+      Upgrades[15].CostAmounts[0] = 14;
+      Upgrades[15].CostAmounts[1] = 14;
+      Upgrades[15].CoinCost = 40;
+      Upgrades[15].CoinAdd = 1;
 
-      Upgrades[NumOfShopArt].Text = "LIFE PUNCH - Life +1";
-      Upgrades[NumOfShopArt].CostTypes[0] = 1;
-      Upgrades[NumOfShopArt].CostTypes[1] = 2;
-      Upgrades[NumOfShopArt].CostAmounts[0] = 23;
-      Upgrades[NumOfShopArt].CostAmounts[1] = 20;
-      Upgrades[NumOfShopArt].CoinCost = NumOfEnemies;
-      Upgrades[NumOfShopArt].LifeAdd = 1;
+      Upgrades[16].Text = "LIFE PUNCH - Life +1";
+      Upgrades[16].CostTypes[0] = 1;
+      Upgrades[16].CostTypes[1] = 2;
+      Upgrades[16].CostAmounts[0] = 23;
+      Upgrades[16].CostAmounts[1] = 20;
+      Upgrades[16].CoinCost = 90;
+      Upgrades[16].LifeAdd = 1;
 
       Upgrades[17].Text = "ENERGY DRINK - Speed +.15";
       Upgrades[17].CostTypes[0] = 1;
@@ -1183,13 +1183,13 @@ namespace Super_Mega_Bob
       Upgrades[17].CoinCost = 40;
       Upgrades[17].SpeedAdd = .15f;
 
-      Upgrades[NumOfScrapTypes].Text = "WILLFUL SHOT - Attack +1";
-      Upgrades[NumOfScrapTypes].CostTypes[0] = 1;
-      Upgrades[NumOfScrapTypes].CostTypes[1] = 2;
-      Upgrades[NumOfScrapTypes].CostAmounts[0] = 10;
-      Upgrades[NumOfScrapTypes].CostAmounts[1] = 10;
-      Upgrades[NumOfScrapTypes].CoinCost = 40;
-      Upgrades[NumOfScrapTypes].ShotPower = 1;
+      Upgrades[18].Text = "WILLFUL SHOT - Attack +1";
+      Upgrades[18].CostTypes[0] = 1;
+      Upgrades[18].CostTypes[1] = 2;
+      Upgrades[18].CostAmounts[0] = 10;
+      Upgrades[18].CostAmounts[1] = 10;
+      Upgrades[18].CoinCost = 40;
+      Upgrades[18].ShotPower = 1;
 
       Upgrades[19].Text = "GOING FAR - Range +.10";
       Upgrades[19].CostTypes[0] = 1;
@@ -1228,8 +1228,8 @@ namespace Super_Mega_Bob
       Upgrades[23].CostTypes[0] = 1;
       Upgrades[23].CostTypes[1] = 2;
       Upgrades[23].CostAmounts[0] = 20;
-      Upgrades[23].CostAmounts[1] = NumOfScrapTypes;
-      Upgrades[23].CoinCost = NumOfLights;
+      Upgrades[23].CostAmounts[1] = 18;
+      Upgrades[23].CoinCost = 80;
       Upgrades[23].ShotLifeSpan = 20;
 
       Upgrades[24].Text = "GO JUICE - Life +1";
@@ -1237,7 +1237,7 @@ namespace Super_Mega_Bob
       Upgrades[24].CostTypes[1] = 2;
       Upgrades[24].CostAmounts[0] = 12;
       Upgrades[24].CostAmounts[1] = 12;
-      Upgrades[24].CoinCost = NumOfQuickMessages;
+      Upgrades[24].CoinCost = 50;
       Upgrades[24].LifeAdd = 1;
 
       Upgrades[25].Text = "THE STUFF - Critical +1";
@@ -1253,7 +1253,7 @@ namespace Super_Mega_Bob
       Upgrades[26].CostTypes[1] = 2;
       Upgrades[26].CostAmounts[0] = 23;
       Upgrades[26].CostAmounts[1] = 20;
-      Upgrades[26].CoinCost = NumOfEnemies;
+      Upgrades[26].CoinCost = 90;
       Upgrades[26].ShotPower = 1;
 
       Upgrades[27].Text = "PEPPER - Shot Rate +.15";
@@ -1304,20 +1304,20 @@ namespace Super_Mega_Bob
       Upgrades[62].CoinCost = 30;
       Upgrades[62].ShotLifeSpan = 30;
 
-      Upgrades[NumOfCitArt].Text = "BATTLE FROM AFAR - Range +.30";
-      Upgrades[NumOfCitArt].CostTypes[0] = 1;
-      Upgrades[NumOfCitArt].CostTypes[1] = 2;
-      Upgrades[NumOfCitArt].CostAmounts[0] = 20;
-      Upgrades[NumOfCitArt].CostAmounts[1] = NumOfScrapTypes;
-      Upgrades[NumOfCitArt].CoinCost = NumOfLights;
-      Upgrades[NumOfCitArt].ShotLifeSpan = 30;
+      Upgrades[63].Text = "BATTLE FROM AFAR - Range +.30";
+      Upgrades[63].CostTypes[0] = 1;
+      Upgrades[63].CostTypes[1] = 2;
+      Upgrades[63].CostAmounts[0] = 20;
+      Upgrades[63].CostAmounts[1] = 18;
+      Upgrades[63].CoinCost = 80;
+      Upgrades[63].ShotLifeSpan = 30;
 
       Upgrades[64].Text = "BATTLE DAMAGE - Attack +1";
       Upgrades[64].CostTypes[0] = 1;
       Upgrades[64].CostTypes[1] = 2;
       Upgrades[64].CostAmounts[0] = 12;
       Upgrades[64].CostAmounts[1] = 12;
-      Upgrades[64].CoinCost = NumOfQuickMessages;
+      Upgrades[64].CoinCost = 50;
       Upgrades[64].ShotPower = 1;
 
       Upgrades[65].Text = "MORE STRENGTH - Attack +1";
@@ -1333,7 +1333,7 @@ namespace Super_Mega_Bob
       Upgrades[66].CostTypes[1] = 2;
       Upgrades[66].CostAmounts[0] = 23;
       Upgrades[66].CostAmounts[1] = 20;
-      Upgrades[66].CoinCost = NumOfEnemies;
+      Upgrades[66].CoinCost = 90;
       Upgrades[66].ShotCritical = 2;
 
       Upgrades[67].Text = "LOTS OF LOVE - Life +2";
@@ -1352,13 +1352,13 @@ namespace Super_Mega_Bob
       Upgrades[68].CoinCost = 40;
       Upgrades[68].LifeAdd = 1;
 
-      Upgrades[NumOfOVArt].Text = "ATHLETE - Speed +.20";
-      Upgrades[NumOfOVArt].CostTypes[0] = 1;
-      Upgrades[NumOfOVArt].CostTypes[1] = 2;
-      Upgrades[NumOfOVArt].CostAmounts[0] = 60;
-      Upgrades[NumOfOVArt].CostAmounts[1] = 60;
-      Upgrades[NumOfOVArt].CoinCost = 185;
-      Upgrades[NumOfOVArt].SpeedAdd = .2f;
+      Upgrades[69].Text = "ATHLETE - Speed +.20";
+      Upgrades[69].CostTypes[0] = 1;
+      Upgrades[69].CostTypes[1] = 2;
+      Upgrades[69].CostAmounts[0] = 60;
+      Upgrades[69].CostAmounts[1] = 60;
+      Upgrades[69].CoinCost = 185;
+      Upgrades[69].SpeedAdd = .2f;
 
       Upgrades[70].Text = "RED AID - Life +1";
       Upgrades[70].CostTypes[0] = 1;
@@ -1388,8 +1388,8 @@ namespace Super_Mega_Bob
       Upgrades[73].CostTypes[0] = 1;
       Upgrades[73].CostTypes[1] = 2;
       Upgrades[73].CostAmounts[0] = 20;
-      Upgrades[73].CostAmounts[1] = NumOfScrapTypes;
-      Upgrades[73].CoinCost = NumOfLights;
+      Upgrades[73].CostAmounts[1] = 18;
+      Upgrades[73].CoinCost = 80;
       Upgrades[73].ShotPower = 2;
 
       Upgrades[74].Text = "THE GATHERER - Coins +1";
@@ -1397,7 +1397,7 @@ namespace Super_Mega_Bob
       Upgrades[74].CostTypes[1] = 2;
       Upgrades[74].CostAmounts[0] = 12;
       Upgrades[74].CostAmounts[1] = 12;
-      Upgrades[74].CoinCost = NumOfQuickMessages;
+      Upgrades[74].CoinCost = 50;
       Upgrades[74].CoinAdd = 1;
 
       Upgrades[75].Text = "MISER - Coins +2";
@@ -1413,7 +1413,7 @@ namespace Super_Mega_Bob
       Upgrades[76].CostTypes[1] = 2;
       Upgrades[76].CostAmounts[0] = 23;
       Upgrades[76].CostAmounts[1] = 20;
-      Upgrades[76].CoinCost = NumOfEnemies;
+      Upgrades[76].CoinCost = 90;
       // On the times-100 scale, -15 corresponds to a shot-rate gain of .15.
       Upgrades[76].ReloadTime = -15;
 
@@ -1469,8 +1469,8 @@ namespace Super_Mega_Bob
       Upgrades[123].CostTypes[0] = 1;
       Upgrades[123].CostTypes[1] = 2;
       Upgrades[123].CostAmounts[0] = 20;
-      Upgrades[123].CostAmounts[1] = NumOfScrapTypes;
-      Upgrades[123].CoinCost = NumOfLights;
+      Upgrades[123].CostAmounts[1] = 18;
+      Upgrades[123].CoinCost = 80;
       Upgrades[123].CoinAdd = 2;
 
       Upgrades[124].Text = "MONEY GURU - Coins +1";
@@ -1478,7 +1478,7 @@ namespace Super_Mega_Bob
       Upgrades[124].CostTypes[1] = 2;
       Upgrades[124].CostAmounts[0] = 12;
       Upgrades[124].CostAmounts[1] = 12;
-      Upgrades[124].CoinCost = NumOfQuickMessages;
+      Upgrades[124].CoinCost = 50;
       Upgrades[124].CoinAdd = 1;
 
       Upgrades[125].Text = "FAST ONE - Rate +.15";
@@ -1494,7 +1494,7 @@ namespace Super_Mega_Bob
       Upgrades[126].CostTypes[1] = 2;
       Upgrades[126].CostAmounts[0] = 23;
       Upgrades[126].CostAmounts[1] = 20;
-      Upgrades[126].CoinCost = NumOfEnemies;
+      Upgrades[126].CoinCost = 90;
       Upgrades[126].ShotPower = 2;
 
       Upgrades[127].Text = "ELECTRIC POWER - Attack +1";
@@ -1505,13 +1505,13 @@ namespace Super_Mega_Bob
       Upgrades[127].CoinCost = 40;
       Upgrades[127].ShotPower = 1;
 
-      Upgrades[NumOfAnimBGArt].Text = "FURIOUS THROW - Shot Speed +.3";
-      Upgrades[NumOfAnimBGArt].CostTypes[0] = 1;
-      Upgrades[NumOfAnimBGArt].CostTypes[1] = 2;
-      Upgrades[NumOfAnimBGArt].CostAmounts[0] = 10;
-      Upgrades[NumOfAnimBGArt].CostAmounts[1] = 10;
-      Upgrades[NumOfAnimBGArt].CoinCost = 40;
-      Upgrades[NumOfAnimBGArt].ShotSpeed = .3f;
+      Upgrades[128].Text = "FURIOUS THROW - Shot Speed +.3";
+      Upgrades[128].CostTypes[0] = 1;
+      Upgrades[128].CostTypes[1] = 2;
+      Upgrades[128].CostAmounts[0] = 10;
+      Upgrades[128].CostAmounts[1] = 10;
+      Upgrades[128].CoinCost = 40;
+      Upgrades[128].ShotSpeed = .3f;
 
       Upgrades[129].Text = "PRECISION - Range +1.5";
       Upgrades[129].CostTypes[0] = 1;
@@ -1521,7 +1521,7 @@ namespace Super_Mega_Bob
       Upgrades[129].CoinCost = 185;
       // The range bonus comes from a named constant, so it matches any other entry that uses the
       // same constant for ShotLifeSpan.
-      Upgrades[129].ShotLifeSpan = NumOfPrefabs;
+      Upgrades[129].ShotLifeSpan = 150;
 
       Upgrades[140].Text = "HONOR - Attack +3";
       Upgrades[140].CostTypes[0] = 1;
@@ -1539,21 +1539,21 @@ namespace Super_Mega_Bob
       Upgrades[141].CoinCost = 20;
       Upgrades[141].ShotCritical = 7;
 
-      Upgrades[NumOfTileArt].Text = "BATTLE BALANCE - Critical +4, Attack +2";
-      Upgrades[NumOfTileArt].CostTypes[0] = 1;
-      Upgrades[NumOfTileArt].CostTypes[1] = 2;
-      Upgrades[NumOfTileArt].CostAmounts[0] = 5;
-      Upgrades[NumOfTileArt].CostAmounts[1] = 10;
-      Upgrades[NumOfTileArt].CoinCost = 30;
-      Upgrades[NumOfTileArt].ShotCritical = 4;
-      Upgrades[NumOfTileArt].ShotPower = 2;
+      Upgrades[142].Text = "BATTLE BALANCE - Critical +4, Attack +2";
+      Upgrades[142].CostTypes[0] = 1;
+      Upgrades[142].CostTypes[1] = 2;
+      Upgrades[142].CostAmounts[0] = 5;
+      Upgrades[142].CostAmounts[1] = 10;
+      Upgrades[142].CoinCost = 30;
+      Upgrades[142].ShotCritical = 4;
+      Upgrades[142].ShotPower = 2;
 
       Upgrades[143].Text = "FINAL DASH - Speed +1";
       Upgrades[143].CostTypes[0] = 1;
       Upgrades[143].CostTypes[1] = 2;
       Upgrades[143].CostAmounts[0] = 20;
-      Upgrades[143].CostAmounts[1] = NumOfScrapTypes;
-      Upgrades[143].CoinCost = NumOfLights;
+      Upgrades[143].CostAmounts[1] = 18;
+      Upgrades[143].CoinCost = 80;
       Upgrades[143].SpeedAdd = 1;
 
       Upgrades[144].Text = "ARMORY - Life +2";
@@ -1561,7 +1561,7 @@ namespace Super_Mega_Bob
       Upgrades[144].CostTypes[1] = 2;
       Upgrades[144].CostAmounts[0] = 12;
       Upgrades[144].CostAmounts[1] = 12;
-      Upgrades[144].CoinCost = NumOfQuickMessages;
+      Upgrades[144].CoinCost = 50;
       Upgrades[144].LifeAdd = 2;
 
       Upgrades[145].Text = "ELIXIR - Life +2";
@@ -1577,7 +1577,7 @@ namespace Super_Mega_Bob
       Upgrades[146].CostTypes[1] = 2;
       Upgrades[146].CostAmounts[0] = 23;
       Upgrades[146].CostAmounts[1] = 20;
-      Upgrades[146].CoinCost = NumOfEnemies;
+      Upgrades[146].CoinCost = 90;
       Upgrades[146].LifeAdd = 2;
 
       Upgrades[147].Text = "COUPONS - Coins +10";
