@@ -13,7 +13,6 @@ namespace Super_Mega_Bob
     /// </summary>
     public partial class Game1 : Game
     {
-        // --- Setup Methods ---
         private void SetupEnemyClasses()
         {
             // Enemy template 0

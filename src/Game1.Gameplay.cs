@@ -144,7 +144,7 @@ namespace Super_Mega_Bob
                 }
                 this.GlobalRotation += 0.05f;
                 // The spinning markers reset after a little over half a turn (about 3.19 radians).
-                if (this.GlobalRotation >= 3.19000005722046)
+                if (this.GlobalRotation >= 3.19f)
                 {
                     this.GlobalRotation = 0.0f;
                 }
@@ -153,8 +153,8 @@ namespace Super_Mega_Bob
                     // The target pulse grows toward 1 and shrinks toward 0, each step 1/30 of the
                     // remaining distance. It turns around at 0.96 and 0.04 because exact 1 or 0
                     // would never be reached.
-                    this.GlobalTargetSize += (float)((1.0 - (double)this.GlobalTargetSize) / 30.0);
-                    if (this.GlobalTargetSize >= 0.959999978542328)
+                    this.GlobalTargetSize += (float)((1.0 - this.GlobalTargetSize) / 30.0);
+                    if (this.GlobalTargetSize >= 0.96f)
                     {
                         this.GlobalTargetDirection = true;
                     }
@@ -162,7 +162,7 @@ namespace Super_Mega_Bob
                 else
                 {
                     this.GlobalTargetSize -= this.GlobalTargetSize / 30f;
-                    if (this.GlobalTargetSize <= 0.0399999991059303)
+                    if (this.GlobalTargetSize <= 0.04f)
                     {
                         this.GlobalTargetDirection = false;
                     }
@@ -292,10 +292,10 @@ namespace Super_Mega_Bob
             }
             spriteBatch.End();
             GraphicsDevice.SetRenderTarget(_colorMapRenderTarget);
-            GraphicsDevice.Clear(Microsoft.Xna.Framework.Color.Transparent);
+            GraphicsDevice.Clear(Color.Transparent);
             DrawColorMap();
             GraphicsDevice.SetRenderTarget(OverlayTarget);
-            GraphicsDevice.Clear(Microsoft.Xna.Framework.Color.Transparent);
+            GraphicsDevice.Clear(Color.Transparent);
             spriteBatch.Begin();
             if (OverworldScreen == 2)
             {
@@ -329,7 +329,7 @@ namespace Super_Mega_Bob
             for (int index = 0; index < 1000; ++index)
             {
                 if (DamageTexts[index].Active)
-                    DrawText(gameFont2, spriteBatch, "-" + (object)DamageTexts[index].DamageAmount, Microsoft.Xna.Framework.Color.Black, Microsoft.Xna.Framework.Color.Red, 1f, 0.0f, new Vector2(DamageTexts[index].X + 32, DamageTexts[index].Y + 32));
+                    DrawText(gameFont2, spriteBatch, "-" + DamageTexts[index].DamageAmount, Color.Black, Color.Red, 1f, 0.0f, new Vector2(DamageTexts[index].X + 32, DamageTexts[index].Y + 32));
             }
             for (int index = 0; index < NumOfQuickMessages; ++index)
             {
@@ -337,34 +337,34 @@ namespace Super_Mega_Bob
                 {
                     int width = (int)Pxlvetica.MeasureString(QuickMessages[index].Text).X + 10;
                     int height = (int)Pxlvetica.MeasureString(QuickMessages[index].Text).Y + 10 - 3;
-                    spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(QuickMessages[index].X - width / 2, QuickMessages[index].Y, width, height),  Microsoft.Xna.Framework.Color.Black * QuickMessages[index].Fade);
+                    spriteBatch.Draw(WhiteOutTexture, new Rectangle(QuickMessages[index].X - width / 2, QuickMessages[index].Y, width, height),  Color.Black * QuickMessages[index].Fade);
                     spriteBatch.DrawString(Pxlvetica, QuickMessages[index].Text, new Vector2(QuickMessages[index].X - width / 2 + 5, QuickMessages[index].Y + 5), QuickMessages[index].TextColor * QuickMessages[index].Fade);
                 }
             }
             if (BobTargetAlpha > 0.0)
-                spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle((int)Bob.X - 16 + 64, (int)Bob.Y - 16 + 64, 128, 128), null, Microsoft.Xna.Framework.Color.Red * BobTargetAlpha, GlobalRotation, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(Target, new Rectangle((int)Bob.X - 16 + 64, (int)Bob.Y - 16 + 64, 128, 128), null, Color.Red * BobTargetAlpha, GlobalRotation, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
             // This divides by MaxLife, so MaxLife is expected to be non-zero.
-            float lifeRatio = (float)Bob.Life / (float)Bob.MaxLife;
-            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 15, (int)Bob.Y + 7, 66, 5), Microsoft.Xna.Framework.Color.Black);
-            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16, (int)Bob.Y + 8, 64, 3), Microsoft.Xna.Framework.Color.Red);
-            spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16, (int)Bob.Y + 8, (int)(64.0 * lifeRatio), 3), Microsoft.Xna.Framework.Color.Green);
+            float lifeRatio = (float)Bob.Life / Bob.MaxLife;
+            spriteBatch.Draw(WhiteOutTexture, new Rectangle((int)Bob.X + 15, (int)Bob.Y + 7, 66, 5), Color.Black);
+            spriteBatch.Draw(WhiteOutTexture, new Rectangle((int)Bob.X + 16, (int)Bob.Y + 8, 64, 3), Color.Red);
+            spriteBatch.Draw(WhiteOutTexture, new Rectangle((int)Bob.X + 16, (int)Bob.Y + 8, (int)(64.0 * lifeRatio), 3), Color.Green);
             if (TimeSlow)
             {
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 15 - 22, (int)Bob.Y + 65, 102, 5), Microsoft.Xna.Framework.Color.Black);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16 - 21, (int)Bob.Y + 66, 100, 3), Microsoft.Xna.Framework.Color.DarkOrange);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle((int)Bob.X + 16 - 21, (int)Bob.Y + 66, (int)((double)TimeSlower * 0.025f), 3), Microsoft.Xna.Framework.Color.GreenYellow);
+                spriteBatch.Draw(WhiteOutTexture, new Rectangle((int)Bob.X + 15 - 22, (int)Bob.Y + 65, 102, 5), Color.Black);
+                spriteBatch.Draw(WhiteOutTexture, new Rectangle((int)Bob.X + 16 - 21, (int)Bob.Y + 66, 100, 3), Color.DarkOrange);
+                spriteBatch.Draw(WhiteOutTexture, new Rectangle((int)Bob.X + 16 - 21, (int)Bob.Y + 66, (int)((double)TimeSlower * 0.025f), 3), Color.GreenYellow);
             }
             for (int index = 0; index < MaxNumOfCitizens; ++index)
             {
                 if (Citizens[index].Active)
-                    spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle((int)Citizens[index].X - 16 + 64, (int)Citizens[index].Y - 16 + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Microsoft.Xna.Framework.Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(Target, new Rectangle((int)Citizens[index].X - 16 + 64, (int)Citizens[index].Y - 16 + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
             }
             // 713 = 31 * 23, which is one map grid. CurrentMap selects that map's slice of
             // ShopData. The index gives column index % 31 and row index / 31.
             for (int index = 0; index < 713; ++index)
             {
                 if (ShopData[index + CurrentMap * 31 * 23] > 0)
-                    spriteBatch.Draw(Target, new Microsoft.Xna.Framework.Rectangle(index % 31 * 32 - 16 + 64, index / 31 * 32 - 16 + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Microsoft.Xna.Framework.Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
+                    spriteBatch.Draw(Target, new Rectangle(index % 31 * 32 - 16 + 64, index / 31 * 32 - 16 + 64, 64 + (int)(64.0 * GlobalTargetSize), 64 + (int)(64.0 * GlobalTargetSize)), null, Color.Yellow * 0.7f, GlobalRotation - index / 1.23f, new Vector2(32f, 32f), SpriteEffects.None, 0.0f);
             }
             spriteBatch.End();
             if (LightingActive)
@@ -377,7 +377,7 @@ namespace Super_Mega_Bob
                 GraphicsDevice.SetRenderTarget(null);
             // Whichever target is bound above, the landscape and the boss tint are drawn into it
             // after clearing to black.
-            GraphicsDevice.Clear(Microsoft.Xna.Framework.Color.Black);
+            GraphicsDevice.Clear(Color.Black);
             spriteBatch.Begin();
             int landscapeOffset = 0;
             if (OverworldScreen == 2 && MissionMode)
@@ -391,21 +391,21 @@ namespace Super_Mega_Bob
             // The landscape set is chosen from the overworld screen and mission. DayStep picks the
             // time of day inside that set. During a day transition, the destination image is faded
             // in over the current one.
-            spriteBatch.Draw(LSArt[(int)DayStep + landscapeOffset], new Vector2(0.0f, 0.0f), Microsoft.Xna.Framework.Color.White);
-            spriteBatch.Draw(RainBGs[(int)DayStep], new Vector2(0.0f, 0.0f), Microsoft.Xna.Framework.Color.White * RainAlpha);
+            spriteBatch.Draw(LSArt[DayStep + landscapeOffset], new Vector2(0.0f, 0.0f), Color.White);
+            spriteBatch.Draw(RainBGs[DayStep], new Vector2(0.0f, 0.0f), Color.White * RainAlpha);
             if (DayTransitionFade > 0.0)
             {
-                spriteBatch.Draw(LSArt[DayTransitionDest + landscapeOffset], new Vector2(0.0f, 0.0f), Microsoft.Xna.Framework.Color.White * DayTransitionFade);
-                spriteBatch.Draw(RainBGs[DayTransitionDest], new Vector2(0.0f, 0.0f), Microsoft.Xna.Framework.Color.White * RainAlpha * DayTransitionFade);
+                spriteBatch.Draw(LSArt[DayTransitionDest + landscapeOffset], new Vector2(0.0f, 0.0f), Color.White * DayTransitionFade);
+                spriteBatch.Draw(RainBGs[DayTransitionDest], new Vector2(0.0f, 0.0f), Color.White * RainAlpha * DayTransitionFade);
             }
             if (BossMission)
             {
                 // Most boss rooms get a half-strength red tint, but this one mission is darkened
                 // almost to black.
                 if (OverworldScreen == 4 && CurrentMissionNumber == 31)
-                    spriteBatch.Draw(WhiteOutTexture, new Vector2(0.0f, 0.0f), new Microsoft.Xna.Framework.Color(10, 0, 0));
+                    spriteBatch.Draw(WhiteOutTexture, new Vector2(0.0f, 0.0f), new Color(10, 0, 0));
                 else
-                    spriteBatch.Draw(WhiteOutTexture, new Vector2(0.0f, 0.0f), Microsoft.Xna.Framework.Color.Red * 0.5f);
+                    spriteBatch.Draw(WhiteOutTexture, new Vector2(0.0f, 0.0f), Color.Red * 0.5f);
             }
             spriteBatch.End();
             if (LightingActive)
@@ -417,8 +417,8 @@ namespace Super_Mega_Bob
                 spriteBatch.Begin();
                 // Centres the view on Bob at the current zoom, then clamps it so the map edges
                 // never come onto the screen.
-                mapX = 32 + shakeX - (int)(((double)Bob.X + 16.0) * GlobalZoom - 992.0 * GlobalZoom / (2.0 * GlobalZoom));
-                mapY = 32 + shakeY - (int)(((double)Bob.Y + 16.0) * GlobalZoom - 736.0 * GlobalZoom / (2.0 * GlobalZoom));
+                mapX = 32 + shakeX - (int)((Bob.X + 16.0) * GlobalZoom - 992.0 * GlobalZoom / (2.0 * GlobalZoom));
+                mapY = 32 + shakeY - (int)((Bob.Y + 16.0) * GlobalZoom - 736.0 * GlobalZoom / (2.0 * GlobalZoom));
                 if (mapX > 32 + shakeX)
                     mapX = 32 + shakeX;
                 if (mapY > 32 + shakeY)
@@ -427,13 +427,13 @@ namespace Super_Mega_Bob
                     mapX = 1056 - (int)(992.0 * GlobalZoom);
                 if (mapY < 800.0 - 736.0 * GlobalZoom)
                     mapY = 800 - (int)(736.0 * GlobalZoom);
-                spriteBatch.Draw(_colorMapRenderTarget, new Microsoft.Xna.Framework.Rectangle(mapX - 32, mapY - 32, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Microsoft.Xna.Framework.Color.White);
+                spriteBatch.Draw(_colorMapRenderTarget, new Rectangle(mapX - 32, mapY - 32, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Color.White);
                 spriteBatch.End();
             }
             // The overlay gets its own offset, shifted by 32 * (zoom - 1) pixels, and its own
             // clamp range.
-            mapX = -(int)(32.0 * (GlobalZoom - 1.0)) + shakeX - (int)(((double)Bob.X + 16.0) * GlobalZoom - 992.0 * GlobalZoom / (2.0 * GlobalZoom));
-            mapY = -(int)(32.0 * (GlobalZoom - 1.0)) + shakeY - (int)(((double)Bob.Y + 16.0) * GlobalZoom - 736.0 * GlobalZoom / (2.0 * GlobalZoom));
+            mapX = -(int)(32.0 * (GlobalZoom - 1.0)) + shakeX - (int)((Bob.X + 16.0) * GlobalZoom - 992.0 * GlobalZoom / (2.0 * GlobalZoom));
+            mapY = -(int)(32.0 * (GlobalZoom - 1.0)) + shakeY - (int)((Bob.Y + 16.0) * GlobalZoom - 736.0 * GlobalZoom / (2.0 * GlobalZoom));
             if (mapX > -(int)(32.0 * (GlobalZoom - 1.0)) + shakeX)
                 mapX = -(int)(32.0 * (GlobalZoom - 1.0)) + shakeX;
             if (mapY > -(int)(32.0 * (GlobalZoom - 1.0)) + shakeY)
@@ -444,25 +444,25 @@ namespace Super_Mega_Bob
                 mapY = 32 - (int)(32.0 * (GlobalZoom - 1.0)) + 736 - (int)(736.0 * GlobalZoom);
             GraphicsDevice.SetRenderTarget(null);
             spriteBatch.Begin();
-            spriteBatch.Draw(OverlayTarget, new Microsoft.Xna.Framework.Rectangle(mapX - 32, mapY - 32, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Microsoft.Xna.Framework.Color.White);
+            spriteBatch.Draw(OverlayTarget, new Rectangle(mapX - 32, mapY - 32, (int)(1024.0 * GlobalZoom), (int)(768.0 * GlobalZoom)), Color.White);
             string wrappedText = this.parseText("UNLOCKED: " + Upgrades[UpgradeReference].Text, 320, Pxlvetica);
-            spriteBatch.Draw(UpgradeNote, new Vector2(287f, (float)UpgradeNoteY), Microsoft.Xna.Framework.Color.White * 0.75f);
-            spriteBatch.Draw(UpgradeArt[UpgradeReference], new Vector2(319f, (float)(UpgradeNoteY + 22)), Microsoft.Xna.Framework.Color.White * 0.75f);
-            spriteBatch.DrawString(Pxlvetica, wrappedText, new Vector2(407f, (float)(UpgradeNoteY + 32)), Microsoft.Xna.Framework.Color.Black);
-            spriteBatch.Draw(HUDTitle, new Vector2((float)shakeX, (float)shakeY), Microsoft.Xna.Framework.Color.White * HUDAlpha);
+            spriteBatch.Draw(UpgradeNote, new Vector2(287f, UpgradeNoteY), Color.White * 0.75f);
+            spriteBatch.Draw(UpgradeArt[UpgradeReference], new Vector2(319f, UpgradeNoteY + 22), Color.White * 0.75f);
+            spriteBatch.DrawString(Pxlvetica, wrappedText, new Vector2(407f, UpgradeNoteY + 32), Color.Black);
+            spriteBatch.Draw(HUDTitle, new Vector2(shakeX, shakeY), Color.White * HUDAlpha);
             if (RoomChallengeCount < RoomChallengeGoal)
             {
                 if (RoomChallengeType == 1 && MissionMode)
-                    spriteBatch.DrawString(gameFont, "Enemies: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Microsoft.Xna.Framework.Color.Red * HUDAlpha);
+                    spriteBatch.DrawString(gameFont, "Enemies: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Color.Red * HUDAlpha);
                 if (RoomChallengeType == 2 && MissionMode)
-                    spriteBatch.DrawString(gameFont, "Coins: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Microsoft.Xna.Framework.Color.Red * HUDAlpha);
+                    spriteBatch.DrawString(gameFont, "Coins: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Color.Red * HUDAlpha);
             }
             else
             {
                 if (RoomChallengeType == 1 && MissionMode)
-                    spriteBatch.DrawString(gameFont, "Enemies: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Microsoft.Xna.Framework.Color.Green * HUDAlpha);
+                    spriteBatch.DrawString(gameFont, "Enemies: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Color.Green * HUDAlpha);
                 if (RoomChallengeType == 2 && MissionMode)
-                    spriteBatch.DrawString(gameFont, "Coins: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Microsoft.Xna.Framework.Color.Green * HUDAlpha);
+                    spriteBatch.DrawString(gameFont, "Coins: " + RoomChallengeCount + "/" + RoomChallengeGoal, new Vector2(10f, 6f), Color.Green * HUDAlpha);
             }
             // The boss bar divisor grows with the boss's maximum health so that the bar fits on
             // the screen. Above 100000 health it uses 300, so 150000 health gives a 500-pixel bar.
@@ -485,32 +485,32 @@ namespace Super_Mega_Bob
                     lifeWidth = BossLife / 300;
                     maxLifeWidth = MaxBossLife / 300;
                 }
-                DrawText(gameFont, spriteBatch, "BOSS:", Microsoft.Xna.Framework.Color.Black, Microsoft.Xna.Framework.Color.White, 1f, 0.0f, new Vector2(512f, 64f));
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, 16), Microsoft.Xna.Framework.Color.Red);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - lifeWidth / 2, 85, lifeWidth, 16), Microsoft.Xna.Framework.Color.Green);
+                DrawText(gameFont, spriteBatch, "BOSS:", Color.Black, Color.White, 1f, 0.0f, new Vector2(512f, 64f));
+                spriteBatch.Draw(WhiteOutTexture, new Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, 16), Color.Red);
+                spriteBatch.Draw(WhiteOutTexture, new Rectangle(512 - lifeWidth / 2, 85, lifeWidth, 16), Color.Green);
             }
             if (Miniboss.Active)
             {
                 int lifeWidth = Miniboss.Life / 30;
                 int maxLifeWidth = Miniboss.MaxLife / 30;
-                DrawText(gameFont, spriteBatch, "MINIBOSS:", Microsoft.Xna.Framework.Color.Black, Microsoft.Xna.Framework.Color.White, 1f, 0.0f, new Vector2(512f, 64f));
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, 16), Microsoft.Xna.Framework.Color.Red);
-                spriteBatch.Draw(WhiteOutTexture, new Microsoft.Xna.Framework.Rectangle(512 - lifeWidth / 2, 85, lifeWidth, 16), Microsoft.Xna.Framework.Color.Green);
+                DrawText(gameFont, spriteBatch, "MINIBOSS:", Color.Black, Color.White, 1f, 0.0f, new Vector2(512f, 64f));
+                spriteBatch.Draw(WhiteOutTexture, new Rectangle(512 - maxLifeWidth / 2, 85, maxLifeWidth, 16), Color.Red);
+                spriteBatch.Draw(WhiteOutTexture, new Rectangle(512 - lifeWidth / 2, 85, lifeWidth, 16), Color.Green);
             }
-            spriteBatch.Draw(BombArt[0], new Vector2(180f, -1f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
-            spriteBatch.DrawString(gameFont, "" + (object)SavedData.Bombs, new Vector2(212f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
-            spriteBatch.Draw(CoinArt[4], new Vector2(594f, 0.0f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
+            spriteBatch.Draw(BombArt[0], new Vector2(180f, -1f), Color.White * HUDAlpha);
+            spriteBatch.DrawString(gameFont, "" + SavedData.Bombs, new Vector2(212f, 6f), Color.Black * HUDAlpha);
+            spriteBatch.Draw(CoinArt[4], new Vector2(594f, 0.0f), Color.White * HUDAlpha);
             // The coin total is shown as four two-digit groups, one next to each coin icon.
             // 1234567 shows as 67, 45, 23 and 1.
-            spriteBatch.DrawString(gameFont, "" + (object)(SavedData.Coins % 100), new Vector2(628f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
-            spriteBatch.Draw(CoinArt[8], new Vector2(694f, 0.0f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
-            spriteBatch.DrawString(gameFont, "" + (object)(SavedData.Coins % 10000 / 100), new Vector2(728f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
-            spriteBatch.Draw(CoinArt[12], new Vector2(794f, 0.0f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
-            spriteBatch.DrawString(gameFont, "" + (object)(SavedData.Coins % 1000000 / 10000), new Vector2(828f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
-            spriteBatch.Draw(CoinArt[16], new Vector2(894f, 0.0f), Microsoft.Xna.Framework.Color.White * HUDAlpha);
-            spriteBatch.DrawString(gameFont, "" + (object)(SavedData.Coins / 1000000), new Vector2(928f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
+            spriteBatch.DrawString(gameFont, "" + (SavedData.Coins % 100), new Vector2(628f, 6f), Color.Black * HUDAlpha);
+            spriteBatch.Draw(CoinArt[8], new Vector2(694f, 0.0f), Color.White * HUDAlpha);
+            spriteBatch.DrawString(gameFont, "" + (SavedData.Coins % 10000 / 100), new Vector2(728f, 6f), Color.Black * HUDAlpha);
+            spriteBatch.Draw(CoinArt[12], new Vector2(794f, 0.0f), Color.White * HUDAlpha);
+            spriteBatch.DrawString(gameFont, "" + (SavedData.Coins % 1000000 / 10000), new Vector2(828f, 6f), Color.Black * HUDAlpha);
+            spriteBatch.Draw(CoinArt[16], new Vector2(894f, 0.0f), Color.White * HUDAlpha);
+            spriteBatch.DrawString(gameFont, "" + (SavedData.Coins / 1000000), new Vector2(928f, 6f), Color.Black * HUDAlpha);
             if (ShowStatusUpdate)
-                spriteBatch.DrawString(gameFont, StatusUpdateMessage, new Vector2(421f, 6f), Microsoft.Xna.Framework.Color.Black * HUDAlpha);
+                spriteBatch.DrawString(gameFont, StatusUpdateMessage, new Vector2(421f, 6f), Color.Black * HUDAlpha);
             if (GamePaused)
                 DrawStore();
             DrawTutorial();
@@ -524,7 +524,7 @@ namespace Super_Mega_Bob
                 DrawRoomChallenge();
             if (ShopMode || ShowGameMenu)
             {
-                spriteBatch.Draw(CursorArt, new Vector2(CurrentMouseState.X, CurrentMouseState.Y), Microsoft.Xna.Framework.Color.White);
+                spriteBatch.Draw(CursorArt, new Vector2(CurrentMouseState.X, CurrentMouseState.Y), Color.White);
                 if (GameMenuInfoBox)
                     DrawInfoBox();
             }
@@ -533,12 +533,12 @@ namespace Super_Mega_Bob
             if (MissionClear)
                 DrawProcessMissionClear(gameTime);
             if (BetaEndMode)
-                spriteBatch.Draw(BetaEnd, new Vector2(12f, 12f), Microsoft.Xna.Framework.Color.White);
+                spriteBatch.Draw(BetaEnd, new Vector2(12f, 12f), Color.White);
             // The red damage flash is drawn only while Bob is alive and still inside his damage
             // timer. Its strength follows the timer.
             if (Bob.DamageTimer <= 0.0 || Bob.Life <= 0)
                 return;
-            spriteBatch.Draw(WhiteOutTexture, new Vector2(0.0f, 0.0f), Microsoft.Xna.Framework.Color.Red * Bob.DamageTimer);
+            spriteBatch.Draw(WhiteOutTexture, new Vector2(0.0f, 0.0f), Color.Red * Bob.DamageTimer);
         }
     }
 }

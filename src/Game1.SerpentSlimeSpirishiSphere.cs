@@ -226,17 +226,13 @@ namespace Super_Mega_Bob
                         {
                             if (!BodyDead)
                             {
-                                float num;
-
                                 StraightShoot = true;
-
-                                num = 5;
 
                                 // Each shot leaves at speed 5 and is rotated 0.39 rad from the
                                 // last. About 16 shots make a full turn (16 × 0.39 = 6.24), so the
                                 // stream sweeps a spiral that carries on across bursts, because
                                 // ShootDir1 is never reset.
-                                Shoot(false, (float)(MainX + 50 - 16), (float)(MainY + 50 - 16), (float)(0 + (num * Math.Cos(ShootDir1 * 0.39f))), (float)(0 + (num * Math.Sin(ShootDir1 * 0.39f))), 0, 0, 1, 4000, 2, 1);
+                                Shoot(false, MainX + 50 - 16, MainY + 50 - 16, (float)(0 + (5 * Math.Cos(ShootDir1 * 0.39f))), (float)(0 + (5 * Math.Sin(ShootDir1 * 0.39f))), 0, 0, 1, 4000, 2, 1);
 
                                 ShootDir1++;
                             }
@@ -306,7 +302,7 @@ namespace Super_Mega_Bob
             /// </summary>
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if (Shots[i].Friendly && Shots[i].Active && Shots[i].X + 16 > DetX + 10 && Shots[i].X + 16 < DetX + Width - 10 && Shots[i].Y + 16 > DetY + 10 && Shots[i].Y + 16 < DetY + Height - 10)  // checks for bullets hitting
                     {
@@ -549,11 +545,11 @@ namespace Super_Mega_Bob
                             // Each volley is five shots leaving left at −6 from the body centre.
                             // The last two pairs of numbers are passed to Shoot and differ only by
                             // sign between paired shots, giving a symmetric fan.
-                            Shoot(false, (float)(MainX + BodyWidth / 2 - 16), (float)(MainY + BodyHeight / 2 - 16), -6, 0, 0.2f, -0.4f, 1, 6000, 2, 1);
-                            Shoot(false, (float)(MainX + BodyWidth / 2 - 16), (float)(MainY + BodyHeight / 2 - 16), -6, 0, 0.2f, 0.4f, 1, 6000, 2, 1);
-                            Shoot(false, (float)(MainX + BodyWidth / 2 - 16), (float)(MainY + BodyHeight / 2 - 16), -6, 0, 0, 0, 1, 6000, 2, 1);
-                            Shoot(false, (float)(MainX + BodyWidth / 2 - 16), (float)(MainY + BodyHeight / 2 - 16), -6, 0, 0.3f, -0.8f, 1, 6000, 2, 1);
-                            Shoot(false, (float)(MainX + BodyWidth / 2 - 16), (float)(MainY + BodyHeight / 2 - 16), -6, 0, 0.3f, 0.8f, 1, 6000, 2, 1);
+                            Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -6, 0, 0.2f, -0.4f, 1, 6000, 2, 1);
+                            Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -6, 0, 0.2f, 0.4f, 1, 6000, 2, 1);
+                            Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -6, 0, 0, 0, 1, 6000, 2, 1);
+                            Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -6, 0, 0.3f, -0.8f, 1, 6000, 2, 1);
+                            Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -6, 0, 0.3f, 0.8f, 1, 6000, 2, 1);
                         }
                     }
                 }
@@ -603,7 +599,7 @@ namespace Super_Mega_Bob
 
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     // Unlike the slime, the hit box here is the full body with no inset.
                     if (Shots[i].Friendly && Shots[i].Active && Shots[i].X + 16 > DetX && Shots[i].X + 16 < DetX + Width && Shots[i].Y + 16 > DetY && Shots[i].Y + 16 < DetY + Height)  // checks for bullets hitting
@@ -711,10 +707,9 @@ namespace Super_Mega_Bob
 
                 // An initial heading is rolled here too, so the boss moves right away instead of
                 // waiting for the first re-roll in RunAI.
-                float num = MovementSpeed;
                 int angle = randNum.Next(0, 100);
-                XVector = (float)(0 + num * Math.Cos(angle * 0.06f));
-                YVector = (float)(0 + num * Math.Sin(angle * 0.06f));
+                XVector = (float)(0 + MovementSpeed * Math.Cos(angle * 0.06f));
+                YVector = (float)(0 + MovementSpeed * Math.Sin(angle * 0.06f));
             }
 
             // AI Part
@@ -793,10 +788,9 @@ namespace Super_Mega_Bob
                     if (AITimer >= 1500 - 400)
                     {
                         AITimer = 0;
-                        float num = MovementSpeed;
                         int angle = randNum.Next(0, 100);
-                        XVector = (float)(0 + num * Math.Cos(angle * 0.06f));
-                        YVector = (float)(0 + num * Math.Sin(angle * 0.06f));
+                        XVector = (float)(0 + MovementSpeed * Math.Cos(angle * 0.06f));
+                        YVector = (float)(0 + MovementSpeed * Math.Sin(angle * 0.06f));
                         AITimer = 0;
                     }
 
@@ -838,11 +832,7 @@ namespace Super_Mega_Bob
                         ShootTimer += gameTime.ElapsedGameTime.Milliseconds;
                         if (ShootTimer > 7)
                         {
-                            float num;
-
-                            num = 6;
-
-                            Shoot(false, (float)(MainX + 149), (float)(MainY + 149), (float)(0 + num * Math.Cos(ShootDirection * 0.39f)), (float)(0 + num * Math.Sin(ShootDirection * 0.39f)), 0, 0, 1, 4000, 2, 1);
+                            Shoot(false, MainX + 149, MainY + 149, (float)(0 + 6 * Math.Cos(ShootDirection * 0.39f)), (float)(0 + 6 * Math.Sin(ShootDirection * 0.39f)), 0, 0, 1, 4000, 2, 1);
 
                             ShootDirection++;
 
@@ -896,7 +886,7 @@ namespace Super_Mega_Bob
 
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if (Shots[i].Friendly && Shots[i].Active && Shots[i].X + 16 > DetX && Shots[i].X + 16 < DetX + Width && Shots[i].Y + 16 > DetY && Shots[i].Y + 16 < DetY + Height)  // checks for bullets hitting
                     {
@@ -988,10 +978,9 @@ namespace Super_Mega_Bob
 
                 // The heading is chosen the same way as for the sphere: the angle is 0 to 99 ×
                 // 0.06 rad and the length is MovementSpeed.
-                float num = MovementSpeed;
                 int angle = randNum.Next(0, 100);
-                XVector = (float)(0 + num * Math.Cos(angle * 0.06f));
-                YVector = (float)(0 + num * Math.Sin(angle * 0.06f));
+                XVector = (float)(0 + MovementSpeed * Math.Cos(angle * 0.06f));
+                YVector = (float)(0 + MovementSpeed * Math.Sin(angle * 0.06f));
             }
         }
     }

@@ -201,7 +201,7 @@ namespace Super_Mega_Bob
                         if (ShootTimer2 > 30)
                         {
                             ShootTimer2 = 0;
-                            Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), MainY + 152f, 0f, -8f, 0f, 0f, 2, 2300, 3, 1);
+                            Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + 152f, 0f, -8f, 0f, 0f, 2, 2300, 3, 1);
                         }
                         if (ShootTimer > 1800)
                             ShootTimer = 0;
@@ -233,7 +233,7 @@ namespace Super_Mega_Bob
                         MainY = 1000;
                     if (!Hand1Dead)
                     {
-                        if (Hand1Y > (double)Hand1YDest)
+                        if (Hand1Y > Hand1YDest)
                             Hand1Y -= 10;
                         else
                             Hand1Y = Hand1YDest;
@@ -241,7 +241,7 @@ namespace Super_Mega_Bob
                     if (!Hand2Dead)
                     {
 
-                        if (Hand2Y > (double)Hand2YDest)
+                        if (Hand2Y > Hand2YDest)
                             Hand2Y -= 10;
                         else
                             Hand2Y = Hand2YDest;
@@ -257,17 +257,17 @@ namespace Super_Mega_Bob
                             {
                                 // Shots start at the hand centre minus 16, which centres a 32 px
                                 // shot on the hand.
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), 0f, -4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), 0f, 4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), 4f, 0f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), -4f, 0f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, 0f, -4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, 0f, 4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, 4f, 0f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, -4f, 0f, 0f, 0f, 1, 2300, 2, 1);
                             }
                             if (!Hand2Dead)
                             {
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), 4f, -4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), 4f, 4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), -4f, -4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), -4f, 4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, 4f, -4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, 4f, 4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, -4f, -4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, -4f, 4f, 0f, 0f, 1, 2300, 2, 1);
                             }
                             ShootDirection = true;
                         }
@@ -275,17 +275,17 @@ namespace Super_Mega_Bob
                         {
                             if (!Hand1Dead)
                             {
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), 4f, -4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), 4f, 4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), -4f, -4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand1X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand1Y + ((double)(HandHeight / 2))) - 16d), -4f, 4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, 4f, -4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, 4f, 4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, -4f, -4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand1X + HandWidth / 2 - 16, Hand1Y + HandHeight / 2 - 16, -4f, 4f, 0f, 0f, 1, 2300, 2, 1);
                             }
                             if (!Hand2Dead)
                             {
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), 0f, -4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), 0f, 4f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), 4f, 0f, 0f, 0f, 1, 2300, 2, 1);
-                                Game1.Shoot(false, (float)(((double)Hand2X + ((double)(HandWidth / 2))) - 16d), (float)(((double)Hand2Y + ((double)(HandHeight / 2))) - 16d), -4f, 0f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, 0f, -4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, 0f, 4f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, 4f, 0f, 0f, 0f, 1, 2300, 2, 1);
+                                Game1.Shoot(false, Hand2X + HandWidth / 2 - 16, Hand2Y + HandHeight / 2 - 16, -4f, 0f, 0f, 0f, 1, 2300, 2, 1);
                             }
                             ShootDirection = false;
                         }
@@ -330,9 +330,9 @@ namespace Super_Mega_Bob
                         if (ShootTimer2 > 120)
                         {
                             ShootTimer2 = 0;
-                            Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), MainY + 152f, 0f, -8f, 0f, 0f, 2, 2300, 3, 1);
-                            Game1.Shoot(false, (float)(((double)MainX + 53d + ((double)(BodyWidth / 2))) - 16d), MainY + 125f, 0f, -8f, 0f, 0f, 1, 2300, 2, 1);
-                            Game1.Shoot(false, (float)(((double)MainX - 53d + ((double)(BodyWidth / 2))) - 16d), MainY + 125f, 0f, -8f, 0f, 0f, 1, 2300, 2, 1);
+                            Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + 152f, 0f, -8f, 0f, 0f, 2, 2300, 3, 1);
+                            Game1.Shoot(false, MainX + 53 + BodyWidth / 2 - 16, MainY + 125f, 0f, -8f, 0f, 0f, 1, 2300, 2, 1);
+                            Game1.Shoot(false, MainX - 53 + BodyWidth / 2 - 16, MainY + 125f, 0f, -8f, 0f, 0f, 1, 2300, 2, 1);
                         }
                         if (ShootTimer > 1800)
                             ShootTimer = 0;
@@ -448,7 +448,7 @@ namespace Super_Mega_Bob
             /// </summary>
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if (Game1.Shots[i].Friendly && Game1.Shots[i].Active)
                     {
@@ -519,7 +519,7 @@ namespace Super_Mega_Bob
                     if (Hand1DeathTimer <= 0)
                         hand1Color = Color.Black * 0f;
                     else
-                        hand1Color = Color.Black * ((float)Hand1DeathTimer * 0.001f);
+                        hand1Color = Color.Black * (Hand1DeathTimer * 0.001f);
                     j++;
                 }
                 if (Hand2Dead)
@@ -527,7 +527,7 @@ namespace Super_Mega_Bob
                     if (Hand2DeathTimer <= 0)
                         hand2Color = Color.Black * 0f;
                     else
-                        hand2Color = Color.Black * ((float)Hand2DeathTimer * 0.001f);
+                        hand2Color = Color.Black * (Hand2DeathTimer * 0.001f);
                     j++;
                 }
                 if (BodyDead)
@@ -535,7 +535,7 @@ namespace Super_Mega_Bob
                     if (BodyDeathTimer <= 0)
                         bodyColor = Color.Black * 0f;
                     else
-                        bodyColor = Color.Black * ((float)BodyDeathTimer * 0.001f);
+                        bodyColor = Color.Black * (BodyDeathTimer * 0.001f);
                 }
                 if (j < 2)
                 {
@@ -547,7 +547,7 @@ namespace Super_Mega_Bob
                 {
                     spriteBatch.Draw(Art[16 + (HandAnimationTimer / 50)], new Vector2(MainX, MainY), bodyColor);
                     if (BodyDamage > 0d)
-                        spriteBatch.Draw(Art[16 + (HandAnimationTimer / 50)], new Vector2(MainX, MainY), Color.Red * (float)BodyDamage);
+                        spriteBatch.Draw(Art[16 + (HandAnimationTimer / 50)], new Vector2(MainX, MainY), Color.Red * BodyDamage);
                 }
                 // Segments are drawn from the bottom up, so upper segments overlap the lower ones
                 // and the hand is drawn last, on top.
@@ -557,7 +557,7 @@ namespace Super_Mega_Bob
                     spriteBatch.Draw(Art[2], new Vector2(Hand1X + HorizAnim2, Hand1Y + (i * 160) + 160), hand1Color);
                 spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand1X, Hand1Y), hand1Color);
                 if (Hand1Damage > 0d)
-                    spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand1X, Hand1Y), Color.Red * (float)Hand1Damage);
+                    spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand1X, Hand1Y), Color.Red * Hand1Damage);
 
                 for (int i = 4; i > -1; i--)
                     spriteBatch.Draw(Art[3], new Vector2(Hand2X + HorizAnim2, Hand2Y + (i * 160) + 80), hand2Color);
@@ -568,7 +568,7 @@ namespace Super_Mega_Bob
                 // flash value.
                 if (Hand2Damage <= 0d)
                     return;
-                spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand2X, Hand2Y), Color.Red * (float)Hand2Damage);
+                spriteBatch.Draw(Art[4 + (HandAnimationTimer / 50)], new Vector2(Hand2X, Hand2Y), Color.Red * Hand2Damage);
             }
         }
 
@@ -741,14 +741,14 @@ namespace Super_Mega_Bob
                         ShootCount = 0;
                         ShootMode = false;
                     }
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), 0f, -4f, 0f, 0f, 1, 2900, 2, 1);
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), 0f, 4f, 0f, 0f, 1, 2900, 2, 1);
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), 4f, 0f, 0f, 0f, 1, 2900, 2, 1);
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), -4f, 0f, 0f, 0f, 1, 2900, 2, 1);
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), 4f, -4f, 0f, 0f, 1, 2900, 2, 1);
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), 4f, 4f, 0f, 0f, 1, 2900, 2, 1);
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), -4f, 4f, 0f, 0f, 1, 2900, 2, 1);
-                    Game1.Shoot(false, (float)(((double)MainX + ((double)(BodyWidth / 2))) - 16d), (float)(((double)MainY + ((double)(BodyHeight / 2))) - 16d), -4f, -4f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, 0f, -4f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, 0f, 4f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, 4f, 0f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -4f, 0f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, 4f, -4f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, 4f, 4f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -4f, 4f, 0f, 0f, 1, 2900, 2, 1);
+                    Game1.Shoot(false, MainX + BodyWidth / 2 - 16, MainY + BodyHeight / 2 - 16, -4f, -4f, 0f, 0f, 1, 2900, 2, 1);
                 }
             }
 
@@ -784,7 +784,7 @@ namespace Super_Mega_Bob
 
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if (Game1.Shots[i].Friendly && Game1.Shots[i].Active)
                     {
@@ -818,7 +818,7 @@ namespace Super_Mega_Bob
                     if (BodyDeathTimer <= 0)
                         colorMod3 = Color.Black * 0f;
                     else
-                        colorMod3 = Color.Black * ((float)BodyDeathTimer * 0.001f);
+                        colorMod3 = Color.Black * (BodyDeathTimer * 0.001f);
                 }
 
                 // A live body draws with colorMod3 left white. The other two colour variables are
@@ -826,7 +826,7 @@ namespace Super_Mega_Bob
                 spriteBatch.Draw(Art[AnimTimer / 120], new Vector2(MainX, MainY), colorMod3);
                 if (BodyDamage <= 0d)
                     return;
-                spriteBatch.Draw(Art[AnimTimer / 120], new Vector2(MainX, MainY), Color.Red * (float)BodyDamage);
+                spriteBatch.Draw(Art[AnimTimer / 120], new Vector2(MainX, MainY), Color.Red * BodyDamage);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Super_Mega_Bob
 
         CSteamID PlayerSteamID;
 
-        Microsoft.Xna.Framework.Input.Keys[] KeyArray;
+        Keys[] KeyArray;
 
         Keys UpKey;
         Keys DownKey;
