@@ -143,10 +143,10 @@ namespace Super_Mega_Bob
 			// challenge check below reads.
 			CheckMiniBoss();
             // Reset tons of stuff
-	        for (int i = 0; i < 1000; i++)
+	        for (int i = 0; i < NumOfMaxShots; i++)
 	        {
 	            Shots[i].Active = false;
-	        } for (int i = 0; i < 100; i++)
+	        } for (int i = 0; i < NumOfMaxLasers; i++)
 	        {
 	            Lasers[i].Timer = 0;
 	        }

@@ -16,10 +16,10 @@ namespace Super_Mega_Bob
 	public partial class Game1 : Microsoft.Xna.Framework.Game
 	{
 		// Effects
-		static Shot[] Shots = new Shot[1000];
-		static Explosion[] Explosions = new Explosion[1000];
-		static Laser[] Lasers = new Laser[100];
-		static DamageText[] DamageTexts = new DamageText[1000];
+		static Shot[] Shots = new Shot[NumOfMaxShots];
+		static Explosion[] Explosions = new Explosion[NumOfMaxExplosions];
+		static Laser[] Lasers = new Laser[NumOfMaxLasers];
+		static DamageText[] DamageTexts = new DamageText[NumOfDamageTexts];
 
 		// Sounds
 		static float SFXVolume = 1f;
@@ -224,7 +224,7 @@ namespace Super_Mega_Bob
 			}
 
 			// Shots
-			for (i = 0; i < 1000; i++)
+			for (i = 0; i < NumOfMaxShots; i++)
 			{
 				if (Shots[i].Active)
 					spriteBatch.Draw(ShotArt[Shots[i].Art * 4 + (GlobalAnimTimer / 50)], new Vector2(Shots[i].X, Shots[i].Y), Color.White);

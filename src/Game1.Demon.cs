@@ -395,7 +395,7 @@ namespace Super_Mega_Bob
 			}
 			public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
 			{
-				for (int k = 0; k < 1000; k++)
+				for (int k = 0; k < NumOfMaxShots; k++)
 				{
 					if (Shots[k].Friendly && Shots[k].Active)
 					{

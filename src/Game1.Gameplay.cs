@@ -326,7 +326,7 @@ namespace Super_Mega_Bob
                     spriteBatch.Draw(ScaryFog[1], new Vector2(2048f - EffectPosition, 0.0f), _ambientLight * 0.25f);
                 }
             }
-            for (int index = 0; index < 1000; ++index)
+            for (int index = 0; index < NumOfDamageTexts; ++index)
             {
                 if (DamageTexts[index].Active)
                     DrawText(gameFont2, spriteBatch, "-" + DamageTexts[index].DamageAmount, Color.Black, Color.Red, 1f, 0.0f, new Vector2(DamageTexts[index].X + 32, DamageTexts[index].Y + 32));

@@ -22,7 +22,7 @@ namespace Super_Mega_Bob
         /// </summary>
         private void PlaceLaser(bool Friendly, int LifeSpan, int Strength, byte Type, byte Direction, int ObjectTie, byte R, byte G, byte B, int Offset)
         {
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < NumOfMaxLasers; i++)
             {
                 if (Lasers[i].Timer <= 0)
                 {
@@ -44,7 +44,7 @@ namespace Super_Mega_Bob
         private void ProcessLasers(GameTime gameTime)
         {
             int i;
-            for (i = 0; i < 100; i++)
+            for (i = 0; i < NumOfMaxLasers; i++)
             {
                 if (Lasers[i].Timer > 0)
                 {
@@ -705,7 +705,7 @@ namespace Super_Mega_Bob
         private static void PlaceDamageText(int X, int Y, int DamageAmount)
         {
             Random newRand = new Random();
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfDamageTexts; i++)
             {
                 if (!DamageTexts[i].Active)
                 {
@@ -725,7 +725,7 @@ namespace Super_Mega_Bob
 
         private void ProcessDamageTexts()
         {
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfDamageTexts; i++)
             {
                 if (DamageTexts[i].Active)
                 {

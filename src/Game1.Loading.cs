@@ -268,7 +268,7 @@ namespace Super_Mega_Bob
             for (int i = 0; i < NumOfShopArt; i++)
                 ShopArt[i] = Content.Load<Texture2D>("Art/Shops/" + i);
 
-            for (int i = 0; i < 1; i++)
+            for (int i = 0; i < NumOfStoryBGs; i++)
                 StoryBGs[i] = Content.Load<Texture2D>("Art/StoryBGs/" + i);
 
             for (int i = 0; i < 12; i++)
@@ -284,7 +284,7 @@ namespace Super_Mega_Bob
             for (int i = 4; i < NumOfAnimBGArt; i++)
                 AnimBGArt[i] = Content.Load<Texture2D>("Art/AnimBGs/" + i);
 
-            for (int i = 4; i < 100; i++)
+            for (int i = 4; i < NumOfAnimOVArt; i++)
                 AnimOVArt[i] = Content.Load<Texture2D>("Art/AnimOVs/" + i);
 
             for (int i = 0; i < NumOfBGArt; i++)
@@ -313,16 +313,16 @@ namespace Super_Mega_Bob
             GetLife = Content.Load<SoundEffect>("SFX/getlife");
             Dink = Content.Load<SoundEffect>("SFX/dink");
 
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < NumOfVideos; i++)
                 VideoSongs[i] = Content.Load<Song>("Music/V" + i);
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < NumOfSongs; i++)
                 GameSongs[i] = Content.Load<Song>("Music/S" + i);
         }
 
         private void LoadVideo()
         {
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < NumOfVideos; i++)
                 SMBV[i] = Content.Load<Video>("Videos/SMBV" + i);
 
             VidPlayer = new VideoPlayer();

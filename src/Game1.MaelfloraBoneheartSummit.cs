@@ -161,7 +161,7 @@ namespace Super_Mega_Bob
             //Basic shotcheck
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if ((Shots[i].Friendly == true) && (Shots[i].Active == true))
                     {
@@ -434,7 +434,7 @@ namespace Super_Mega_Bob
             //Basic shotcheck
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if ((Shots[i].Friendly == true) && (Shots[i].Active == true))
                     {
@@ -644,7 +644,7 @@ namespace Super_Mega_Bob
             //Basic shotcheck
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if ((Shots[i].Friendly == true) && (Shots[i].Active == true))
                     {
@@ -883,7 +883,7 @@ namespace Super_Mega_Bob
             //Basic shotcheck
             public void ShotCheck(float DetX, float DetY, int Width, int Height, int Part)
             {
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < NumOfMaxShots; i++)
                 {
                     if ((Shots[i].Friendly == true) && (Shots[i].Active == true))
                     {

@@ -821,10 +821,10 @@ namespace Super_Mega_Bob
             for (int i = 0; i < 10; i++)
                 Bombs[i].Active = false;
 
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfMaxShots; i++)
                 Shots[i].Active = false;
 
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < NumOfMaxLasers; i++)
                 Lasers[i].Timer = 0;
 
             // Each screen is a 713-byte block (31 columns by 23 rows) in every prefab array. The
@@ -943,7 +943,7 @@ namespace Super_Mega_Bob
             }
 
 
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfMaxShots; i++)
                 Shots[i].Active = false;
 
             for (int i = 0; i < NumOfQuickMessages; i++)

@@ -479,7 +479,7 @@ namespace Super_Mega_Bob
         /// </summary>
         public static void Shoot(bool Friendly, float X, float Y, float XSpeed, float YSpeed, float XAcc, float YAcc, byte Art, int LifeSpan, byte ExplosionType, int Power)
         {
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfMaxShots; i++)
             {
                 if (Shots[i].Active == false)
                 {
@@ -510,7 +510,7 @@ namespace Super_Mega_Bob
 
         private void RunShots(GameTime gameTime)
         {
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfMaxShots; i++)
             {
                 if (Shots[i].Active == true)
                 {
@@ -638,7 +638,7 @@ namespace Super_Mega_Bob
         /// </summary>
         private static void Explode(byte Art, float X, float Y)
         {
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfMaxExplosions; i++)
             {
                 if (Explosions[i].Active == false)
                 {
@@ -658,7 +658,7 @@ namespace Super_Mega_Bob
 
         private void RunExplosions(GameTime gameTime)
         {
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < NumOfMaxExplosions; i++)
             {
                 if (Explosions[i].Active == true)
                 {

@@ -445,7 +445,7 @@ namespace Super_Mega_Bob
                     _lightEffectParameterScreenHeight.SetValue(
                         GraphicsDevice.Viewport.Height);
                     _lightEffect.Parameters["ambientColor"].SetValue(_ambientLight.ToVector4());
-                    _lightEffectParameterNormapMap.SetValue(_normalMapRenderTarget);
+                    _lightEffectParameterNormalMap.SetValue(_normalMapRenderTarget);
                     _lightEffect.Parameters["ColorMap"].SetValue(_colorMapRenderTarget);
                     _lightEffect.CurrentTechnique.Passes[0].Apply();
                     // The blend state is set after Apply and before the draw, so each light's quad

@@ -211,12 +211,12 @@ namespace Super_Mega_Bob
         /// These sizes repeat the NumOf*Art constants as literals, so the two must be changed
         /// together.
         /// </summary>
-        Texture2D[] TileArt = new Texture2D[142];
-        Texture2D[] AnimBGArt = new Texture2D[128];
-        Texture2D[] AnimOVArt = new Texture2D[100];
-        Texture2D[] BGArt = new Texture2D[83];
-        Texture2D[] BG2Art = new Texture2D[32];
-        Texture2D[] OVArt = new Texture2D[69];
+        Texture2D[] TileArt = new Texture2D[NumOfTileArt];
+        Texture2D[] AnimBGArt = new Texture2D[NumOfAnimBGArt];
+        Texture2D[] AnimOVArt = new Texture2D[NumOfAnimOVArt];
+        Texture2D[] BGArt = new Texture2D[NumOfBGArt];
+        Texture2D[] BG2Art = new Texture2D[NumOfBG2Art];
+        Texture2D[] OVArt = new Texture2D[NumOfOVArt];
 
         // Stores the images used for all breakable and npc objects (not enemy classes).
         Texture2D[] ObjectArt = new Texture2D[NumOfObjectTypes*8]; // NPCs, then Breakables, then Cutscene objects.
@@ -228,14 +228,14 @@ namespace Super_Mega_Bob
         /// <summary>
         /// Four frames for each of the NumOfScrapTypes (18) types, so 72 entries.
         /// </summary>
-        Texture2D[] ScrapArt = new Texture2D[18 * 4];
+        Texture2D[] ScrapArt = new Texture2D[NumOfScrapTypes * 4];
         Texture2D[] ShopIntArt = new Texture2D[15];
 
         Texture2D[] UpgradeArt = new Texture2D[150];
         /// <summary>
         /// Four frames for each of the NumOfCoinTypes (7) coin types, so 28 entries.
         /// </summary>
-        Texture2D[] CoinArt = new Texture2D[28];
+        Texture2D[] CoinArt = new Texture2D[NumOfCoinTypes * 4];
 
         Texture2D[] LSArt = new Texture2D[NumOfLSArt];
         /// <summary>
@@ -333,11 +333,11 @@ namespace Super_Mega_Bob
         /// <summary>
         /// Four frames for each of the NumOfExplosionArt (8) types, so 32 entries.
         /// </summary>
-        Texture2D[] ExplosionArt = new Texture2D[32];
+        Texture2D[] ExplosionArt = new Texture2D[NumOfExplosionArt * 4];
         /// <summary>
         /// Four frames for each of the NumOfShotArt (10) types, so 40 entries.
         /// </summary>
-        Texture2D[] ShotArt = new Texture2D[40];
+        Texture2D[] ShotArt = new Texture2D[NumOfShotArt * 4];
 
         
 
@@ -376,7 +376,7 @@ namespace Super_Mega_Bob
         EffectParameter _lightEffectParameterLightDecay;
         EffectParameter _lightEffectParameterScreenWidth;
         EffectParameter _lightEffectParameterScreenHeight;
-        EffectParameter _lightEffectParameterNormapMap;
+        EffectParameter _lightEffectParameterNormalMap;
 
         EffectTechnique _lightCombinedEffectTechnique;
         EffectParameter _lightCombinedEffectParamAmbient;
@@ -573,15 +573,15 @@ namespace Super_Mega_Bob
         /// <summary>
         /// Sized for NumOfVideos (2), with a matching song for each video.
         /// </summary>
-        Video[] SMBV = new Video[2];
-        Song[] VideoSongs = new Song[2];
+        Video[] SMBV = new Video[NumOfVideos];
+        Song[] VideoSongs = new Song[NumOfVideos];
         VideoPlayer VidPlayer;
         Texture2D VideoTexture;
 
         /// <summary>
         /// Sized for NumOfSongs (10).
         /// </summary>
-        Song[] GameSongs = new Song[10];
+        Song[] GameSongs = new Song[NumOfSongs];
 
 
         // Save stuff
@@ -612,7 +612,7 @@ namespace Super_Mega_Bob
         int SurvivalInterval = 2000;
 
         // BIG FUCKING WARNING: if you add more than 7 types of lights, you need to add the proper HLSL into the Lightbox
-        Vector4[] LightIndex = new Vector4[8];
+        Vector4[] LightIndex = new Vector4[NumOfLightTypes];
 
         bool QuickDemonstrate = false;
         int QuickDemonTimer = 0;
@@ -744,7 +744,7 @@ namespace Super_Mega_Bob
             _lightEffectParameterLightDecay = _lightEffect.Parameters["lightDecay"];
             _lightEffectParameterScreenWidth = _lightEffect.Parameters["screenWidth"];
             _lightEffectParameterScreenHeight = _lightEffect.Parameters["screenHeight"];
-            _lightEffectParameterNormapMap = _lightEffect.Parameters["NormalMap"];
+            _lightEffectParameterNormalMap = _lightEffect.Parameters["NormalMap"];
 
             _lightCombinedEffect = Content.Load<Effect>("Effects/DeferredCombined");
             _lightCombinedEffectTechnique = _lightCombinedEffect.Techniques["DeferredCombined2"];

@@ -33,7 +33,7 @@ def png(w, h, rgba):
             + chunk(b"IDAT", zlib.compress(row * h, 9)) + chunk(b"IEND", b""))
 
 
-CONSTS = {"NumOfBG2Art": 32, "NumOfCitArt": 63, "NumOfPrefabs": 150, "NumOfShopArt": 16,
+CONSTS = {"NumOfBG2Art": 32, "NumOfCitArt": 63, "NumOfAnimOVArt": 100, "NumOfStoryBGs": 1, "NumOfShopArt": 16,
           "NumOfTileArt": 142, "NumOfAnimBGArt": 128, "NumOfBGArt": 83, "NumOfOVArt": 69}
 
 
