@@ -396,7 +396,7 @@ namespace Super_Mega_Bob
                         Enemies[p].TileRef = 0;
                         Enemies[p].Art = 0;
                         Enemies[p].X = RandGen.Next(0, ScreenWidth);
-                        Enemies[p].Y = 768;
+                        Enemies[p].Y = ScreenHeight;
                         Enemies[p].AITimer1 = 0;
                         Enemies[p].AITimer2 = 0;
                         Enemies[p].Invincible = false;

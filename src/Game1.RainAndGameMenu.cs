@@ -125,7 +125,7 @@ namespace Super_Mega_Bob
                 {
                     Rains[I].Y += Rains[I].Speed;
                     // A drop is freed once it passes y = 768, which returns its slot to the pool.
-                    if (Rains[I].Y > 768) Rains[I].Active = false;
+                    if (Rains[I].Y > ScreenHeight) Rains[I].Active = false;
                 }
             }
         }
