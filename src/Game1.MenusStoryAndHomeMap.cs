@@ -864,7 +864,7 @@ namespace Super_Mega_Bob
                     if (OverworldDir == false && MissionEnd == false)
                     {
                         // Tile index to position: the column is i % 31 and the row is i / 31, each
-                        // scaled by 32. For example, i = 65 gives column 2, row 2.
+                        // scaled by 32. For example, i = 65 gives column 3, row 2.
                         Bob.X = (i % 31) * 32;
                         Bob.Y = (i / 31) * 32;
                     }
